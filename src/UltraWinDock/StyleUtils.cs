@@ -139,7 +139,12 @@ namespace Infragistics.Win.UltraWinDock
 			TabItemCloseButton,
 			SelectedTabItemCloseButton,
 			AutoHideTabItemCloseButton,
-			AutoHideSelectedTabItemCloseButton
+			AutoHideSelectedTabItemCloseButton,
+
+			GroupPaneTabAreaContentVert = GroupPaneTabClientAreaVert,
+			GroupPaneTabAreaContentHorz = GroupPaneTabClientAreaHorz,
+			PaneCaptionGrabHandleArea = DockCaptionGrabHandleVert,
+			PaneCaptionGrabHandleAreaHorizontal = DockCaptionGrabHandleHorz
 		}
 		#endregion // Role enum
 
@@ -987,6 +992,8 @@ namespace Infragistics.Win.UltraWinDock
 		{
 			TabButtonStyleVert = 0,
 			TabButtonStyleHorz,
+			TabButtonStyleVerticalTab = TabButtonStyleVert,
+			TabButtonStyleHorizontalTab = TabButtonStyleHorz,
 		}
 
 		/// <summary>
@@ -1015,6 +1022,9 @@ namespace Infragistics.Win.UltraWinDock
 			ButtonStyleSlidingGroupHeaderHorz,
 
 			LastValue = ButtonStyleSlidingGroupHeaderHorz,
+
+			TabSlidingGroupButtonStyleVertical = ButtonStyleSlidingGroupHeaderVert,
+			TabSlidingGroupButtonStyleHorizontal = ButtonStyleSlidingGroupHeaderHorz,
 		}
 
 
@@ -1030,6 +1040,13 @@ namespace Infragistics.Win.UltraWinDock
 			DockAreaSplitterHorz	= StyleUtils.Role.DockAreaSplitterHorz,
 			FlyoutPaneSplitterHorz	= StyleUtils.Role.FlyoutPaneSplitterHorz,
 			GroupPaneSplitterHorz	= StyleUtils.Role.GroupPaneSplitterHorz,
+
+			DockArea				= DockAreaSplitterVert,
+			DockAreaCustomer		= DockAreaSplitterHorz,
+			Flyout					= FlyoutPaneSplitterVert,
+			FlyoutCustomer			= FlyoutPaneSplitterHorz,
+			Group					= GroupPaneSplitterVert,
+			GroupCustomer			= GroupPaneSplitterHorz,
 		}
 		#endregion // Accessory Classes
 

@@ -145,7 +145,7 @@ namespace Infragistics.Win.UltraWinDock
 	
 		// Style Role Crazyness
 		//
-		internal abstract Infragistics.Win.AppStyling.StyleUtils.Role DefaultTabItemRole { get; }
+		internal abstract StyleUtils.Role DefaultTabItemRole { get; }
 	
 	
 		internal void DirtyTabInfo(Utilities.TabManagerChangeType changeType)

@@ -567,7 +567,7 @@ namespace Infragistics.Win.UltraWinDock
 				}
 			}
 
-			if (this.ShowMenuButton != UltraWinDock.ShowMenuButton.Default)
+			if (this.ShowMenuButton != DefaultableBoolean.Default)
 				Shared.Serialization.Utils.SerializeProperty(info, "ShowMenuButton", this.ShowMenuButton);
 
 			if (this.ShouldSerializeNavigatorSettings())

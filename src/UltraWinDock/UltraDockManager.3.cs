@@ -9,7 +9,6 @@ namespace Infragistics.Win.UltraWinDock
 	using System.Security.Permissions;
 	using System.Windows.Forms;
 	using Infragistics.Shared; 	
-	using SMC = Infragistics.Win.UltraWinDock.SerializationManager.Constants;
 	using System.Runtime.InteropServices;
 	using System.Reflection;
 	using System.Runtime.Serialization;

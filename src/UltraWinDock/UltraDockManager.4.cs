@@ -11,7 +11,6 @@ using System.Security.Permissions;
 using System.IO;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTabs;
-using Infragistics.Win.UltraWinDock.Drawing;
 using Infragistics.Win.UltraWinDock.Serialization;
 
 using Infragistics.Shared;

@@ -762,6 +762,102 @@ namespace Infragistics.Win.UltraWinDock
 		}
 		#endregion //CreateImageFromResource
 
+		#region CanAssert
+
+		/// <summary>
+		/// Returns true if the assembly may assert permissions, that is when it runs with full trust.
+		/// </summary>
+		internal static bool CanAssert
+		{
+			get
+			{
+				if (canAssert == null)
+				{
+					try
+					{
+						new System.Security.Permissions.SecurityPermission(System.Security.Permissions.PermissionState.Unrestricted).Demand();
+						canAssert = true;
+					}
+					catch (System.Security.SecurityException)
+					{
+						canAssert = false;
+					}
+				}
+
+				return canAssert.Value;
+			}
+		}
+
+		private static bool? canAssert;
+
+		#endregion //CanAssert
+
+		#region StripMnemonics
+
+		/// <summary>
+		/// Removes the mnemonic markers from a text: a single ampersand goes and a double one becomes one.
+		/// </summary>
+		internal static string StripMnemonics(string text)
+		{
+			if (string.IsNullOrEmpty(text) || text.IndexOf('&') < 0)
+				return text;
+
+			System.Text.StringBuilder sb = new System.Text.StringBuilder(text.Length);
+
+			for (int i = 0; i < text.Length; i++)
+			{
+				if (text[i] == '&')
+				{
+					if (i + 1 < text.Length && text[i + 1] == '&')
+					{
+						sb.Append('&');
+						i++;
+					}
+
+					continue;
+				}
+
+				sb.Append(text[i]);
+			}
+
+			return sb.ToString();
+		}
+
+		#endregion //StripMnemonics
+
+		#region CreateSolidBrush
+
+		internal static Brush CreateSolidBrush(Color color)
+		{
+			return new SolidBrush(color);
+		}
+
+		#endregion //CreateSolidBrush
+
+		#region ScreenFromRectangle
+
+		internal static Screen ScreenFromRectangle(Rectangle rect)
+		{
+			return Screen.FromRectangle(rect);
+		}
+
+		#endregion //ScreenFromRectangle
+
+		#region DrawControlToBitmap
+
+		/// <summary>
+		/// Draws the control into the bitmap at the given bounds.
+		/// </summary>
+		internal static void DrawControlToBitmap(Control control, Bitmap bitmap, Rectangle targetBounds)
+		{
+			if (control == null || bitmap == null || control.Width <= 0 || control.Height <= 0)
+				return;
+
+			control.DrawToBitmap(bitmap, targetBounds);
+		}
+
+		#endregion //DrawControlToBitmap
+
 		#region GetMdiParent
 
 		internal static Form GetMdiParent(Form form)
