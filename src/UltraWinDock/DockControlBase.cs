@@ -66,6 +66,11 @@ namespace Infragistics.Win.UltraWinDock
 			get { return this.ControlUIElement != null; }
 		}
 
+		internal bool AreTouchMetricsEnabled
+		{
+			get { return Infragistics.Win.Touch.TouchProviderManager.AreTouchMetricsEnabled(this); }
+		}
+
 		internal ControlUIElementBase ControlElement
 		{
 			get { return this.ControlUIElement; }
@@ -161,15 +166,28 @@ namespace Infragistics.Win.UltraWinDock
 
 		#region Overrides
 
+		private ControlUIElementBase SizedElement
+		{
+			get
+			{
+				ControlUIElementBase element = this.ControlUIElement;
+
+				if (element != null && !element.Disposed)
+					element.Rect = this.ClientRectangle;
+
+				return element;
+			}
+		}
+
 		/// <summary>
 		/// Draws the main UIElement.
 		/// </summary>
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			ControlUIElementBase element = this.ControlUIElement;
+			ControlUIElementBase element = this.SizedElement;
 
-			if (element != null)
-				element.Draw(e.Graphics, e.ClipRectangle, false, AlphaBlendMode.Standard);
+			if (element != null && !element.Disposed)
+				element.DrawControl(e.Graphics, e.ClipRectangle, AlphaBlendMode.Optimized);
 
 			base.OnPaint(e);
 		}
@@ -179,18 +197,18 @@ namespace Infragistics.Win.UltraWinDock
 		/// </summary>
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
-			base.OnMouseDown(e);
-
 			if (this.isDragging && this.dragManager != null)
 			{
 				((IReceiveMouseMessage)this.dragManager).MouseDown(e);
 				return;
 			}
 
-			ControlUIElementBase element = this.ControlUIElement;
+			ControlUIElementBase element = this.SizedElement;
 
 			if (element != null)
-				element.ProcessMouseDown(this, e);
+				element.ProcessMouseDown(e);
+
+			base.OnMouseDown(e);
 		}
 
 		/// <summary>
@@ -198,8 +216,6 @@ namespace Infragistics.Win.UltraWinDock
 		/// </summary>
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
-			base.OnMouseMove(e);
-
 			if (this.captureOnNextMove)
 			{
 				this.captureOnNextMove = false;
@@ -212,10 +228,12 @@ namespace Infragistics.Win.UltraWinDock
 				return;
 			}
 
-			ControlUIElementBase element = this.ControlUIElement;
+			ControlUIElementBase element = this.SizedElement;
 
 			if (element != null)
-				element.ProcessMouseMove(this, e);
+				element.ProcessMouseMove(e);
+
+			base.OnMouseMove(e);
 		}
 
 		/// <summary>
@@ -223,31 +241,44 @@ namespace Infragistics.Win.UltraWinDock
 		/// </summary>
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
-			base.OnMouseUp(e);
-
 			if (this.dragManager != null)
 			{
 				((IReceiveMouseMessage)this.dragManager).MouseUp(e);
 				return;
 			}
 
-			ControlUIElementBase element = this.ControlUIElement;
+			ControlUIElementBase element = this.SizedElement;
 
 			if (element != null)
-				element.ProcessMouseUp(this, e);
+				element.ProcessMouseUp(e);
+
+			base.OnMouseUp(e);
 		}
 
 		/// <summary>
 		/// Passes the double click to the main UIElement.
 		/// </summary>
-		protected override void OnDoubleClick(EventArgs e)
+		protected override void OnMouseDoubleClick(MouseEventArgs e)
 		{
-			base.OnDoubleClick(e);
+			ControlUIElementBase element = this.SizedElement;
 
+			if (element != null)
+				element.ProcessDoubleClick(new Point(e.X, e.Y));
+
+			base.OnMouseDoubleClick(e);
+		}
+
+		/// <summary>
+		/// Passes the hover to the main UIElement.
+		/// </summary>
+		protected override void OnMouseHover(EventArgs e)
+		{
 			ControlUIElementBase element = this.ControlUIElement;
 
 			if (element != null)
-				element.ProcessDoubleClick(this);
+				element.ProcessMouseHover();
+
+			base.OnMouseHover(e);
 		}
 
 		/// <summary>
@@ -255,12 +286,12 @@ namespace Infragistics.Win.UltraWinDock
 		/// </summary>
 		protected override void OnMouseLeave(EventArgs e)
 		{
-			base.OnMouseLeave(e);
-
 			ControlUIElementBase element = this.ControlUIElement;
 
 			if (element != null)
-				element.ProcessMouseLeave(this);
+				element.ProcessMouseLeave();
+
+			base.OnMouseLeave(e);
 		}
 
 		/// <summary>

@@ -22,7 +22,7 @@ namespace Infragistics.Win.UltraWinDock
 	[TypeConverter( typeof( PanesCollectionConverter ) )]
 	[Editor( typeof( DockablePanesCollectionEditor ), typeof( System.Drawing.Design.UITypeEditor ) )]
 	[Serializable]
-	public class DockableControlPanesCollection : KeyedSubObjectsCollectionBase, ISerializable, IDeserializationCallback
+	public class DockableControlPanesCollection : KeyedSubObjectsCollectionBase, ISerializable, IDeserializationCallback, System.Collections.IEnumerable
 	{                
 		#region Private Members
 

@@ -17,11 +17,13 @@ namespace Infragistics.Win.UltraWinDock
 	/// </summary>
 	[Serializable()]
 	[TypeConverter(typeof(PaneBaseConverter))]
-	public abstract class DockablePaneBase : KeyedSubObjectBase, ITabItem, ISerializable
+	public abstract class DockablePaneBase : SubObjectBase, IKeyedSubObject, ITabItem, ISerializable
 	{
 		#region Private Members
 
 		private const string DEFAULT_Text = "";
+
+		private string key;
 		private static readonly Size DEFAULT_Size = new Size(100, 100);
 
 		[NonSerialized()]
@@ -107,8 +109,9 @@ namespace Infragistics.Win.UltraWinDock
 		/// <summary>
 		/// Initializes a new instance of the <see cref="DockablePaneBase"/> class with the specified key and text.
 		/// </summary>
-		protected DockablePaneBase(string key, string text) : base(key)
+		protected DockablePaneBase(string key, string text)
 		{
+			this.key = key;
 			this.internalId = Guid.NewGuid();
 			this.text = text == null ? DEFAULT_Text : text;
 		}
@@ -210,6 +213,29 @@ namespace Infragistics.Win.UltraWinDock
 		}
 
 		#endregion //Manager
+
+		#region Key
+
+		/// <summary>
+		/// Returns or sets the key of the pane.
+		/// </summary>
+		[LocalizedDescription("LD_DockablePaneBase_P_Key")]
+		[LocalizedCategory("LC_Behavior")]
+		[DefaultValue(null)]
+		public string Key
+		{
+			get { return this.key; }
+			set
+			{
+				if (value == this.key)
+					return;
+
+				this.key = value;
+				this.NotifyPropChange(PropertyIds.Key);
+			}
+		}
+
+		#endregion //Key
 
 		#region Text
 
@@ -1048,6 +1074,11 @@ namespace Infragistics.Win.UltraWinDock
 		internal void ResetTabItemTag()
 		{
 			this.tabItemTag = null;
+		}
+
+		bool ITabItem.HotTrack
+		{
+			get { return this.manager == null || this.manager.HotTracking; }
 		}
 
 		#endregion //Tab

@@ -86,7 +86,7 @@ namespace Infragistics.Win.UltraWinDock
 				// Unhook from the old pane before replacing it; otherwise the old pane would keep
 				// notifying this window.
 				if (this.pane != null)
-					this.pane.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.pane.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 				this.pane = value;
 
@@ -98,7 +98,7 @@ namespace Infragistics.Win.UltraWinDock
 					this.paneId = this.pane.InternalIdString;
 
 				if (this.ControlPane != null)
-					this.pane.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.pane.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 				// The element may not exist yet. When it is created later, the ControlUIElement
 				// getter initializes it with the current pane.

@@ -9,10 +9,26 @@ namespace Infragistics.Win.UltraWinDock
 	/// </summary>
 	public enum PropertyIds
 	{
+		/// <summary>ActiveCaptionAppearance</summary>
+		ActiveCaptionAppearance,
+		/// <summary>ActivePaneAppearance</summary>
+		ActivePaneAppearance,
 		/// <summary>ActiveTabAppearance</summary>
 		ActiveTabAppearance,
 		/// <summary>AllowClose</summary>
 		AllowClose,
+		/// <summary>AllowDockAsTab</summary>
+		AllowDockAsTab,
+		/// <summary>AllowDockBottom</summary>
+		AllowDockBottom,
+		/// <summary>AllowDockLeft</summary>
+		AllowDockLeft,
+		/// <summary>AllowDockRight</summary>
+		AllowDockRight,
+		/// <summary>AllowDockTop</summary>
+		AllowDockTop,
+		/// <summary>AllowDragging</summary>
+		AllowDragging,
 		/// <summary>AllowDrop</summary>
 		AllowDrop,
 		/// <summary>AllowFloating</summary>
@@ -21,6 +37,8 @@ namespace Infragistics.Win.UltraWinDock
 		AllowMaximize,
 		/// <summary>AllowMinimize</summary>
 		AllowMinimize,
+		/// <summary>AllowResize</summary>
+		AllowResize,
 		/// <summary>AnimationEnabled</summary>
 		AnimationEnabled,
 		/// <summary>AnimationSpeed</summary>
@@ -31,12 +49,20 @@ namespace Infragistics.Win.UltraWinDock
 		Appearances,
 		/// <summary>AutoHideButtons</summary>
 		AutoHideButtons,
+		/// <summary>BorderStyleCaption</summary>
+		BorderStyleCaption,
+		/// <summary>BorderStylePane</summary>
+		BorderStylePane,
 		/// <summary>BorderStyleSplitterBars</summary>
 		BorderStyleSplitterBars,
 		/// <summary>BorderStyleUnpinnedTabArea</summary>
 		BorderStyleUnpinnedTabArea,
 		/// <summary>ButtonStyle</summary>
 		ButtonStyle,
+		/// <summary>CanDisplayAsMdiChild</summary>
+		CanDisplayAsMdiChild,
+		/// <summary>CaptionAppearance</summary>
+		CaptionAppearance,
 		/// <summary>CaptionButtonAlignment</summary>
 		CaptionButtonAlignment,
 		/// <summary>CaptionButtonStyle</summary>
@@ -45,10 +71,12 @@ namespace Infragistics.Win.UltraWinDock
 		CaptionLocation,
 		/// <summary>CaptionStyle</summary>
 		CaptionStyle,
-		/// <summary>CloseButtonLocation</summary>
-		CloseButtonLocation,
 		/// <summary>ChildPaneStyle</summary>
 		ChildPaneStyle,
+		/// <summary>CloseButtonBehavior</summary>
+		CloseButtonBehavior,
+		/// <summary>CloseButtonLocation</summary>
+		CloseButtonLocation,
 		/// <summary>Closed</summary>
 		Closed,
 		/// <summary>CompressUnpinnedTabs</summary>
@@ -69,12 +97,14 @@ namespace Infragistics.Win.UltraWinDock
 		DefaultGroupSettings,
 		/// <summary>DefaultPaneSettings</summary>
 		DefaultPaneSettings,
-		/// <summary>DockAreas</summary>
-		DockAreas,
 		/// <summary>DockableControlPane</summary>
 		DockableControlPane,
 		/// <summary>DockablePaneBase</summary>
 		DockablePaneBase,
+		/// <summary>DockAreas</summary>
+		DockAreas,
+		/// <summary>DoubleClickAction</summary>
+		DoubleClickAction,
 		/// <summary>DragIndicatorStyle</summary>
 		DragIndicatorStyle,
 		/// <summary>DragWindowColor</summary>
@@ -83,12 +113,22 @@ namespace Infragistics.Win.UltraWinDock
 		DragWindowOpacity,
 		/// <summary>DragWindowStyle</summary>
 		DragWindowStyle,
+		/// <summary>Enabled</summary>
+		Enabled,
 		/// <summary>FloatingLocation</summary>
 		FloatingLocation,
 		/// <summary>FlyoutSize</summary>
 		FlyoutSize,
+		/// <summary>FooterAreaAppearance</summary>
+		FooterAreaAppearance,
+		/// <summary>GrabHandleStyle</summary>
+		GrabHandleStyle,
+		/// <summary>GroupSettings</summary>
+		GroupSettings,
 		/// <summary>GroupTabs</summary>
 		GroupTabs,
+		/// <summary>HeaderAreaAppearance</summary>
+		HeaderAreaAppearance,
 		/// <summary>HideFloatingPanesWhenDeactivated</summary>
 		HideFloatingPanesWhenDeactivated,
 		/// <summary>HorizontalCaptionGrabHandleWidth</summary>
@@ -109,22 +149,42 @@ namespace Infragistics.Win.UltraWinDock
 		ImageTransparentColor,
 		/// <summary>IsMdiChild</summary>
 		IsMdiChild,
+		/// <summary>ItemDescriptionAreaAppearance</summary>
+		ItemDescriptionAreaAppearance,
+		/// <summary>ItemDescriptionLocation</summary>
+		ItemDescriptionLocation,
+		/// <summary>Key</summary>
+		Key,
 		/// <summary>LayoutStyle</summary>
 		LayoutStyle,
+		/// <summary>ListHeaderAppearance</summary>
+		ListHeaderAppearance,
 		/// <summary>MdiChildIcon</summary>
 		MdiChildIcon,
 		/// <summary>NavigatorSettings</summary>
 		NavigatorSettings,
-		/// <summary>PaneAddRange</summary>
-		PaneAddRange,
+		/// <summary>NavigatorStyle</summary>
+		NavigatorStyle,
+		/// <summary>PaddingBottom</summary>
+		PaddingBottom,
+		/// <summary>PaddingLeft</summary>
+		PaddingLeft,
+		/// <summary>PaddingRight</summary>
+		PaddingRight,
+		/// <summary>PaddingTop</summary>
+		PaddingTop,
 		/// <summary>PaneAdded</summary>
 		PaneAdded,
+		/// <summary>PaneAddRange</summary>
+		PaneAddRange,
 		/// <summary>PaneClear</summary>
 		PaneClear,
 		/// <summary>PaneInsert</summary>
 		PaneInsert,
 		/// <summary>PaneRemove</summary>
 		PaneRemove,
+		/// <summary>PinButtonBehavior</summary>
+		PinButtonBehavior,
 		/// <summary>PinButtonLocation</summary>
 		PinButtonLocation,
 		/// <summary>Pinned</summary>
@@ -153,12 +213,18 @@ namespace Infragistics.Win.UltraWinDock
 		ShowPinAndButtons,
 		/// <summary>ShowPinButton</summary>
 		ShowPinButton,
+		/// <summary>ShowTabImage</summary>
+		ShowTabImage,
 		/// <summary>ShowToolTips</summary>
 		ShowToolTips,
 		/// <summary>ShowUnpinnedTabAreas</summary>
 		ShowUnpinnedTabAreas,
 		/// <summary>Size</summary>
 		Size,
+		/// <summary>SlidingGroupAppearance</summary>
+		SlidingGroupAppearance,
+		/// <summary>SlidingGroupOrientation</summary>
+		SlidingGroupOrientation,
 		/// <summary>SplitterBarAppearance</summary>
 		SplitterBarAppearance,
 		/// <summary>SplitterBarWidth</summary>

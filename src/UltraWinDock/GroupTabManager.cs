@@ -432,9 +432,9 @@ namespace Infragistics.Win.UltraWinDock
         internal override bool CheckCloseButtonVisibilityFlags(CloseButtonLocation cbl, bool selected)
         {
             if (selected)
-                return cbl.HasFlag(CloseButtonLocation.TabGroupSelectedTab);
+                return cbl.HasFlag(UltraWinDock.CloseButtonLocation.TabGroupSelectedTab);
             else
-                return cbl.HasFlag(CloseButtonLocation.TabGroup);
+                return cbl.HasFlag(UltraWinDock.CloseButtonLocation.TabGroup);
         }
 
         #endregion //CheckCloseButtonVisibilityFlags

@@ -187,7 +187,7 @@ namespace Infragistics.Win.UltraWinDock
 	
 		#region Event handling
 
-		private void OnDockManagerPropertyChanged(object sender, Shared.PropertyChangedEventArgs e)
+		private void OnDockManagerPropertyChanged(object sender, Infragistics.Win.PropertyChangedEventArgs e)
 		{
 			// if a property got changed on a pane we need to skip it here
 			if (null != e.ChangeInfo.FindTrigger(this.Pane))

@@ -285,7 +285,7 @@ namespace Infragistics.Win.UltraWinDock
 			this.tooltip.ToolTipText = tooltip;
 			this.tooltip.Show( );
 
-			this.ResetCursorPosition();
+			UltraDockManager.ResetCursorPosition();
 		}
 
 		internal void HideToolTip( )

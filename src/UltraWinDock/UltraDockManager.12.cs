@@ -399,11 +399,11 @@ namespace Infragistics.Win.UltraWinDock
 				Shared.Serialization.Utils.SerializeProperty( 
 					info, "AutoHideDelay", this.autoHideDelay);
 				
-			if (this.borderStyleSplitterBars != System.Windows.Forms.BorderStyle.None)
+			if (this.borderStyleSplitterBars != UIElementBorderStyle.None)
 				Shared.Serialization.Utils.SerializeProperty( 
 					info, "BorderStyleSplitterBars", this.borderStyleSplitterBars);
 				
-			if (this.borderStyleUnpinnedTabArea != System.Windows.Forms.BorderStyle.None)
+			if (this.borderStyleUnpinnedTabArea != UIElementBorderStyle.None)
 				Shared.Serialization.Utils.SerializeProperty( 
 					info, "BorderStyleUnpinnedTabArea", this.borderStyleUnpinnedTabArea);
 
@@ -483,11 +483,11 @@ namespace Infragistics.Win.UltraWinDock
 				Shared.Serialization.Utils.SerializeProperty(
 					info, "UseDefaultContextMenus", this.useDefaultContextMenus);
 		
-			if (this.showUnpinnedTabAreas != ShowUnpinnedTabAreas.Default)
+			if (this.showUnpinnedTabAreas != DefaultableBoolean.Default)
 				Shared.Serialization.Utils.SerializeProperty(
 					info, "ShowUnpinnedTabAreas", this.showUnpinnedTabAreas);
 
-			if (this.captionButtonStyle != CaptionButtonStyle.Standard)
+			if (this.captionButtonStyle != UIElementButtonStyle.Default)
 				Shared.Serialization.Utils.SerializeProperty(
 					info, "CaptionButtonStyle", this.captionButtonStyle);
 
@@ -546,13 +546,13 @@ namespace Infragistics.Win.UltraWinDock
 			if ( this.CompressUnpinnedTabs == false )
 				Shared.Serialization.Utils.SerializeProperty(info, "CompressUnpinnedTabs", this.CompressUnpinnedTabs);
 
-			if (this.UnpinnedTabStyle != UltraWinDock.UnpinnedTabStyle.Default)
+			if (this.UnpinnedTabStyle != Infragistics.Win.UltraWinTabs.TabStyle.Default)
 				Shared.Serialization.Utils.SerializeProperty(info, "UnpinnedTabStyle", this.UnpinnedTabStyle);
 
 			if (this.UnpinnedTabHoverAction != UltraWinDock.UnpinnedTabHoverAction.Default)
 				Shared.Serialization.Utils.SerializeProperty(info, "UnpinnedTabHoverAction", this.UnpinnedTabHoverAction);
 
-			if (this.LayoutStyle != UltraWinDock.LayoutStyle.Default)
+			if (this.LayoutStyle != LayoutStyleDefault)
 				Shared.Serialization.Utils.SerializeProperty(info, "LayoutStyle", this.LayoutStyle);
 
 			foreach (UnpinnedTabArea area in this.tabAreas)
@@ -718,6 +718,38 @@ namespace Infragistics.Win.UltraWinDock
 		}
 
 		/// <summary>
+		/// Writes the layout to the application settings in the <see cref="SaveSettingsFormat"/> and saves them.
+		/// </summary>
+		protected override void SaveComponentSettings()
+		{
+			if (this.DesignMode)
+				return;
+
+			using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
+			{
+				if (this.saveSettingsFormat == Win.SaveSettingsFormat.Xml)
+				{
+					this.SaveAsXML(stream);
+					this.Settings.XmlData = System.Text.Encoding.UTF8.GetString(stream.ToArray());
+					this.Settings.BinaryData = null;
+				}
+				else
+				{
+					this.SaveAsBinary(stream);
+					this.Settings.BinaryData = stream.ToArray();
+					this.Settings.XmlData = null;
+				}
+			}
+
+			this.Settings.Save();
+		}
+
+		void System.Configuration.IPersistComponentSettings.SaveComponentSettings()
+		{
+			this.SaveComponentSettings();
+		}
+
+		/// <summary>
 		/// Controls whether the properties of this object are persisted 
 		/// to this application's user settings file when Save is called, 
 		/// or loaded again to this object when LoadComponentSettings is called.
@@ -866,7 +898,7 @@ namespace Infragistics.Win.UltraWinDock
 			{
 				docPaneList = new ValueList();
 
-				MdiClient clientArea = this.GetMdiClient(this.HostControl as Form);
+				MdiClient clientArea = UltraDockManager.GetMdiClient(this.HostControl as Form);
 
 				Win.UltraWinTabs.ITabbedMdiManager tabManager = Win.UltraWinTabs.MdiParentManager.GetTabbedMdiManager(this.HostControl as Form);
 

@@ -471,7 +471,7 @@ namespace Infragistics.Win.UltraWinDock
 				// equivalent. For example, LayeredWindowWithIndicators resolves to
 				// OutlineWithIndicators. Outline, None and OutlineWithIndicators pass through
 				// unchanged.
-				if (!this.areLayeredWindowsSupported)
+				if (!UltraDockManager.areLayeredWindowsSupported)
 				{
 					switch (this.dragWindowStyle)
 					{
@@ -1120,7 +1120,7 @@ namespace Infragistics.Win.UltraWinDock
 				if (this.splitterBarAppearanceHolder == null)
 				{
 					this.splitterBarAppearanceHolder = new AppearanceHolder();
-					this.splitterBarAppearanceHolder.SubObjectPropChanged += new Infragistics.Win.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.splitterBarAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// If the appearance holder does not have an 
@@ -1141,7 +1141,7 @@ namespace Infragistics.Win.UltraWinDock
 					if (this.splitterBarAppearanceHolder == null)
 					{
 						this.splitterBarAppearanceHolder = new AppearanceHolder();
-						this.splitterBarAppearanceHolder.SubObjectPropChanged += new Infragistics.Win.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.splitterBarAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 				
 					// The collection is reattached before the appearance is assigned, so the
@@ -1216,7 +1216,7 @@ namespace Infragistics.Win.UltraWinDock
 				if (this.unpinnedTabAreaAppearanceHolder == null)
 				{
 					this.unpinnedTabAreaAppearanceHolder = new AppearanceHolder();
-					this.unpinnedTabAreaAppearanceHolder.SubObjectPropChanged += new Infragistics.Win.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.unpinnedTabAreaAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// If the appearance holder does not have an 
@@ -1237,7 +1237,7 @@ namespace Infragistics.Win.UltraWinDock
 					if (this.unpinnedTabAreaAppearanceHolder == null)
 					{
 						this.unpinnedTabAreaAppearanceHolder = new AppearanceHolder();
-						this.unpinnedTabAreaAppearanceHolder.SubObjectPropChanged += new Infragistics.Win.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.unpinnedTabAreaAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 				
 					this.unpinnedTabAreaAppearanceHolder.Collection = this.Appearances;

@@ -342,7 +342,7 @@ namespace Infragistics.Win.UltraWinDock
 				{
 					// Make sure that we use the host specific window style when applicable.
 					//
-					WindowStyle resolvedStyle = StyleUtils.GetWindowStyle(this, StyleUtils.CustomProperty.WindowStyle);
+					object resolvedStyle = StyleUtils.GetWindowStyle(this, StyleUtils.CustomProperty.WindowStyle);
 
 					// Default resolves to VSNet when neither the host nor WindowStyle gives an
 					// explicit style.

@@ -802,7 +802,7 @@ namespace Infragistics.Win.UltraWinDock
 
 			// This is the id of the innermost trigger. A Pinned, ShowCaption or Size change is
 			// therefore seen wherever in the property tree it happened, whatever the source.
-			System.Enum propId = propChangeInfo.FindTrigger( null ).PropId;
+			System.Enum propId = (System.Enum)propChangeInfo.FindTrigger( null ).PropId;
 
 			if ( propId is PropertyIds && (PropertyIds)propId == PropertyIds.Pinned )
 				this.InvalidateUnpinnedTabAreas( true, true );
@@ -941,42 +941,42 @@ namespace Infragistics.Win.UltraWinDock
 					// Each holder is unhooked before Reset or Dispose, so any notification raised
 					// while resetting does not reach SubObjectPropChangeHandler on a manager being
 					// disposed.
-					this.unpinnedTabAreaAppearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.unpinnedTabAreaAppearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					this.unpinnedTabAreaAppearanceHolder.Reset();
 					this.unpinnedTabAreaAppearanceHolder = null;
 				}
 
 				if ( null != this.splitterBarAppearanceHolder )
 				{
-					this.splitterBarAppearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.splitterBarAppearanceHolder.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					this.splitterBarAppearanceHolder.Reset();
 					this.splitterBarAppearanceHolder = null;
 				}
 			
 				if ( null != this.appearances && !this.appearances.Disposed )
 				{
-					this.appearances.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearances.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					this.appearances.Dispose();
 					this.appearances = null;
 				}
 
 				if ( null != this.dockAreas && !this.dockAreas.Disposed )
 				{
-					this.dockAreas.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.dockAreas.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					this.dockAreas.Dispose();
 					this.dockAreas = null;
 				}
 
 				if ( null != this.controlPanes && !this.controlPanes.Disposed )
 				{
-					this.controlPanes.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.controlPanes.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					this.controlPanes.Dispose();
 					this.controlPanes = null;
 				}
 				
 				if ( null != this.defaultGroupSettings && !this.defaultGroupSettings.Disposed )
 				{
-					this.defaultGroupSettings.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.defaultGroupSettings.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					this.defaultGroupSettings.Dispose();
 					this.defaultGroupSettings = null;
 				}
@@ -984,7 +984,7 @@ namespace Infragistics.Win.UltraWinDock
 
 				if ( null != this.defaultPaneSettings && !this.defaultPaneSettings.Disposed )
 				{
-					this.defaultPaneSettings.SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.defaultPaneSettings.SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					this.defaultPaneSettings.Dispose();
 					this.defaultPaneSettings = null;
 				}

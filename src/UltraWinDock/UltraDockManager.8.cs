@@ -820,7 +820,7 @@ namespace Infragistics.Win.UltraWinDock
             // See if we can re-use an unused unpinned tab area
             if (this.UnusedUnpinnedTabAreas.Count > 0)
             {
-                DockStyle dockStyle = this.DockedSideToDockStyle(side);
+                DockStyle dockStyle = UltraDockManager.DockedSideToDockStyle(side);
 
                 // A pooled tab area is reused only if its Dock matches the side. A reused one is
                 // passed to SetTabArea but is neither reparented nor given a new Owner here.
@@ -851,7 +851,7 @@ namespace Infragistics.Win.UltraWinDock
                 tabArea.Name = name;
             }
 
-            tabArea.Dock = this.DockedSideToDockStyle(side);
+            tabArea.Dock = UltraDockManager.DockedSideToDockStyle(side);
             tabArea.Owner = this;
             this.SetTabArea(tabArea);
             this.ReparentControl(tabArea, this.HostControl);
@@ -1030,10 +1030,10 @@ namespace Infragistics.Win.UltraWinDock
         /// <param name="control">The control to be affected.</param>
         private void RecreateControlHandles(Control control)
         {
-            if (!this.IsHandleRecreationNeeded(control))
+            if (!UltraDockManager.IsHandleRecreationNeeded(control))
                 return;
 
-            if (this.ForceRecreateHandle(control))
+            if (UltraDockManager.ForceRecreateHandle(control))
                 return;
 
             // Try to recreate the control handle (re-initialize) by toggling one of its properties

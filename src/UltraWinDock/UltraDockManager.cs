@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.ComponentModel.Design;
+using System.ComponentModel.Design.Serialization;
 using System.IO;
 using System.Windows.Forms;
 using System.Drawing.Design;
@@ -44,7 +45,7 @@ namespace Infragistics.Win.UltraWinDock
 		#region Constants
 		internal const int UnsetGrabHandleExtent = 0;
 		private static readonly Size DefaultImageSize = new Size( -1, -1 );
-		private static readonly Size MinimumImageSize = new Size( -1, -1 );
+		private readonly Size MinimumImageSize = new Size( -1, -1 );
 		private static readonly Size DefaultResolvedImageSize = new Size( 16, 16 );
 		internal static readonly Size DefaultImageSizeCaption = new Size( 16, 16 );
 		#endregion //Constants
@@ -156,6 +157,31 @@ namespace Infragistics.Win.UltraWinDock
 		private int									horizontalCaptionGrabHandleWidth	= UnsetGrabHandleExtent;
 
 		private DragIndicatorStyle dragIndicatorStyle;
+
+		private UnpinnedTabArea[]					tabAreas;
+		private Size								imageSizeCaption;
+		private Size								imageSizeTab;
+		private ScaleImage							scaleImages;
+		private bool								showFloatingWindows;
+		private bool								showPinButton;
+		private bool								showCloseButton;
+		private bool								showToolTips;
+		private bool								useDefaultContextMenus;
+		private bool								hotTracking;
+		private bool								showDisabledButtons;
+		private bool								animationEnabled;
+		private bool								allowDrop;
+		private bool								compressUnpinnedTabs;
+		private int									splitterBarWidth;
+		private int									autoHideDelay;
+		private int									panesCollectionVersion;
+		private int									lastCheckedPanesCollectionVersion;
+		private double								dragWindowOpacity;
+		private Color								dragWindowColor;
+		private Color								imageTransparentColor;
+		private AnimationSpeed						animationSpeed;
+		private string								settingsKey;
+		private DateTime							timeOfPrevBeginInit;
 
 		private const bool DefaultHideFloatingPanesWhenDeactivated = false;
 		private bool hideFloatingPanesWhenDeactivated = DefaultHideFloatingPanesWhenDeactivated;

@@ -346,9 +346,9 @@ namespace Infragistics.Win.UltraWinDock
         internal override bool CheckCloseButtonVisibilityFlags(CloseButtonLocation cbl, bool selected)
         {
             if (selected)
-                return cbl.HasFlag(CloseButtonLocation.AutoHideSelectedTab);
+                return cbl.HasFlag(UltraWinDock.CloseButtonLocation.AutoHideSelectedTab);
             else
-                return cbl.HasFlag(CloseButtonLocation.AutoHide);
+                return cbl.HasFlag(UltraWinDock.CloseButtonLocation.AutoHide);
         }
 
         #endregion // CheckCloseButtonVisibilityFlags

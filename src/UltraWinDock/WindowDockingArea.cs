@@ -207,7 +207,7 @@ namespace Infragistics.Win.UltraWinDock
 				// Unsubscribe from the outgoing pane so it no longer drives this control's
 				// visibility or size.
 				if (this.pane != null)
-					this.pane.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.pane.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 				this.pane = value;
 
@@ -218,7 +218,7 @@ namespace Infragistics.Win.UltraWinDock
 
 				if (this.Pane != null)
 				{
-					this.Pane.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.Pane.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 					// Don't call GetPaneDisplaySize if the pane is not a part of the pane/docking
 					// area hierarchy yet.

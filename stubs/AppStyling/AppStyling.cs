@@ -573,7 +573,7 @@ namespace Infragistics.Win
 	/// <summary>
 	/// Limits the value of a custom style property.
 	/// </summary>
-	public class ValueConstraint
+	public partial class ValueConstraint
 	{
 	}
 

@@ -71,7 +71,7 @@ namespace Infragistics.Shared
 	/// <summary>
 	/// A property page of a component's designer.
 	/// </summary>
-	public class UltraPropertyPageBase : UserControl
+	public partial class UltraPropertyPageBase : UserControl
 	{
 		/// <summary>Fills the page from the object.</summary>
 		public virtual void InitializeControl(object baseObject)

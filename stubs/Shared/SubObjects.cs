@@ -320,7 +320,7 @@ namespace Infragistics.Shared
 		/// <summary>
 		/// Returns the item at the index.
 		/// </summary>
-		protected virtual object GetItem(int index)
+		protected internal virtual object GetItem(int index)
 		{
 			return this.List[index];
 		}
@@ -470,7 +470,7 @@ namespace Infragistics.Shared
 	/// <summary>
 	/// Enables, disables and counts the events of a component while they are raised.
 	/// </summary>
-	public abstract class EventManagerBase
+	public abstract partial class EventManagerBase
 	{
 		private bool[] disabled;
 		private int[] inProgress;

@@ -798,7 +798,7 @@ namespace Infragistics.Win
 	/// A collection of named appearances shared by a component.
 	/// </summary>
 	[Serializable]
-	public class AppearancesCollection : KeyedSubObjectsCollectionBase
+	public partial class AppearancesCollection : KeyedSubObjectsCollectionBase
 	{
 		private object imageListProvider;
 

@@ -235,10 +235,45 @@ namespace Infragistics.Win
 	/// <summary>
 	/// An integer that can also be left to its default.
 	/// </summary>
-	public enum DefaultableInteger
+	[Serializable]
+	public struct DefaultableInteger
 	{
+		private int value;
+		private bool hasValue;
+
 		/// <summary>Resolved from the owner.</summary>
-		Default = -1,
+		public static readonly DefaultableInteger Default = new DefaultableInteger();
+
+		/// <summary>Creates a set value.</summary>
+		public DefaultableInteger(int value)
+		{
+			this.value = value;
+			this.hasValue = true;
+		}
+
+		/// <summary>True when left to the default.</summary>
+		public bool IsDefault { get { return !this.hasValue; } }
+
+		/// <summary>The value; 0 when left to the default.</summary>
+		public int Value { get { return this.value; } }
+
+		/// <summary>Converts an integer to a set value.</summary>
+		public static implicit operator DefaultableInteger(int value) { return new DefaultableInteger(value); }
+
+		/// <summary>Equality.</summary>
+		public static bool operator ==(DefaultableInteger a, DefaultableInteger b) { return a.hasValue == b.hasValue && a.value == b.value; }
+
+		/// <summary>Inequality.</summary>
+		public static bool operator !=(DefaultableInteger a, DefaultableInteger b) { return !(a == b); }
+
+		/// <summary>Equality.</summary>
+		public override bool Equals(object obj) { return obj is DefaultableInteger && this == (DefaultableInteger)obj; }
+
+		/// <summary>Hash code.</summary>
+		public override int GetHashCode() { return this.hasValue ? this.value : int.MinValue; }
+
+		/// <summary>The value, or Default.</summary>
+		public override string ToString() { return this.hasValue ? this.value.ToString() : "Default"; }
 	}
 
 	/// <summary>

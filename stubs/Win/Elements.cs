@@ -286,7 +286,7 @@ namespace Infragistics.Win
 	/// <summary>
 	/// An element that draws an image and a text side by side.
 	/// </summary>
-	public class ImageAndTextUIElement : UIElement
+	public partial class ImageAndTextUIElement : UIElement
 	{
 		private IUIElementImageAndTextProvider provider;
 		private ImageUIElement imageElement;
@@ -891,7 +891,7 @@ namespace Infragistics.Win
 	/// <summary>
 	/// A button that shows an image and a text.
 	/// </summary>
-	public class ImageAndTextButtonUIElement : ButtonUIElementBase
+	public partial class ImageAndTextButtonUIElement : ButtonUIElementBase
 	{
 		private ImageAndTextUIElement imageAndTextElement;
 

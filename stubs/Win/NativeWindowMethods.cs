@@ -64,7 +64,7 @@ namespace Infragistics.Win
 
 		/// <summary>A Win32 rectangle.</summary>
 		[StructLayout(LayoutKind.Sequential)]
-		public struct RECT
+		public partial struct RECT
 		{
 			/// <summary>Left.</summary>
 			public int Left;
@@ -93,7 +93,7 @@ namespace Infragistics.Win
 
 		/// <summary>A Win32 point.</summary>
 		[StructLayout(LayoutKind.Sequential)]
-		public struct POINT
+		public partial struct POINT
 		{
 			/// <summary>X.</summary>
 			public int X;
@@ -153,7 +153,7 @@ namespace Infragistics.Win
 
 		/// <summary>A message seen by a call-window hook.</summary>
 		[StructLayout(LayoutKind.Sequential)]
-		public struct CWPSTRUCT
+		public partial struct CWPSTRUCT
 		{
 			/// <summary>Message parameter.</summary>
 			public IntPtr lParam;
