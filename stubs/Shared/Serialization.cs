@@ -9,7 +9,7 @@ namespace Infragistics.Shared.Serialization
 	/// <summary>
 	/// Writes and reads property values of ISerializable objects.
 	/// </summary>
-	public static class Utils
+	public static partial class Utils
 	{
 		/// <summary>
 		/// Adds the value to the serialization info under the name.
