@@ -549,7 +549,7 @@ namespace Infragistics.Win.UltraWinStatusBar
             if (width <= 0)
                 return;
 
-            if (UltraStatusBarResizeStyle.None != this.UltraStatusBar.ResizeStyle )
+            if (ResizeStyle.None != this.UltraStatusBar.ResizeStyle )
             {
                 if ( panel != null )
                 {

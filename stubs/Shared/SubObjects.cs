@@ -192,6 +192,16 @@ namespace Infragistics.Shared
 		}
 
 		/// <summary>
+		/// Raises SubObjectPropChanged with the change as it is.
+		/// </summary>
+		internal void RaiseSubObjectPropChanged(PropChangeInfo propChange)
+		{
+			SubObjectPropChangeEventHandler handler = this.subObjectPropChanged;
+			if (handler != null)
+				handler(propChange);
+		}
+
+		/// <summary>
 		/// Called when a sub-object hooked through SubObjectPropChangeHandler changed.
 		/// </summary>
 		protected virtual void OnSubObjectPropChanged(PropChangeInfo propChange)

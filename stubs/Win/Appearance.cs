@@ -973,10 +973,10 @@ namespace Infragistics.Win
 				this.appearance.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 		}
 
-		/// <summary>Hands the change of the appearance on.</summary>
+		/// <summary>Hands the change of the appearance on as it is.</summary>
 		protected override void OnSubObjectPropChanged(PropChangeInfo propChange)
 		{
-			this.NotifyPropChange(AppearancePropIds.Appearance, propChange);
+			this.RaiseSubObjectPropChanged(propChange);
 		}
 
 		/// <summary>Unhooks the appearance.</summary>

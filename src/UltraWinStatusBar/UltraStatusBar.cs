@@ -1,0 +1,924 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+using Infragistics.Shared;
+using Infragistics.Win;
+using Infragistics.Win.AppStyling;
+
+namespace Infragistics.Win.UltraWinStatusBar
+{
+	/// <summary>
+	/// A bar of panels docked at the edge of a form: text, buttons, progress bars and hosted controls, with a size grip.
+	/// </summary>
+	[ToolboxItem(true)]
+	[DefaultEvent("ButtonClick")]
+	public class UltraStatusBar : UltraControlBase, ISupportAppStyling, IUIElementImageAndTextProvider
+	{
+		#region Constants
+
+		private const int DEFAULT_InterPanelSpacing = 2;
+		private const int DEFAULT_Height = 23;
+
+		#endregion //Constants
+
+		#region Private Members
+
+		private UltraStatusBarUIElement mainElement;
+		private UltraStatusPanelsCollection panels;
+		private AppearanceHolder appearanceHolder;
+		private AppearancesCollection appearances;
+		private ComponentRole componentRole;
+		private ImageList imageList;
+		private Color imageTransparentColor = Color.Transparent;
+		private ViewStyle viewStyle = ViewStyle.Default;
+		private ResizeStyle resizeStyle = ResizeStyle.Immediate;
+		private UIElementBorderStyle borderStyle = UIElementBorderStyle.Default;
+		private DefaultableBoolean sizeGripVisible = DefaultableBoolean.Default;
+		private bool panelsVisible = true;
+		private int interPanelSpacing = DEFAULT_InterPanelSpacing;
+		private UIElementMargins padding;
+		private IStatusBarToolbarsManager toolbarsManager;
+
+		#endregion //Private Members
+
+		#region Events
+
+		private static readonly object EventButtonClick = new object();
+		private static readonly object EventBeforeDragResize = new object();
+		private static readonly object EventAfterDragResize = new object();
+		private static readonly object EventBeforeAutoSizePanel = new object();
+		private static readonly object EventAfterAutoSizePanel = new object();
+
+		/// <summary>
+		/// Raised when the button of a Button panel is clicked.
+		/// </summary>
+		[LocalizedDescription("LD_UltraStatusBar_E_ButtonClick")]
+		[LocalizedCategory("LC_Action")]
+		public event PanelEventHandler ButtonClick
+		{
+			add { this.Events.AddHandler(EventButtonClick, value); }
+			remove { this.Events.RemoveHandler(EventButtonClick, value); }
+		}
+
+		/// <summary>
+		/// Raised before the user starts dragging the splitter of an Adjustable panel; can be canceled.
+		/// </summary>
+		[LocalizedDescription("LD_UltraStatusBar_E_BeforeDragResize")]
+		[LocalizedCategory("LC_Behavior")]
+		public event CancelablePanelEventHandler BeforeDragResize
+		{
+			add { this.Events.AddHandler(EventBeforeDragResize, value); }
+			remove { this.Events.RemoveHandler(EventBeforeDragResize, value); }
+		}
+
+		/// <summary>
+		/// Raised after the user dragged the splitter of an Adjustable panel.
+		/// </summary>
+		[LocalizedDescription("LD_UltraStatusBar_E_AfterDragResize")]
+		[LocalizedCategory("LC_Behavior")]
+		public event PanelEventHandler AfterDragResize
+		{
+			add { this.Events.AddHandler(EventAfterDragResize, value); }
+			remove { this.Events.RemoveHandler(EventAfterDragResize, value); }
+		}
+
+		/// <summary>
+		/// Raised before a double-click on a splitter sizes the panel to its contents; can be canceled.
+		/// </summary>
+		[LocalizedDescription("LD_UltraStatusBar_E_BeforeAutoSizePanel")]
+		[LocalizedCategory("LC_Behavior")]
+		public event CancelablePanelEventHandler BeforeAutoSizePanel
+		{
+			add { this.Events.AddHandler(EventBeforeAutoSizePanel, value); }
+			remove { this.Events.RemoveHandler(EventBeforeAutoSizePanel, value); }
+		}
+
+		/// <summary>
+		/// Raised after a double-click on a splitter sized the panel to its contents.
+		/// </summary>
+		[LocalizedDescription("LD_UltraStatusBar_E_AfterAutoSizePanel")]
+		[LocalizedCategory("LC_Behavior")]
+		public event PanelEventHandler AfterAutoSizePanel
+		{
+			add { this.Events.AddHandler(EventAfterAutoSizePanel, value); }
+			remove { this.Events.RemoveHandler(EventAfterAutoSizePanel, value); }
+		}
+
+		#endregion //Events
+
+		#region Constructor
+
+		/// <summary>
+		/// Creates a status bar docked at the bottom.
+		/// </summary>
+		public UltraStatusBar()
+		{
+			this.Dock = DockStyle.Bottom;
+		}
+
+		#endregion //Constructor
+
+		#region Public Properties
+
+		#region Panels
+
+		/// <summary>
+		/// The panels, from left to right.
+		/// </summary>
+		[LocalizedDescription("LD_UltraStatusBar_P_Panels")]
+		[LocalizedCategory("LC_Behavior")]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public UltraStatusPanelsCollection Panels
+		{
+			get
+			{
+				if (this.panels == null)
+				{
+					this.panels = new UltraStatusPanelsCollection(this);
+					this.panels.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.OnPanelsChanged);
+				}
+
+				return this.panels;
+			}
+		}
+
+		#endregion //Panels
+
+		#region Appearance
+
+		/// <summary>
+		/// The appearance of the status bar.
+		/// </summary>
+		[LocalizedDescription("LD_UltraStatusBar_P_Appearance")]
+		[LocalizedCategory("LC_Appearance")]
+		public AppearanceBase Appearance
+		{
+			get
+			{
+				if (this.appearanceHolder == null)
+				{
+					this.appearanceHolder = new AppearanceHolder();
+					this.appearanceHolder.Collection = this.Appearances;
+					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.OnAppearanceChanged);
+				}
+
+				return this.appearanceHolder.Appearance;
+			}
+			set
+			{
+				AppearanceBase current = this.Appearance;
+				if (current != value)
+					this.appearanceHolder.Appearance = value;
+			}
+		}
+
+		/// <summary>
+		/// True when the appearance has settings.
+		/// </summary>
+		protected bool ShouldSerializeAppearance()
+		{
+			return this.appearanceHolder != null && this.appearanceHolder.ShouldSerialize();
+		}
+
+		/// <summary>
+		/// Drops the appearance.
+		/// </summary>
+		public void ResetAppearance()
+		{
+			if (this.appearanceHolder != null)
+				this.appearanceHolder.Reset();
+		}
+
+		/// <summary>
+		/// The appearances shared by the status bar and its panels.
+		/// </summary>
+		[LocalizedDescription("LD_UltraStatusBar_P_Appearances")]
+		[LocalizedCategory("LC_Appearance")]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public AppearancesCollection Appearances
+		{
+			get
+			{
+				if (this.appearances == null)
+					this.appearances = new AppearancesCollection(this);
+
+				return this.appearances;
+			}
+		}
+
+		#endregion //Appearance
+
+		#region ImageList
+
+		/// <summary>
+		/// The images an appearance may name by index or key.
+		/// </summary>
+		[LocalizedDescription("LD_UltraStatusBar_P_ImageList")]
+		[LocalizedCategory("LC_Appearance")]
+		[DefaultValue(null)]
+		public ImageList ImageList
+		{
+			get { return this.imageList; }
+			set
+			{
+				if (this.imageList == value)
+					return;
+
+				this.imageList = value;
+				this.DirtyElements();
+			}
+		}
+
+		/// <summary>
+		/// The colour drawn transparent in images.
+		/// </summary>
+		[LocalizedDescription("LD_UltraStatusBar_P_ImageTransparentColor")]
+		[LocalizedCategory("LC_Appearance")]
+		public Color ImageTransparentColor
+		{
+			get { return this.imageTransparentColor; }
+			set
+			{
+				if (this.imageTransparentColor == value)
+					return;
+
+				this.imageTransparentColor = value;
+				this.Invalidate();
+			}
+		}
+
+		/// <summary>
+		/// True when a transparent colour is set.
+		/// </summary>
+		protected bool ShouldSerializeImageTransparentColor()
+		{
+			return this.imageTransparentColor != Color.Transparent;
+		}
+
+		#endregion //ImageList
+
+		#region ViewStyle
+
+		/// <summary>
+		/// The overall look of the status bar.
+		/// </summary>
+		[LocalizedDescription("LD_UltraStatusBar_P_ViewStyle")]
+		[LocalizedCategory("LC_Appearance")]
+		[DefaultValue(ViewStyle.Default)]
+		public ViewStyle ViewStyle
+		{
+			get { return this.viewStyle; }
+			set
+			{
+				if (this.viewStyle == value)
+					return;
+
+				this.viewStyle = value;
+				this.OnAppStyleChanged();
+			}
+		}
+
+		/// <summary>
+		/// The look in use: the ViewStyle, or Standard when it is Default.
+		/// </summary>
+		[Browsable(false)]
+		public ViewStyle ViewStyleResolved
+		{
+			get
+			{
+				return (ViewStyle)StyleUtils.GetCachedPropertyVal(this, StyleUtils.CustomProperty.ViewStyle,
+					this.viewStyle, ViewStyle.Default, ViewStyle.Standard);
+			}
+		}
+
+		#endregion //ViewStyle
+
+		#region ResizeStyle
+
+		/// <summary>
+		/// How dragging the splitter of an Adjustable panel resizes it.
+		/// </summary>
+		[LocalizedDescription("LD_UltraStatusBar_P_ResizeStyle")]
+		[LocalizedCategory("LC_Behavior")]
+		[DefaultValue(ResizeStyle.Immediate)]
+		public ResizeStyle ResizeStyle
+		{
+			get { return this.resizeStyle; }
+			set
+			{
+				if (this.resizeStyle == value)
+					return;
+
+				this.resizeStyle = value;
+				this.DirtyElements();
+			}
+		}
+
+		#endregion //ResizeStyle
+
+		#region BorderStyle
+
+		/// <summary>
+		/// The border of the status bar; Default for none.
+		/// </summary>
+		[LocalizedDescription("LD_UltraStatusBar_P_BorderStyle")]
+		[LocalizedCategory("LC_Appearance")]
+		[DefaultValue(UIElementBorderStyle.Default)]
+		public UIElementBorderStyle BorderStyle
+		{
+			get { return this.borderStyle; }
+			set
+			{
+				if (this.borderStyle == value)
+					return;
+
+				this.borderStyle = value;
+				this.OnAppStyleChanged();
+			}
+		}
+
+		/// <summary>
+		/// The border in use.
+		/// </summary>
+		[Browsable(false)]
+		public UIElementBorderStyle BorderStyleResolved
+		{
+			get
+			{
+				object value;
+				if (!StyleUtils.GetCachedPropertyVal(this, StyleUtils.CachedProperty.BorderStatusBar, out value))
+					value = StyleUtils.CacheBorderStylePropertyValue(this, StyleUtils.CachedProperty.BorderStatusBar,
+						StyleUtils.Role.StatusBar, this.borderStyle, UIElementBorderStyle.None);
+
+				return (UIElementBorderStyle)value;
+			}
+		}
+
+		#endregion //BorderStyle
+
+		#region SizeGripVisible
+
+		/// <summary>
+		/// Whether the size grip is shown; Default shows it on a sizable form when docked at the bottom.
+		/// </summary>
+		[LocalizedDescription("LD_UltraStatusBar_P_SizeGripVisible")]
+		[LocalizedCategory("LC_Appearance")]
+		[DefaultValue(DefaultableBoolean.Default)]
+		public DefaultableBoolean SizeGripVisible
+		{
+			get { return this.sizeGripVisible; }
+			set
+			{
+				if (this.sizeGripVisible == value)
+					return;
+
+				this.sizeGripVisible = value;
+				this.OnAppStyleChanged();
+			}
+		}
+
+		/// <summary>
+		/// Whether the size grip is shown.
+		/// </summary>
+		[Browsable(false)]
+		public DefaultableBoolean SizeGripVisibleResolved
+		{
+			get
+			{
+				Form form = this.FindForm();
+				bool sizable = form != null && this.IsDockedBottom
+					&& (form.FormBorderStyle == FormBorderStyle.Sizable || form.FormBorderStyle == FormBorderStyle.SizableToolWindow);
+
+				return (DefaultableBoolean)StyleUtils.GetCachedPropertyVal(this, StyleUtils.CustomProperty.SizeGripVisible,
+					this.sizeGripVisible, DefaultableBoolean.Default, sizable ? DefaultableBoolean.True : DefaultableBoolean.False);
+			}
+		}
+
+		#endregion //SizeGripVisible
+
+		#region PanelsVisible
+
+		/// <summary>
+		/// True when the panels are shown; false shows the status bar's own Text instead.
+		/// </summary>
+		[LocalizedDescription("LD_UltraStatusBar_P_PanelsVisible")]
+		[LocalizedCategory("LC_Behavior")]
+		[DefaultValue(true)]
+		public bool PanelsVisible
+		{
+			get { return this.panelsVisible; }
+			set
+			{
+				if (this.panelsVisible == value)
+					return;
+
+				this.panelsVisible = value;
+				this.DirtyElements();
+			}
+		}
+
+		/// <summary>
+		/// True when the panels are shown.
+		/// </summary>
+		[Browsable(false)]
+		public bool PanelsVisibleResolved
+		{
+			get { return this.panelsVisible; }
+		}
+
+		#endregion //PanelsVisible
+
+		#region InterPanelSpacing
+
+		/// <summary>
+		/// The gap between panels, where the splitters of Adjustable panels are.
+		/// </summary>
+		[LocalizedDescription("LD_UltraStatusBar_P_InterPanelSpacing")]
+		[LocalizedCategory("LC_Layout")]
+		[DefaultValue(DEFAULT_InterPanelSpacing)]
+		public int InterPanelSpacing
+		{
+			get { return this.interPanelSpacing; }
+			set
+			{
+				if (this.interPanelSpacing == value)
+					return;
+
+				if (value < 0)
+					throw new ArgumentOutOfRangeException("value");
+
+				this.interPanelSpacing = value;
+				this.DirtyElements();
+			}
+		}
+
+		#endregion //InterPanelSpacing
+
+		#region Padding
+
+		/// <summary>
+		/// The space between the borders and the panels.
+		/// </summary>
+		[LocalizedDescription("LD_UltraStatusBar_P_Padding")]
+		[LocalizedCategory("LC_Layout")]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new UIElementMargins Padding
+		{
+			get
+			{
+				if (this.padding == null)
+					this.padding = new UIElementMargins();
+
+				return this.padding;
+			}
+		}
+
+		#endregion //Padding
+
+		#region ComponentRole
+
+		/// <summary>
+		/// The styling role of the status bar.
+		/// </summary>
+		[Browsable(false)]
+		public ComponentRole ComponentRole
+		{
+			get
+			{
+				if (this.componentRole == null)
+					this.componentRole = new UltraStatusBarRole(this);
+
+				return this.componentRole;
+			}
+		}
+
+		#endregion //ComponentRole
+
+		#endregion //Public Properties
+
+		#region Internal Members
+
+		/// <summary>
+		/// The toolbars manager that draws a rounded border around the form, or null.
+		/// </summary>
+		internal IStatusBarToolbarsManager ToolbarsManager
+		{
+			get { return this.toolbarsManager; }
+			set
+			{
+				this.toolbarsManager = value;
+				this.DirtyElements();
+			}
+		}
+
+		/// <summary>
+		/// True when the form has a rounded border drawn by a toolbars manager.
+		/// </summary>
+		internal bool IsFormRounded
+		{
+			get { return this.toolbarsManager != null && this.ParentForm != null; }
+		}
+
+		/// <summary>
+		/// The form the status bar is on, or null.
+		/// </summary>
+		internal Form ParentForm
+		{
+			get { return this.FindForm(); }
+		}
+
+		/// <summary>
+		/// True when the status bar is docked at the bottom.
+		/// </summary>
+		internal bool IsDockedBottom
+		{
+			get { return this.Dock == DockStyle.Bottom; }
+		}
+
+		/// <summary>
+		/// Raises the status bar's event.
+		/// </summary>
+		internal void FireEvent(StatusBarEventIds id, EventArgs e)
+		{
+			switch (id)
+			{
+				case StatusBarEventIds.ButtonClick:
+					this.OnButtonClick((PanelEventArgs)e);
+					break;
+				case StatusBarEventIds.BeforeDragResize:
+					this.OnBeforeDragResize((CancelablePanelEventArgs)e);
+					break;
+				case StatusBarEventIds.AfterDragResize:
+					this.OnAfterDragResize((PanelEventArgs)e);
+					break;
+				case StatusBarEventIds.BeforeAutoSizePanel:
+					this.OnBeforeAutoSizePanel((CancelablePanelEventArgs)e);
+					break;
+				case StatusBarEventIds.AfterAutoSizePanel:
+					this.OnAfterAutoSizePanel((PanelEventArgs)e);
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Called when the application style changed: drops the cached values and lays out again.
+		/// </summary>
+		internal void OnAppStyleChanged()
+		{
+			StyleUtils.DirtyCachedPropertyVals(this);
+			this.DirtyElements();
+		}
+
+		/// <summary>
+		/// The border given to panels of the style.
+		/// </summary>
+		internal UIElementBorderStyle GetPanelBorderStyle(PanelStyle style)
+		{
+			StyleUtils.CachedProperty prop;
+			StyleUtils.Role role;
+			UIElementBorderStyle resolved = UIElementBorderStyle.InsetSoft;
+
+			switch (style)
+			{
+				case PanelStyle.AutoStatusText:
+					prop = StyleUtils.CachedProperty.BorderPanelAutoStatusText;
+					role = StyleUtils.Role.PanelAutoStatusText;
+					break;
+				case PanelStyle.Button:
+					prop = StyleUtils.CachedProperty.BorderPanelButton;
+					role = StyleUtils.Role.PanelButton;
+					resolved = UIElementBorderStyle.None;
+					break;
+				case PanelStyle.StateButton:
+					prop = StyleUtils.CachedProperty.BorderPanelStateButton;
+					role = StyleUtils.Role.PanelStateButton;
+					resolved = UIElementBorderStyle.None;
+					break;
+				case PanelStyle.CharacterPosition:
+					prop = StyleUtils.CachedProperty.BorderPanelCharacterPosition;
+					role = StyleUtils.Role.PanelCharacterPosition;
+					break;
+				case PanelStyle.CursorPosition:
+					prop = StyleUtils.CachedProperty.BorderPanelCursorPosition;
+					role = StyleUtils.Role.PanelCursorPosition;
+					break;
+				case PanelStyle.ControlContainer:
+					prop = StyleUtils.CachedProperty.BorderPanelControlContainer;
+					role = StyleUtils.Role.PanelControlContainer;
+					break;
+				case PanelStyle.Date:
+					prop = StyleUtils.CachedProperty.BorderPanelDate;
+					role = StyleUtils.Role.PanelDate;
+					break;
+				case PanelStyle.KeyState:
+					prop = StyleUtils.CachedProperty.BorderPanelKeyState;
+					role = StyleUtils.Role.PanelKeyState;
+					break;
+				case PanelStyle.Marquee:
+					prop = StyleUtils.CachedProperty.BorderPanelMarquee;
+					role = StyleUtils.Role.PanelMarquee;
+					break;
+				case PanelStyle.MdiList:
+					prop = StyleUtils.CachedProperty.BorderPanelMdiList;
+					role = StyleUtils.Role.PanelMdiList;
+					break;
+				case PanelStyle.Progress:
+					prop = StyleUtils.CachedProperty.BorderPanelProgress;
+					role = StyleUtils.Role.PanelProgress;
+					break;
+				case PanelStyle.Time:
+					prop = StyleUtils.CachedProperty.BorderPanelTime;
+					role = StyleUtils.Role.PanelTime;
+					break;
+				default:
+					prop = StyleUtils.CachedProperty.BorderPanelText;
+					role = StyleUtils.Role.PanelText;
+					break;
+			}
+
+			object value;
+			if (!StyleUtils.GetCachedPropertyVal(this, prop, out value))
+				value = StyleUtils.CacheBorderStylePropertyValue(this, prop, role, UIElementBorderStyle.Default, resolved);
+
+			return (UIElementBorderStyle)value;
+		}
+
+		/// <summary>
+		/// Resolves the status bar's appearance: its own, then its role.
+		/// </summary>
+		internal void ResolveAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
+		{
+			if (this.appearanceHolder != null && this.appearanceHolder.HasAppearance)
+				this.appearanceHolder.Appearance.MergeData(ref appearance, ref requestedProps);
+
+			UIRole role = StyleUtils.GetRole(this, StyleUtils.Role.StatusBar);
+			if (role != null)
+				role.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Normal);
+		}
+
+		/// <summary>
+		/// Resolves the Office 2007 look of a panel's button in its state.
+		/// </summary>
+		internal void ResolveOffice2007PanelButtonAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps,
+			UltraStatusPanel panel, UIRole role, bool enabled, bool isMouseDown, bool isToggle, bool isStateButtonDown,
+			bool isMouseOver, GradientStyle gradientStyle)
+		{
+			if (role != null)
+			{
+				RoleState state = RoleState.Normal;
+				if (isMouseDown)
+					state |= RoleState.Pressed;
+				if (isMouseOver)
+					state |= RoleState.HotTracked;
+				if (isToggle)
+					state |= isStateButtonDown ? RoleState.Checked : RoleState.Unchecked;
+
+				role.ResolveAppearance(ref appearance, ref requestedProps, state);
+			}
+
+			if (!enabled || (!isMouseDown && !isMouseOver && !isStateButtonDown))
+				return;
+
+			Color color = isMouseDown || isStateButtonDown ? SystemColors.ControlDark : SystemColors.ControlLight;
+
+			if ((requestedProps & AppearancePropFlags.BackColor) != 0)
+			{
+				appearance.BackColor = SystemColors.ControlLightLight;
+				requestedProps &= ~AppearancePropFlags.BackColor;
+			}
+
+			if ((requestedProps & AppearancePropFlags.BackColor2) != 0)
+			{
+				appearance.BackColor2 = color;
+				requestedProps &= ~AppearancePropFlags.BackColor2;
+			}
+
+			if ((requestedProps & AppearancePropFlags.BackGradientStyle) != 0)
+			{
+				appearance.BackGradientStyle = gradientStyle;
+				requestedProps &= ~AppearancePropFlags.BackGradientStyle;
+			}
+		}
+
+		/// <summary>
+		/// The colour map that draws ImageTransparentColor transparent, or null when none is set.
+		/// </summary>
+		internal ColorMap[] GetTransparentColorMap(Image image)
+		{
+			if (this.imageTransparentColor == Color.Transparent || this.imageTransparentColor.IsEmpty)
+				return null;
+
+			ColorMap map = new ColorMap();
+			map.OldColor = this.imageTransparentColor;
+			map.NewColor = Color.Transparent;
+			return new ColorMap[] { map };
+		}
+
+		#endregion //Internal Members
+
+		#region Event Raisers
+
+		/// <summary>
+		/// Raises ButtonClick.
+		/// </summary>
+		protected virtual void OnButtonClick(PanelEventArgs e)
+		{
+			PanelEventHandler handler = (PanelEventHandler)this.Events[EventButtonClick];
+			if (handler != null)
+				handler(this, e);
+		}
+
+		/// <summary>
+		/// Raises BeforeDragResize.
+		/// </summary>
+		protected virtual void OnBeforeDragResize(CancelablePanelEventArgs e)
+		{
+			CancelablePanelEventHandler handler = (CancelablePanelEventHandler)this.Events[EventBeforeDragResize];
+			if (handler != null)
+				handler(this, e);
+		}
+
+		/// <summary>
+		/// Raises AfterDragResize.
+		/// </summary>
+		protected virtual void OnAfterDragResize(PanelEventArgs e)
+		{
+			PanelEventHandler handler = (PanelEventHandler)this.Events[EventAfterDragResize];
+			if (handler != null)
+				handler(this, e);
+		}
+
+		/// <summary>
+		/// Raises BeforeAutoSizePanel.
+		/// </summary>
+		protected virtual void OnBeforeAutoSizePanel(CancelablePanelEventArgs e)
+		{
+			CancelablePanelEventHandler handler = (CancelablePanelEventHandler)this.Events[EventBeforeAutoSizePanel];
+			if (handler != null)
+				handler(this, e);
+		}
+
+		/// <summary>
+		/// Raises AfterAutoSizePanel.
+		/// </summary>
+		protected virtual void OnAfterAutoSizePanel(PanelEventArgs e)
+		{
+			PanelEventHandler handler = (PanelEventHandler)this.Events[EventAfterAutoSizePanel];
+			if (handler != null)
+				handler(this, e);
+		}
+
+		#endregion //Event Raisers
+
+		#region Base Class Overrides
+
+		/// <summary>
+		/// The main element of the status bar.
+		/// </summary>
+		protected override ControlUIElementBase ControlUIElement
+		{
+			get
+			{
+				if (this.mainElement == null)
+					this.mainElement = new UltraStatusBarUIElement(this);
+
+				return this.mainElement;
+			}
+		}
+
+		/// <summary>
+		/// A status bar is as tall as a line of text.
+		/// </summary>
+		protected override Size DefaultSize
+		{
+			get { return new Size(200, DEFAULT_Height); }
+		}
+
+		/// <summary>
+		/// Lays the panels out again in the new font.
+		/// </summary>
+		protected override void OnFontChanged(EventArgs e)
+		{
+			this.DirtyElements();
+			base.OnFontChanged(e);
+		}
+
+		/// <summary>
+		/// Shows the new text when the panels are hidden.
+		/// </summary>
+		protected override void OnTextChanged(EventArgs e)
+		{
+			this.DirtyElements();
+			base.OnTextChanged(e);
+		}
+
+		/// <summary>
+		/// The size grip depends on where the bar is docked.
+		/// </summary>
+		protected override void OnDockChanged(EventArgs e)
+		{
+			this.OnAppStyleChanged();
+			base.OnDockChanged(e);
+		}
+
+		/// <summary>
+		/// The size grip depends on the form.
+		/// </summary>
+		protected override void OnParentChanged(EventArgs e)
+		{
+			this.OnAppStyleChanged();
+			base.OnParentChanged(e);
+		}
+
+		/// <summary>
+		/// Releases the panels, the appearances and the main element.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				if (this.panels != null)
+				{
+					this.panels.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.OnPanelsChanged);
+					this.panels.Dispose();
+				}
+
+				if (this.appearanceHolder != null)
+					this.appearanceHolder.Dispose();
+
+				if (this.appearances != null)
+					this.appearances.Dispose();
+
+				if (this.mainElement != null)
+					this.mainElement.Dispose();
+			}
+
+			base.Dispose(disposing);
+		}
+
+		#endregion //Base Class Overrides
+
+		#region Private Methods
+
+		private void OnPanelsChanged(PropChangeInfo propChange)
+		{
+			this.DirtyElements();
+		}
+
+		private void OnAppearanceChanged(PropChangeInfo propChange)
+		{
+			this.DirtyElements();
+		}
+
+		private void DirtyElements()
+		{
+			if (this.mainElement != null)
+				this.mainElement.DirtyChildElements();
+
+			this.Invalidate();
+		}
+
+		#endregion //Private Methods
+
+		#region IUIElementImageAndTextProvider
+
+		string IUIElementImageAndTextProvider.Text
+		{
+			get { return this.Text; }
+		}
+
+		ImageList IUIElementImageAndTextProvider.ImageList
+		{
+			get { return this.imageList; }
+		}
+
+		bool IUIElementImageAndTextProvider.WrapText
+		{
+			get { return false; }
+		}
+
+		void IUIElementImageAndTextProvider.ResolveAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
+		{
+			this.ResolveAppearance(ref appearance, ref requestedProps);
+		}
+
+		#endregion //IUIElementImageAndTextProvider
+	}
+
+	#region IStatusBarToolbarsManager
+
+	/// <summary>
+	/// A toolbars manager that draws a rounded border around the status bar's form.
+	/// </summary>
+	internal interface IStatusBarToolbarsManager
+	{
+		/// <summary>
+		/// The width of the rounded border.
+		/// </summary>
+		int RoundedFormBorderWidth { get; }
+	}
+
+	#endregion //IStatusBarToolbarsManager
+}
