@@ -10,6 +10,15 @@ namespace Infragistics.Win.Misc
         private UltraTile tile;
 
         /// <summary>
+        /// Creates the main element of the tile.
+        /// </summary>
+        public UltraTileControlUIElement(UltraTile tile)
+            : base(tile, tile)
+        {
+            this.tile = tile;
+        }
+
+        /// <summary>
         /// Returns the border style for the element.
         /// </summary>
         public override UIElementBorderStyle BorderStyle

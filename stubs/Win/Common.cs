@@ -97,7 +97,7 @@ namespace Infragistics.Win
 	/// <summary>
 	/// Maps a key, in some states of a control, to an action.
 	/// </summary>
-	public abstract class KeyActionMappingBase
+	public abstract partial class KeyActionMappingBase
 	{
 		private Keys keyCode;
 		private Enum actionCode;

@@ -1,0 +1,105 @@
+// Stand-in for the editor framework's bases of drop-down editor controls (their main element and their editor owner).
+using System;
+using System.Drawing;
+
+namespace Infragistics.Win.UltraWinEditors
+{
+	/// <summary>
+	/// Base of the main element of a drop-down editor control: shows the control's text.
+	/// </summary>
+	public abstract class EditorWithTextDropDownControlUIElementBase : ControlUIElementBase
+	{
+		/// <summary>
+		/// Creates the main element of the control.
+		/// </summary>
+		protected EditorWithTextDropDownControlUIElementBase(UltraControlBase control)
+			: base(control, control)
+		{
+		}
+
+		/// <summary>
+		/// The control has a solid border.
+		/// </summary>
+		public override UIElementBorderStyle BorderStyle
+		{
+			get { return UIElementBorderStyle.Solid; }
+		}
+
+		/// <summary>
+		/// Places the control's text inside the borders.
+		/// </summary>
+		protected override void PositionChildElements()
+		{
+			UIElementsCollection oldElements = this.childElementsCollection;
+			this.childElementsCollection = null;
+
+			TextUIElement textElement = UIElement.ExtractExistingElement(oldElements, typeof(TextUIElement), true) as TextUIElement;
+			if (textElement == null)
+				textElement = new TextUIElement(this, this.Control.Text);
+			else
+				textElement.Text = this.Control.Text;
+
+			textElement.Rect = this.RectInsideBorders;
+			this.ChildElements.Add(textElement);
+		}
+
+		/// <summary>
+		/// The text is drawn in the window colours, aligned right.
+		/// </summary>
+		protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
+		{
+			if ((requestedProps & AppearancePropFlags.BackColor) != 0)
+			{
+				appearance.BackColor = SystemColors.Window;
+				requestedProps &= ~AppearancePropFlags.BackColor;
+			}
+
+			if ((requestedProps & AppearancePropFlags.TextHAlign) != 0)
+			{
+				appearance.TextHAlign = HAlign.Right;
+				requestedProps &= ~AppearancePropFlags.TextHAlign;
+			}
+
+			if ((requestedProps & AppearancePropFlags.TextVAlign) != 0)
+			{
+				appearance.TextVAlign = VAlign.Middle;
+				requestedProps &= ~AppearancePropFlags.TextVAlign;
+			}
+
+			base.InitAppearance(ref appearance, ref requestedProps);
+		}
+	}
+
+	/// <summary>
+	/// Base of the owner through which a drop-down editor control gives its editor the settings it needs.
+	/// </summary>
+	public abstract class EditorWithTextDropDownControlOwnerBase
+	{
+		private UltraControlBase control;
+
+		/// <summary>
+		/// Creates the owner for the control.
+		/// </summary>
+		protected EditorWithTextDropDownControlOwnerBase(UltraControlBase control)
+		{
+			this.control = control;
+		}
+
+		/// <summary>
+		/// Returns the control.
+		/// </summary>
+		public UltraControlBase Control
+		{
+			get { return this.control; }
+		}
+
+		/// <summary>
+		/// Supplies the format and the format provider of the value; none by default.
+		/// </summary>
+		public virtual void GetFormatInfo(object ownerContext, out string format, out IFormatProvider provider)
+		{
+			format = null;
+			provider = null;
+		}
+	}
+}
