@@ -879,7 +879,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 
 			if ((requestedProps & AppearancePropFlags.BackColor) != 0)
 			{
-				appData.BackColor = state == ControlUIState.Normal ? SystemColors.Window : SystemColors.Control;
+				appData.BackColor = SystemColors.Window;
 				requestedProps &= ~AppearancePropFlags.BackColor;
 			}
 
