@@ -644,6 +644,7 @@ namespace Infragistics.Win.Misc
 			if (imageArea == null)
 				imageArea = new SelectedLocationImageAreaUIElement(this);
 
+			imageArea.DirtyChildElements(false);
 			Rectangle imageAreaRect = workRect;
 			imageAreaRect.Width = Math.Min(workRect.Width, navBar.ImageSizeResolved.Width + imgPadding.Width + 2);
 			imageArea.Rect = imageAreaRect;

@@ -223,7 +223,7 @@ namespace Infragistics.Win.Misc
 			for (int i = controls.GetChildIndex(this) + 1; i < controls.Count; i++)
 			{
 				Control control = controls[i];
-				if (control.Visible && control.Dock == this.Dock)
+				if (control.Dock == this.Dock)
 					return control;
 			}
 
