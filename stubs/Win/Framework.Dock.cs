@@ -74,18 +74,6 @@ namespace Infragistics.Win
 			return sb.ToString();
 		}
 
-		/// <summary>Adds a message filter to the application.</summary>
-		internal static void AddMessageFilter(IMessageFilter filter)
-		{
-			Application.AddMessageFilter(filter);
-		}
-
-		/// <summary>Removes a message filter from the application.</summary>
-		internal static void RemoveMessageFilter(IMessageFilter filter)
-		{
-			Application.RemoveMessageFilter(filter);
-		}
-
 		/// <summary>Creates a timer.</summary>
 		internal static Timer CreateTimer()
 		{
