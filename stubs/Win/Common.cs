@@ -30,9 +30,11 @@ namespace Infragistics.Win
 				if (this.enumerator == null)
 				{
 					ArrayList items = new ArrayList();
-					if (this.collection != null)
+					Infragistics.Shared.SubObjectsCollectionBase subObjects = this.collection as Infragistics.Shared.SubObjectsCollectionBase;
+					IEnumerable source = subObjects != null ? subObjects.All : this.collection;
+					if (source != null)
 					{
-						foreach (object item in this.collection)
+						foreach (object item in source)
 							items.Add(item);
 					}
 					this.enumerator = items.GetEnumerator();
