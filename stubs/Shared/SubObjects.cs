@@ -110,34 +110,6 @@ namespace Infragistics.Shared
 
 	#endregion //PropChangeInfo
 
-	#region PropertyChangedEventArgs
-
-	/// <summary>
-	/// Event data of a property change.
-	/// </summary>
-	public class PropertyChangedEventArgs : EventArgs
-	{
-		private PropChangeInfo changeInfo;
-
-		/// <summary>
-		/// Creates the event data.
-		/// </summary>
-		public PropertyChangedEventArgs(PropChangeInfo changeInfo)
-		{
-			this.changeInfo = changeInfo;
-		}
-
-		/// <summary>
-		/// The change.
-		/// </summary>
-		public PropChangeInfo ChangeInfo
-		{
-			get { return this.changeInfo; }
-		}
-	}
-
-	#endregion //PropertyChangedEventArgs
-
 	#region SubObjectBase
 
 	/// <summary>
@@ -358,7 +330,7 @@ namespace Infragistics.Shared
 		/// <summary>
 		/// Returns the item at the index.
 		/// </summary>
-		public virtual object GetItem(int index)
+		protected virtual object GetItem(int index)
 		{
 			return this.List[index];
 		}
@@ -460,7 +432,7 @@ namespace Infragistics.Shared
 		/// <summary>
 		/// Returns the item with the key, or null.
 		/// </summary>
-		public virtual object GetItem(string key)
+		protected virtual object GetItem(string key)
 		{
 			if (key == null)
 				return null;

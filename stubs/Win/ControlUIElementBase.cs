@@ -32,12 +32,6 @@ namespace Infragistics.Win
 			this.owner = owner;
 		}
 
-		/// <summary>Creates an element that no control hosts yet.</summary>
-		protected ControlUIElementBase()
-			: this(null, null)
-		{
-		}
-
 		/// <summary>This element.</summary>
 		public override ControlUIElementBase ControlElement
 		{
@@ -61,12 +55,14 @@ namespace Infragistics.Win
 			get { return this.owner; }
 		}
 
-		internal bool IsDrawingTree
+		/// <summary>True while the tree is being drawn.</summary>
+		public bool IsDrawing
 		{
 			get { return this.isDrawing; }
 		}
 
-		internal bool IsCapturing
+		/// <summary>True while an element has the mouse capture.</summary>
+		public bool HasCapture
 		{
 			get { return this.captureElement != null || this.adjustingElement != null; }
 		}
@@ -362,7 +358,7 @@ namespace Infragistics.Win
 		/// <summary>Handles a key of the control.</summary>
 		public void ProcessKeyDown(KeyEventArgs e)
 		{
-			if (e.KeyCode == Keys.Escape && this.IsCapturing)
+			if (e.KeyCode == Keys.Escape && this.HasCapture)
 			{
 				this.ProcessCaptureAborted();
 				if (this.control != null)
@@ -527,7 +523,7 @@ namespace Infragistics.Win
 		protected override void OnMouseCaptureChanged(EventArgs e)
 		{
 			ControlUIElementBase element = this.ControlUIElement;
-			if (element != null && !this.Capture && element.IsCapturing)
+			if (element != null && !this.Capture && element.HasCapture)
 				element.ProcessCaptureAborted();
 
 			base.OnMouseCaptureChanged(e);

@@ -84,16 +84,10 @@ namespace Infragistics.Win
 				this.Bottom = rect.Bottom;
 			}
 
-			/// <summary>The record of the position and size.</summary>
-			public static RECT FromLTWH(int left, int top, int width, int height)
-			{
-				return new RECT(new Rectangle(left, top, width, height));
-			}
-
 			/// <summary>The record as a rectangle.</summary>
-			public Rectangle ToRectangle()
+			public Rectangle Rect
 			{
-				return Rectangle.FromLTRB(this.Left, this.Top, this.Right, this.Bottom);
+				get { return Rectangle.FromLTRB(this.Left, this.Top, this.Right, this.Bottom); }
 			}
 		}
 
@@ -105,13 +99,6 @@ namespace Infragistics.Win
 			public int X;
 			/// <summary>Y.</summary>
 			public int Y;
-
-			/// <summary>Creates the point.</summary>
-			public POINT(int x, int y)
-			{
-				this.X = x;
-				this.Y = y;
-			}
 		}
 
 		/// <summary>The sizes a window may take.</summary>
@@ -173,7 +160,7 @@ namespace Infragistics.Win
 			/// <summary>Message parameter.</summary>
 			public IntPtr wParam;
 			/// <summary>Message.</summary>
-			public int msg;
+			public int message;
 			/// <summary>Window.</summary>
 			public IntPtr hWnd;
 		}

@@ -273,7 +273,7 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>Saves the component's settings.</summary>
-		public virtual void SaveComponentSettings()
+		protected virtual void SaveComponentSettings()
 		{
 		}
 
