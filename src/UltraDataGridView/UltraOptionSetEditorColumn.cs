@@ -78,6 +78,8 @@ namespace Infragistics.Win.UltraDataGridView
 			{
 				this.valueList.SubObjectPropChanged -= this.SubObjectPropChangeEventHandler;
 			}
+
+			base.Dispose( disposing );
 		}
 		#endregion // Dispose
 
