@@ -321,6 +321,14 @@ namespace Infragistics.Win
 				if (shortcut.Length > 0)
 					TextRenderer.DrawText(g, shortcut, font, textRect, foreColor, TextFormatFlags.Right | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix);
 			}
+
+			if (item.IsParent)
+			{
+				int x = bounds.Right - DEFAULT_SubMenuArrowWidth / 2 - 2;
+				int y = bounds.Y + bounds.Height / 2;
+				using (SolidBrush brush = new SolidBrush(foreColor))
+					g.FillPolygon(brush, new Point[] { new Point(x, y - 4), new Point(x + 4, y), new Point(x, y + 4) });
+			}
 		}
 
 		#endregion //DrawItem

@@ -22,6 +22,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public IGMenuItem()
 		{
+			this.MeasureItem += new MeasureItemEventHandler(this.OnMeasureItemView);
 		}
 
 		#endregion //Constructor
@@ -58,23 +59,6 @@ namespace Infragistics.Win
 
 		#region Base Class Overrides
 
-		#region OnMeasureItem
-
-		/// <summary>
-		/// Lets the owning <see cref="IGContextMenu"/> measure the item.
-		/// </summary>
-		protected override void OnMeasureItem(MeasureItemEventArgs e)
-		{
-			IGContextMenu menu = this.GetContextMenu() as IGContextMenu;
-
-			if (menu != null)
-				menu.MeasureItem(this, e);
-
-			base.OnMeasureItem(e);
-		}
-
-		#endregion //OnMeasureItem
-
 		#region OnDrawItem
 
 		/// <summary>
@@ -93,5 +77,21 @@ namespace Infragistics.Win
 		#endregion //OnDrawItem
 
 		#endregion //Base Class Overrides
+
+		#region OnMeasureItemView
+
+		/// <summary>
+		/// Lets the owning <see cref="IGContextMenu"/> measure the item; hooked as a handler, since a menu measures an
+		/// owner-drawn item by its MeasureItem event.
+		/// </summary>
+		private void OnMeasureItemView(object sender, MeasureItemEventArgs e)
+		{
+			IGContextMenu menu = this.GetContextMenu() as IGContextMenu;
+
+			if (menu != null)
+				menu.MeasureItem(this, e);
+		}
+
+		#endregion //OnMeasureItemView
 	}
 }
