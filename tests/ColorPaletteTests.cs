@@ -126,6 +126,17 @@ namespace Tests
 
 				Assert.False(palette.DragManager.IsDragging);
 				Assert.Equal(new[] { Color.Green, Color.Blue, Color.Red }, ColorsOf(palette.PaletteInfo.CustomColors));
+
+				// A standard well dropped left of the first custom well is copied in front.
+				palette.UIElement.ProcessMouseUp(Mouse(drop));
+				ColorWellUIElement black = (ColorWellUIElement)palette.UIElement.ElementFromPoint(new Point(12, 12));
+				Rectangle first = CustomWell(palette, 0).Rect;
+				drop = new Point(first.X + 2, first.Y + first.Height / 2);
+				palette.UIElement.ProcessMouseDown(Mouse(Center(black.Rect)));
+				Cursor.Position = palette.PointToScreen(drop);
+				palette.UIElement.ProcessMouseMove(Mouse(drop));
+				palette.UIElement.ProcessMouseUp(Mouse(drop));
+				Assert.Equal(new[] { Color.Black, Color.Green, Color.Blue, Color.Red }, ColorsOf(palette.PaletteInfo.CustomColors));
 			}
 		}
 	}
