@@ -8,33 +8,35 @@ namespace Example
 	/// </summary>
 	internal partial class MainForm : Form
 	{
-		private readonly TabControl pages = new TabControl();
+		private TabControl pages;
 
 		internal MainForm()
 		{
+			this.pages = new TabControl();
 			this.Text = "WinControls example";
 			this.ClientSize = new System.Drawing.Size(900, 600);
 			this.pages.Dock = DockStyle.Fill;
+
+			TabPage[] page = new TabPage[7];
+			string[] titles = { "Status bar", "Menus", "Grid", "Controls", "Toolbars", "Spelling", "Docking" };
+			for (int i = 0; i < titles.Length; i++)
+			{
+				page[i] = new TabPage(titles[i]);
+				this.pages.TabPages.Add(page[i]);
+			}
+
+			this.AddStatusBar(page[0]);
+			this.AddMenus(page[1]);
+			this.AddGrid(page[2]);
+			this.AddMisc(page[3]);
+			this.AddToolbars(page[4]);
+			this.AddSpelling(page[5]);
+			this.AddDocking(page[6]);
 			this.Controls.Add(this.pages);
 
-			this.AddStatusBar(this.AddPage("Status bar"));
-			this.AddMenus(this.AddPage("Context menus and palette"));
-			this.AddGrid(this.AddPage("Grid columns"));
-			this.AddMisc(this.AddPage("Controls"));
-			this.AddToolbars(this.AddPage("Toolbars"));
-			this.AddSpelling(this.AddPage("Spelling"));
-			this.AddDocking(this.AddPage("Docking"));
-
-			string page = Environment.GetEnvironmentVariable("EXAMPLE_PAGE");
-			if (page != null)
-				this.pages.SelectedIndex = int.Parse(page);
-		}
-
-		private TabPage AddPage(string title)
-		{
-			TabPage page = new TabPage(title);
-			this.pages.TabPages.Add(page);
-			return page;
+			string selected = Environment.GetEnvironmentVariable("EXAMPLE_PAGE");
+			if (selected != null)
+				this.pages.SelectedIndex = int.Parse(selected);
 		}
 
 		// Each area fills its page in a file of its own.
@@ -49,7 +51,6 @@ namespace Example
 		[STAThread]
 		private static void Main()
 		{
-			Application.EnableVisualStyles();
 			Application.Run(new MainForm());
 		}
 	}
