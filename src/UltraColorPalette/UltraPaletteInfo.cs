@@ -53,22 +53,6 @@ namespace Infragistics.Win.UltraColorPalette
 			}
 		}
 
-		/// <summary>
-		/// Returns true when <see cref="ColorComponents"/> differs from its default.
-		/// </summary>
-		public bool ShouldSerializeColorComponents()
-		{
-			return this.colorComponents != DEFAULT_ColorComponents;
-		}
-
-		/// <summary>
-		/// Sets <see cref="ColorComponents"/> back to its default.
-		/// </summary>
-		public void ResetColorComponents()
-		{
-			this.ColorComponents = DEFAULT_ColorComponents;
-		}
-
 		#endregion //ColorComponents
 
 		#region CustomColors
