@@ -242,25 +242,38 @@ namespace Infragistics.Win.Misc
 		}
 
 		/// <summary>
-		/// Places the button's text inside the borders.
+		/// Draws the button's text inside the borders by the resolved alignment.
 		/// </summary>
-		protected override void PositionChildElements()
+		protected override void DrawForeground(ref UIElementDrawParams drawParams)
 		{
-			UIElementsCollection oldElements = this.childElementsCollection;
-			this.childElementsCollection = null;
-
 			UltraButton button = this.Button;
-			if (button == null)
+			if (button == null || string.IsNullOrEmpty(button.Text))
 				return;
 
-			TextUIElement textElement = UIElement.ExtractExistingElement(oldElements, typeof(TextUIElement), true) as TextUIElement;
-			if (textElement == null)
-				textElement = new TextUIElement(this, button.Text);
-			else
-				textElement.Text = button.Text;
+			TextFormatFlags flags = TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis;
+			if (drawParams.AppearanceData.TextHAlign == HAlign.Center)
+				flags |= TextFormatFlags.HorizontalCenter;
+			else if (drawParams.AppearanceData.TextHAlign == HAlign.Right)
+				flags |= TextFormatFlags.Right;
+			if (drawParams.AppearanceData.TextVAlign == VAlign.Middle)
+				flags |= TextFormatFlags.VerticalCenter;
+			else if (drawParams.AppearanceData.TextVAlign == VAlign.Bottom)
+				flags |= TextFormatFlags.Bottom;
 
-			textElement.Rect = this.RectInsideBorders;
-			this.ChildElements.Add(textElement);
+			Color color = drawParams.AppearanceData.HasPropertyBeenSet(AppearancePropFlags.ForeColor)
+				? drawParams.AppearanceData.GetForeColor(this.Enabled)
+				: (this.Enabled ? button.ForeColor : SystemColors.GrayText);
+
+			Font font = drawParams.AppearanceData.CreateFont(button.Font);
+			try
+			{
+				TextRenderer.DrawText(drawParams.Graphics, button.Text, font != null ? font : button.Font, this.RectInsideBorders, color, flags);
+			}
+			finally
+			{
+				if (font != null)
+					font.Dispose();
+			}
 		}
 
 		/// <summary>

@@ -769,7 +769,7 @@ namespace Infragistics.Win.Misc
 				rect.Y + (rect.Height - this.imageSize.Height) / 2,
 				this.imageSize.Width, this.imageSize.Height);
 
-			drawParams.DrawImage(this.image, imageRect, false, null);
+			drawParams.Graphics.DrawImage(this.image, imageRect);
 		}
 	}
 

@@ -1,6 +1,7 @@
 // Stand-in for the editor framework's bases of drop-down editor controls (their main element and their editor owner).
 using System;
 using System.Drawing;
+using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinEditors
 {
@@ -26,25 +27,19 @@ namespace Infragistics.Win.UltraWinEditors
 		}
 
 		/// <summary>
-		/// Places the control's text inside the borders.
+		/// Draws the control's text inside the borders, aligned right.
 		/// </summary>
-		protected override void PositionChildElements()
+		protected override void DrawForeground(ref UIElementDrawParams drawParams)
 		{
-			UIElementsCollection oldElements = this.childElementsCollection;
-			this.childElementsCollection = null;
-
-			TextUIElement textElement = UIElement.ExtractExistingElement(oldElements, typeof(TextUIElement), true) as TextUIElement;
-			if (textElement == null)
-				textElement = new TextUIElement(this, this.Control.Text);
-			else
-				textElement.Text = this.Control.Text;
-
-			textElement.Rect = this.RectInsideBorders;
-			this.ChildElements.Add(textElement);
+			Control control = this.Control;
+			Rectangle rect = this.RectInsideBorders;
+			rect.Inflate(-2, 0);
+			TextRenderer.DrawText(drawParams.Graphics, control.Text, control.Font, rect, control.ForeColor,
+				TextFormatFlags.Right | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
 		}
 
 		/// <summary>
-		/// The text is drawn in the window colours, aligned right.
+		/// The control is drawn in the window colours.
 		/// </summary>
 		protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
 		{
@@ -52,18 +47,6 @@ namespace Infragistics.Win.UltraWinEditors
 			{
 				appearance.BackColor = SystemColors.Window;
 				requestedProps &= ~AppearancePropFlags.BackColor;
-			}
-
-			if ((requestedProps & AppearancePropFlags.TextHAlign) != 0)
-			{
-				appearance.TextHAlign = HAlign.Right;
-				requestedProps &= ~AppearancePropFlags.TextHAlign;
-			}
-
-			if ((requestedProps & AppearancePropFlags.TextVAlign) != 0)
-			{
-				appearance.TextVAlign = VAlign.Middle;
-				requestedProps &= ~AppearancePropFlags.TextVAlign;
 			}
 
 			base.InitAppearance(ref appearance, ref requestedProps);
