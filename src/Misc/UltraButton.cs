@@ -24,6 +24,7 @@ namespace Infragistics.Win.Misc
 		private Appearance appearance;
 		private DialogResult dialogResult = DialogResult.None;
 		private bool isDefault;
+		private UIRole buttonUIRole;
 
 		#endregion //Private Members
 
@@ -101,7 +102,12 @@ namespace Infragistics.Win.Misc
 
 		internal UIRole ButtonUIRole
 		{
-			get { return null; }
+			get
+			{
+				if (this.buttonUIRole == null)
+					this.buttonUIRole = new UIRole("Button");
+				return this.buttonUIRole;
+			}
 		}
 
 		#endregion //ButtonUIRole

@@ -62,6 +62,7 @@ namespace Infragistics.Win.Misc
 		private Control collapsedControl;
 		private UIElementButtonStyle buttonStyle = DEFAULT_ButtonStyle;
 		private Appearance buttonAppearance;
+		private UIRole buttonUIRole;
 
 		#endregion //Private Members
 
@@ -282,7 +283,12 @@ namespace Infragistics.Win.Misc
 
 		UIRole ISplitterOwner.SplitterButtonElementUIRole
 		{
-			get { return null; }
+			get
+			{
+				if (this.buttonUIRole == null)
+					this.buttonUIRole = new UIRole("SplitterButton");
+				return this.buttonUIRole;
+			}
 		}
 
 		#endregion //ISplitterOwner Members

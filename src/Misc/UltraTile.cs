@@ -45,6 +45,7 @@ namespace Infragistics.Win.Misc
 		private UltraTileControlUIElement controlElement;
 		private TileSettings settings;
 		private TileSettingsResolved settingsResolved;
+		private UIRole mainRole;
 
 		#endregion //Private Members
 
@@ -80,7 +81,12 @@ namespace Infragistics.Win.Misc
 
 		internal UIRole MainRole
 		{
-			get { return null; }
+			get
+			{
+				if (this.mainRole == null)
+					this.mainRole = new UIRole("Tile");
+				return this.mainRole;
+			}
 		}
 
 		/// <summary>
