@@ -24,7 +24,9 @@ namespace Infragistics.Win
 				| AppearancePropFlags.ImageBackground | AppearancePropFlags.FontData;
 			appearance.MergeData(ref data, ref flags);
 
-			if (data.HasPropertyBeenSet(AppearancePropFlags.BackColor))
+			// A text box or list view takes no see-through back colour; it keeps its own.
+			if (data.HasPropertyBeenSet(AppearancePropFlags.BackColor)
+				&& (data.BackColor.A == 255 || !(control is TextBoxBase || control is ListView)))
 				control.BackColor = data.BackColor;
 			if (data.HasPropertyBeenSet(AppearancePropFlags.ForeColor))
 				control.ForeColor = data.ForeColor;
