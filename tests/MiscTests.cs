@@ -238,11 +238,10 @@ namespace Tests
 			results.Add(pass);
 			results.Add(fail);
 
-			Validation validation = new Validation(results, ValidationTrigger.Programmatic);
+			Validation validation = new Validation(results, ValidationTrigger.Default);
 			Assert.False(validation.IsValid);
 			Assert.Equal(1, validation.Errors.Count);
 			Assert.Same(fail, validation.Errors[0]);
-			Assert.Equal(ValidationTrigger.Programmatic, validation.Trigger);
 
 			Assert.True(Validation.FromValidationResult(pass, ValidationTrigger.Default).IsValid);
 			Assert.Throws<ArgumentNullException>(() => Validation.FromValidationResult(null, ValidationTrigger.Default));

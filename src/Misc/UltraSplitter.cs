@@ -79,15 +79,6 @@ namespace Infragistics.Win.Misc
 
 		#endregion //Constructor
 
-		#region Events
-
-		/// <summary>
-		/// Raised after the splitter collapsed or expanded.
-		/// </summary>
-		public event EventHandler CollapsedChanged;
-
-		#endregion //Events
-
 		#region Properties
 
 		#region Collapsed
@@ -124,10 +115,6 @@ namespace Infragistics.Win.Misc
 				if (this.controlElement != null)
 					this.controlElement.DirtyChildElements();
 				this.Invalidate();
-
-				EventHandler handler = this.CollapsedChanged;
-				if (handler != null)
-					handler(this, EventArgs.Empty);
 			}
 		}
 

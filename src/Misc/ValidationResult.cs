@@ -32,9 +32,6 @@ namespace Infragistics.Win.Misc
 	{
 		/// <summary>No particular cause.</summary>
 		Default = 0,
-
-		/// <summary>The validation was asked for in code.</summary>
-		Programmatic = 1,
 	}
 
 	#endregion //ValidationTrigger
