@@ -62,6 +62,7 @@ namespace Infragistics.Win.Misc
 		private Control collapsedControl;
 		private UIElementButtonStyle buttonStyle = DEFAULT_ButtonStyle;
 		private Appearance buttonAppearance;
+		private UIRole buttonUIRole;
 
 		#endregion //Private Members
 
@@ -77,15 +78,6 @@ namespace Infragistics.Win.Misc
 		}
 
 		#endregion //Constructor
-
-		#region Events
-
-		/// <summary>
-		/// Raised after the splitter collapsed or expanded.
-		/// </summary>
-		public event EventHandler CollapsedChanged;
-
-		#endregion //Events
 
 		#region Properties
 
@@ -123,10 +115,6 @@ namespace Infragistics.Win.Misc
 				if (this.controlElement != null)
 					this.controlElement.DirtyChildElements();
 				this.Invalidate();
-
-				EventHandler handler = this.CollapsedChanged;
-				if (handler != null)
-					handler(this, EventArgs.Empty);
 			}
 		}
 
@@ -282,7 +270,12 @@ namespace Infragistics.Win.Misc
 
 		UIRole ISplitterOwner.SplitterButtonElementUIRole
 		{
-			get { return null; }
+			get
+			{
+				if (this.buttonUIRole == null)
+					this.buttonUIRole = new UIRole("SplitterButton");
+				return this.buttonUIRole;
+			}
 		}
 
 		#endregion //ISplitterOwner Members
