@@ -361,16 +361,6 @@ namespace Infragistics.Win
 
 	#region Managers
 
-	/// <summary>Sizes that follow the system settings.</summary>
-	public static class ScaledSystemInformation
-	{
-		/// <summary>The distance the mouse moves before a drag starts.</summary>
-		public static Size GetDragSize(Control control)
-		{
-			return SystemInformation.DragSize;
-		}
-	}
-
 	/// <summary>Helpers for images.</summary>
 	public static class ImageManager
 	{
