@@ -236,6 +236,13 @@ namespace Tests
 			Assert.Equal(3, resolved.PaddingLeft);
 			Assert.False(pane.IsButtonEnabled(PaneButton.Close));
 
+			((Infragistics.Win.Appearance)pane.Settings.CaptionAppearance).BackColor = Color.Red;
+			AppearanceData caption = new AppearanceData();
+			AppearancePropFlags requested = AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor;
+			resolved.ResolveCaptionAppearance(ref caption, ref requested);
+			Assert.Equal(Color.Red, caption.BackColor);
+			Assert.Equal(AppearancePropFlags.ForeColor, requested);
+
 			// Group settings: the group's value, else a value from the dock area, else the constant.
 			Assert.Equal(UIElementButtonStyle.Button3D, new GroupSettingsResolved(null).SlidingGroupButtonStyle);
 			Assert.Equal(CloseButtonLocation.Caption, new GroupSettingsResolved(null).CloseButtonLocation);

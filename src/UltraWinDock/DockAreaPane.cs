@@ -139,31 +139,6 @@ namespace Infragistics.Win.UltraWinDock
 
 		#endregion //FloatingLocation
 
-		#region IsVisible
-
-		/// <summary>
-		/// Returns true if the dock area is not closed and has a visible child pane.
-		/// </summary>
-		[Browsable(false)]
-		public override bool IsVisible
-		{
-			get
-			{
-				if (this.Closed || this.Manager == null)
-					return false;
-
-				foreach (DockablePaneBase pane in this.Panes)
-				{
-					if (pane.IsVisible)
-						return true;
-				}
-
-				return false;
-			}
-		}
-
-		#endregion //IsVisible
-
 		#endregion Public Properties
 
 		#region Internal Properties
@@ -213,7 +188,7 @@ namespace Infragistics.Win.UltraWinDock
 		/// </summary>
 		protected internal override UIRole UIRole
 		{
-			get { return StyleUtils.GetRole(this.Manager, StyleUtils.Role.DockAreaPane); }
+			get { return this.Manager != null ? StyleUtils.GetRole(this.Manager, StyleUtils.Role.DockAreaPane) : null; }
 		}
 
 		/// <summary>
@@ -221,7 +196,7 @@ namespace Infragistics.Win.UltraWinDock
 		/// </summary>
 		protected internal override UIRole UIRoleContentArea
 		{
-			get { return StyleUtils.GetRole(this.Manager, StyleUtils.Role.DockAreaPaneContent); }
+			get { return this.Manager != null ? StyleUtils.GetRole(this.Manager, StyleUtils.Role.DockAreaPaneContent) : null; }
 		}
 
 		#endregion Internal Properties

@@ -262,6 +262,31 @@ namespace Infragistics.Win.UltraWinDock
 
 		#endregion //GroupSettings
 
+		#region IsVisible
+
+		/// <summary>
+		/// Returns true if the group is not closed and holds a visible pane.
+		/// </summary>
+		[Browsable(false)]
+		public override bool IsVisible
+		{
+			get
+			{
+				if (!base.IsVisible || this.panes == null)
+					return false;
+
+				foreach (DockablePaneBase pane in this.panes)
+				{
+					if (pane.IsVisible)
+						return true;
+				}
+
+				return false;
+			}
+		}
+
+		#endregion //IsVisible
+
 		#region IsActive
 
 		/// <summary>
@@ -525,7 +550,7 @@ namespace Infragistics.Win.UltraWinDock
 					? StyleUtils.Role.SlidingGroupHeaderVert
 					: StyleUtils.Role.SlidingGroupHeaderHorz;
 
-				return StyleUtils.GetRole(this.Manager, role);
+				return this.Manager != null ? StyleUtils.GetRole(this.Manager, role) : null;
 			}
 		}
 
@@ -534,7 +559,7 @@ namespace Infragistics.Win.UltraWinDock
 		/// </summary>
 		protected internal override UIRole UIRole
 		{
-			get { return StyleUtils.GetRole(this.Manager, StyleUtils.Role.GroupPane); }
+			get { return this.Manager != null ? StyleUtils.GetRole(this.Manager, StyleUtils.Role.GroupPane) : null; }
 		}
 
 		/// <summary>
@@ -542,7 +567,7 @@ namespace Infragistics.Win.UltraWinDock
 		/// </summary>
 		protected internal override UIRole UIRoleContentArea
 		{
-			get { return StyleUtils.GetRole(this.Manager, StyleUtils.Role.GroupPaneContent); }
+			get { return this.Manager != null ? StyleUtils.GetRole(this.Manager, StyleUtils.Role.GroupPaneContent) : null; }
 		}
 
 		#endregion Internal Properties
@@ -931,11 +956,13 @@ namespace Infragistics.Win.UltraWinDock
 				? StyleUtils.Role.GroupPaneTabClientAreaVert
 				: StyleUtils.Role.GroupPaneTabClientAreaHorz;
 
-			ResolutionOrderInfo order;
-			UIRole role = StyleUtils.GetRole(this.Manager, roleId, out order);
+			if (this.Manager != null)
+			{
+				UIRole role = StyleUtils.GetRole(this.Manager, roleId);
 
-			if (role != null)
-				role.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Normal);
+				if (role != null)
+					role.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Normal);
+			}
 
 			this.SettingsResolved.ResolvePaneAppearance(ref appearance, ref requestedProps, false);
 		}

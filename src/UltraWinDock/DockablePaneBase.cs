@@ -651,9 +651,6 @@ namespace Infragistics.Win.UltraWinDock
 				if (this.closed || this.manager == null)
 					return false;
 
-				if (this.parent != null && !this.parent.IsVisible)
-					return false;
-
 				return !this.IsAncestorClosed;
 			}
 		}
@@ -1035,7 +1032,7 @@ namespace Infragistics.Win.UltraWinDock
 		/// </summary>
 		protected internal virtual UIRole UIRole
 		{
-			get { return StyleUtils.GetRole(this.manager, StyleUtils.Role.GroupPane); }
+			get { return this.manager != null ? StyleUtils.GetRole(this.manager, StyleUtils.Role.GroupPane) : null; }
 		}
 
 		/// <summary>
@@ -1043,12 +1040,12 @@ namespace Infragistics.Win.UltraWinDock
 		/// </summary>
 		protected internal virtual UIRole UIRoleContentArea
 		{
-			get { return StyleUtils.GetRole(this.manager, StyleUtils.Role.GroupPaneContent); }
+			get { return this.manager != null ? StyleUtils.GetRole(this.manager, StyleUtils.Role.GroupPaneContent) : null; }
 		}
 
 		internal UIRole UIRoleCaption
 		{
-			get { return StyleUtils.GetRole(this.manager, StyleUtils.Role.PaneCaption); }
+			get { return this.manager != null ? StyleUtils.GetRole(this.manager, StyleUtils.Role.PaneCaption) : null; }
 		}
 
 		internal UIRole UIRoleSlidingGroupHeader
@@ -1058,7 +1055,7 @@ namespace Infragistics.Win.UltraWinDock
 				if (this.parent != null)
 					return this.parent.UIRoleChildSlidingGroupHeader;
 
-				return StyleUtils.GetRole(this.manager, StyleUtils.Role.SlidingGroupHeaderHorz);
+				return this.manager != null ? StyleUtils.GetRole(this.manager, StyleUtils.Role.SlidingGroupHeaderHorz) : null;
 			}
 		}
 

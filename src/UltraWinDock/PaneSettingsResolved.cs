@@ -546,8 +546,11 @@ namespace Infragistics.Win.UltraWinDock
 
 		private void Resolve(ref AppearanceData appearance, ref AppearancePropFlags requestedProps, StyleUtils.Role roleId, bool active, bool hot, bool selected, int kind)
 		{
-			ResolutionOrderInfo order;
-			UIRole role = StyleUtils.GetRole(this.Manager, roleId, out order);
+			ResolutionOrderInfo order = new ResolutionOrderInfo(ResolutionOrder.ControlOnly);
+			UIRole role = null;
+
+			if (this.Manager != null)
+				role = StyleUtils.GetRole(this.Manager, roleId, out order);
 
 			RoleState state = RoleState.Normal;
 
