@@ -769,58 +769,16 @@ namespace Infragistics.Win.UltraWinDock
 		/// </summary>
 		internal static bool CanAssert
 		{
-			get
-			{
-				if (canAssert == null)
-				{
-					try
-					{
-						new System.Security.Permissions.SecurityPermission(System.Security.Permissions.PermissionState.Unrestricted).Demand();
-						canAssert = true;
-					}
-					catch (System.Security.SecurityException)
-					{
-						canAssert = false;
-					}
-				}
-
-				return canAssert.Value;
-			}
+			get { return Infragistics.Win.Utilities.CanAssert; }
 		}
-
-		private static bool? canAssert;
 
 		#endregion //CanAssert
 
 		#region StripMnemonics
 
-		/// <summary>
-		/// Removes the mnemonic markers from a text: a single ampersand goes and a double one becomes one.
-		/// </summary>
 		internal static string StripMnemonics(string text)
 		{
-			if (string.IsNullOrEmpty(text) || text.IndexOf('&') < 0)
-				return text;
-
-			System.Text.StringBuilder sb = new System.Text.StringBuilder(text.Length);
-
-			for (int i = 0; i < text.Length; i++)
-			{
-				if (text[i] == '&')
-				{
-					if (i + 1 < text.Length && text[i + 1] == '&')
-					{
-						sb.Append('&');
-						i++;
-					}
-
-					continue;
-				}
-
-				sb.Append(text[i]);
-			}
-
-			return sb.ToString();
+			return Infragistics.Win.Utilities.StripMnemonics(text);
 		}
 
 		#endregion //StripMnemonics
