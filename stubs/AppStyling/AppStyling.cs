@@ -575,6 +575,8 @@ namespace Infragistics.Win
 	/// </summary>
 	public class ValueConstraint
 	{
+		/// <summary>The smallest value allowed, or null.</summary>
+		public object MinInclusive { get; set; }
 	}
 
 	/// <summary>

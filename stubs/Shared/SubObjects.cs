@@ -110,6 +110,34 @@ namespace Infragistics.Shared
 
 	#endregion //PropChangeInfo
 
+	#region PropertyChangedEventArgs
+
+	/// <summary>
+	/// Event data of a property change.
+	/// </summary>
+	public class PropertyChangedEventArgs : EventArgs
+	{
+		private PropChangeInfo changeInfo;
+
+		/// <summary>
+		/// Creates the event data.
+		/// </summary>
+		public PropertyChangedEventArgs(PropChangeInfo changeInfo)
+		{
+			this.changeInfo = changeInfo;
+		}
+
+		/// <summary>
+		/// The change.
+		/// </summary>
+		public PropChangeInfo ChangeInfo
+		{
+			get { return this.changeInfo; }
+		}
+	}
+
+	#endregion //PropertyChangedEventArgs
+
 	#region SubObjectBase
 
 	/// <summary>
@@ -330,7 +358,7 @@ namespace Infragistics.Shared
 		/// <summary>
 		/// Returns the item at the index.
 		/// </summary>
-		protected virtual object GetItem(int index)
+		public virtual object GetItem(int index)
 		{
 			return this.List[index];
 		}
@@ -432,7 +460,7 @@ namespace Infragistics.Shared
 		/// <summary>
 		/// Returns the item with the key, or null.
 		/// </summary>
-		protected virtual object GetItem(string key)
+		public virtual object GetItem(string key)
 		{
 			if (key == null)
 				return null;

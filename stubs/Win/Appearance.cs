@@ -813,6 +813,12 @@ namespace Infragistics.Win
 			this.imageListProvider = imageListProvider;
 		}
 
+		/// <summary>Sets the object that gives the image list.</summary>
+		public void Initialize(IImageListProvider imageListProvider)
+		{
+			this.imageListProvider = imageListProvider;
+		}
+
 		/// <summary>The object that gives the image list.</summary>
 		public object ImageListProvider
 		{

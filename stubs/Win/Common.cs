@@ -188,20 +188,12 @@ namespace Infragistics.Win
 	/// <summary>
 	/// Event data of a property change of a component.
 	/// </summary>
-	public class PropertyChangedEventArgs : EventArgs
+	public class PropertyChangedEventArgs : Infragistics.Shared.PropertyChangedEventArgs
 	{
-		private PropChangeInfo changeInfo;
-
 		/// <summary>Creates the event data.</summary>
 		public PropertyChangedEventArgs(PropChangeInfo changeInfo)
+			: base(changeInfo)
 		{
-			this.changeInfo = changeInfo;
-		}
-
-		/// <summary>The change.</summary>
-		public PropChangeInfo ChangeInfo
-		{
-			get { return this.changeInfo; }
 		}
 	}
 
@@ -235,10 +227,72 @@ namespace Infragistics.Win
 	/// <summary>
 	/// An integer that can also be left to its default.
 	/// </summary>
-	public enum DefaultableInteger
+	[Serializable]
+	public struct DefaultableInteger
 	{
-		/// <summary>Resolved from the owner.</summary>
-		Default = -1,
+		private int value;
+		private bool isSet;
+
+		/// <summary>Creates the set value.</summary>
+		public DefaultableInteger(int value)
+		{
+			this.value = value;
+			this.isSet = true;
+		}
+
+		/// <summary>The value left to its default.</summary>
+		public static DefaultableInteger Default
+		{
+			get { return new DefaultableInteger(); }
+		}
+
+		/// <summary>True when no value is set.</summary>
+		public bool IsDefault
+		{
+			get { return !this.isSet; }
+		}
+
+		/// <summary>The value, or 0 when none is set.</summary>
+		public int Value
+		{
+			get { return this.value; }
+		}
+
+		/// <summary>The set value.</summary>
+		public static implicit operator DefaultableInteger(int value)
+		{
+			return new DefaultableInteger(value);
+		}
+
+		/// <summary>True when both are default or hold the same value.</summary>
+		public static bool operator ==(DefaultableInteger a, DefaultableInteger b)
+		{
+			return a.isSet == b.isSet && (!a.isSet || a.value == b.value);
+		}
+
+		/// <summary>False when both are default or hold the same value.</summary>
+		public static bool operator !=(DefaultableInteger a, DefaultableInteger b)
+		{
+			return !(a == b);
+		}
+
+		/// <summary>True when the object is an equal DefaultableInteger.</summary>
+		public override bool Equals(object obj)
+		{
+			return obj is DefaultableInteger && this == (DefaultableInteger)obj;
+		}
+
+		/// <summary>A hash of the value.</summary>
+		public override int GetHashCode()
+		{
+			return this.isSet ? this.value : int.MinValue;
+		}
+
+		/// <summary>The value, or "Default".</summary>
+		public override string ToString()
+		{
+			return this.isSet ? this.value.ToString(System.Globalization.CultureInfo.CurrentCulture) : "Default";
+		}
 	}
 
 	/// <summary>

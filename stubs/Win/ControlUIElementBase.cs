@@ -32,6 +32,12 @@ namespace Infragistics.Win
 			this.owner = owner;
 		}
 
+		/// <summary>Creates an element that no control hosts yet.</summary>
+		protected ControlUIElementBase()
+			: this(null, null)
+		{
+		}
+
 		/// <summary>This element.</summary>
 		public override ControlUIElementBase ControlElement
 		{
@@ -55,14 +61,12 @@ namespace Infragistics.Win
 			get { return this.owner; }
 		}
 
-		/// <summary>True while the tree is being drawn.</summary>
-		public bool IsDrawing
+		internal bool IsDrawingTree
 		{
 			get { return this.isDrawing; }
 		}
 
-		/// <summary>True while an element has the mouse capture.</summary>
-		public bool HasCapture
+		internal bool IsCapturing
 		{
 			get { return this.captureElement != null || this.adjustingElement != null; }
 		}
@@ -358,7 +362,7 @@ namespace Infragistics.Win
 		/// <summary>Handles a key of the control.</summary>
 		public void ProcessKeyDown(KeyEventArgs e)
 		{
-			if (e.KeyCode == Keys.Escape && this.HasCapture)
+			if (e.KeyCode == Keys.Escape && this.IsCapturing)
 			{
 				this.ProcessCaptureAborted();
 				if (this.control != null)
@@ -523,7 +527,7 @@ namespace Infragistics.Win
 		protected override void OnMouseCaptureChanged(EventArgs e)
 		{
 			ControlUIElementBase element = this.ControlUIElement;
-			if (element != null && !this.Capture && element.HasCapture)
+			if (element != null && !this.Capture && element.IsCapturing)
 				element.ProcessCaptureAborted();
 
 			base.OnMouseCaptureChanged(e);

@@ -258,6 +258,36 @@ namespace Infragistics.Win
 		{
 		}
 
+		/// <summary>The button style, made flat when asked.</summary>
+		public static UIElementButtonStyle AdjustedButtonStyle(UIElementButtonStyle buttonStyle, bool flatMode)
+		{
+			if (!flatMode)
+				return buttonStyle;
+
+			switch (buttonStyle)
+			{
+				case UIElementButtonStyle.Button3D:
+				case UIElementButtonStyle.Button3DOldStyle:
+				case UIElementButtonStyle.Standard:
+					return UIElementButtonStyle.Flat;
+				default:
+					return buttonStyle;
+			}
+		}
+
+		/// <summary>Draws a shadow of the depth to the right of and below the rectangle.</summary>
+		public static void DrawBorderShadow(Graphics graphics, Rectangle invalidRect, Rectangle rect, Color color, int alpha, int offset, int depth)
+		{
+			if (graphics == null || depth <= 0)
+				return;
+
+			using (SolidBrush brush = new SolidBrush(Color.FromArgb(Math.Max(0, Math.Min(255, alpha)), color)))
+			{
+				graphics.FillRectangle(brush, rect.Right, rect.Top + depth + offset, depth, rect.Height);
+				graphics.FillRectangle(brush, rect.Left + depth + offset, rect.Bottom, rect.Width - depth - offset, depth);
+			}
+		}
+
 		/// <summary>The border style, made flat when asked.</summary>
 		public static UIElementBorderStyle AdjustBorderStyle(UIElementBorderStyle borderStyle, bool flatMode)
 		{

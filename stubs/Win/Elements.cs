@@ -893,7 +893,7 @@ namespace Infragistics.Win
 	/// </summary>
 	public class ImageAndTextButtonUIElement : ButtonUIElementBase
 	{
-		private ImageAndTextUIElement imageAndTextElement;
+		private ImageAndTextUIElementEx imageAndTextElement;
 
 		/// <summary>Creates the button.</summary>
 		public ImageAndTextButtonUIElement(UIElement parent)
@@ -902,20 +902,134 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>The image-and-text part.</summary>
-		public ImageAndTextUIElement ImageAndTextElement
+		public ImageAndTextUIElementEx ImageAndTextElement
 		{
 			get
 			{
 				if (this.imageAndTextElement == null)
-					this.imageAndTextElement = this.CreateImageAndTextElement();
+					this.imageAndTextElement = new ImageAndTextUIElementEx(this);
 
 				return this.imageAndTextElement;
 			}
 		}
 
-		internal virtual ImageAndTextUIElement CreateImageAndTextElement()
+		/// <summary>The text.</summary>
+		public string Text
 		{
-			return new ImageAndTextUIElement(this);
+			get { return this.ImageAndTextElement.Text; }
+			set { this.ImageAndTextElement.Text = value; }
+		}
+
+		/// <summary>The image.</summary>
+		public Image Image
+		{
+			get { return this.ImageAndTextElement.Image; }
+			set { this.ImageAndTextElement.Image = value; }
+		}
+
+		/// <summary>True when image and text are stacked vertically.</summary>
+		public bool Vertical
+		{
+			get { return this.ImageAndTextElement.Vertical; }
+			set { this.ImageAndTextElement.Vertical = value; }
+		}
+
+		/// <summary>True when the text is rotated.</summary>
+		public bool RotateText
+		{
+			get { return this.ImageAndTextElement.RotateText; }
+			set { this.ImageAndTextElement.RotateText = value; }
+		}
+
+		/// <summary>When the image is scaled.</summary>
+		public ScaleImage ScaleImage
+		{
+			get { return this.ImageAndTextElement.ScaleImage; }
+			set { this.ImageAndTextElement.ScaleImage = value; }
+		}
+
+		/// <summary>The size the image is scaled to, or empty.</summary>
+		public Size ScaledImageSize
+		{
+			get { return this.ImageAndTextElement.ScaledImageSize; }
+			set { this.ImageAndTextElement.ScaledImageSize = value; }
+		}
+
+		/// <summary>True when the text placement setting is used.</summary>
+		public bool UseTextPlacement
+		{
+			get { return this.ImageAndTextElement.UseTextPlacement; }
+			set { this.ImageAndTextElement.UseTextPlacement = value; }
+		}
+
+		/// <summary>Places the image-and-text part inside the button's borders.</summary>
+		protected override void PositionChildElements()
+		{
+			this.ChildElements.Clear();
+
+			Rectangle rect = this.RectInsideBorders;
+			if (this.IsPressed)
+				rect.Offset(1, 1);
+
+			this.ImageAndTextElement.DrawsBackColor = false;
+			this.ImageAndTextElement.Rect = rect;
+			this.ChildElements.Add(this.ImageAndTextElement);
+		}
+
+		/// <summary>Repositions the content when the pressed state changes.</summary>
+		protected internal override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		{
+			bool handled = base.OnMouseDown(e, adjustableArea, ref captureMouseForElement);
+			this.DirtyChildElements();
+			return handled;
+		}
+
+		/// <summary>Repositions the content when the pressed state changes.</summary>
+		protected internal override void OnClick()
+		{
+			base.OnClick();
+			this.DirtyChildElements();
+		}
+	}
+
+	/// <summary>
+	/// A button whose image, text and appearance come from a provider.
+	/// </summary>
+	public class DependentImageAndTextButtonUIElement : ButtonUIElementBase
+	{
+		private IUIElementImageAndTextProvider provider;
+		private ImageAndTextUIElement imageAndTextElement;
+
+		/// <summary>Creates the button for the provider.</summary>
+		public DependentImageAndTextButtonUIElement(IUIElementImageAndTextProvider provider, UIElement parent)
+			: base(parent)
+		{
+			this.provider = provider;
+		}
+
+		/// <summary>The provider.</summary>
+		public IUIElementImageAndTextProvider Provider
+		{
+			get { return this.provider; }
+		}
+
+		/// <summary>The image-and-text part.</summary>
+		public ImageAndTextUIElement ImageAndTextElement
+		{
+			get
+			{
+				if (this.imageAndTextElement == null)
+					this.imageAndTextElement = new ImageAndTextUIElement(this.provider, this);
+
+				return this.imageAndTextElement;
+			}
+		}
+
+		/// <summary>Makes the button show the provider.</summary>
+		public void InitProvider(IUIElementImageAndTextProvider provider)
+		{
+			this.provider = provider;
+			this.ImageAndTextElement.InitProvider(provider);
 		}
 
 		/// <summary>Places the image-and-text part inside the button's borders.</summary>
@@ -944,39 +1058,6 @@ namespace Infragistics.Win
 		{
 			base.OnClick();
 			this.DirtyChildElements();
-		}
-	}
-
-	/// <summary>
-	/// A button whose image, text and appearance come from a provider.
-	/// </summary>
-	public class DependentImageAndTextButtonUIElement : ImageAndTextButtonUIElement
-	{
-		private IUIElementImageAndTextProvider provider;
-
-		/// <summary>Creates the button for the provider.</summary>
-		public DependentImageAndTextButtonUIElement(IUIElementImageAndTextProvider provider, UIElement parent)
-			: base(parent)
-		{
-			this.provider = provider;
-		}
-
-		/// <summary>The provider.</summary>
-		public IUIElementImageAndTextProvider Provider
-		{
-			get { return this.provider; }
-		}
-
-		/// <summary>Makes the button show the provider.</summary>
-		public void InitProvider(IUIElementImageAndTextProvider provider)
-		{
-			this.provider = provider;
-			this.ImageAndTextElement.InitProvider(provider);
-		}
-
-		internal override ImageAndTextUIElement CreateImageAndTextElement()
-		{
-			return new ImageAndTextUIElement(this.provider, this);
 		}
 	}
 

@@ -84,10 +84,16 @@ namespace Infragistics.Win
 				this.Bottom = rect.Bottom;
 			}
 
-			/// <summary>The record as a rectangle.</summary>
-			public Rectangle Rect
+			/// <summary>The record of the position and size.</summary>
+			public static RECT FromLTWH(int left, int top, int width, int height)
 			{
-				get { return Rectangle.FromLTRB(this.Left, this.Top, this.Right, this.Bottom); }
+				return new RECT(new Rectangle(left, top, width, height));
+			}
+
+			/// <summary>The record as a rectangle.</summary>
+			public Rectangle ToRectangle()
+			{
+				return Rectangle.FromLTRB(this.Left, this.Top, this.Right, this.Bottom);
 			}
 		}
 
@@ -99,6 +105,13 @@ namespace Infragistics.Win
 			public int X;
 			/// <summary>Y.</summary>
 			public int Y;
+
+			/// <summary>Creates the point.</summary>
+			public POINT(int x, int y)
+			{
+				this.X = x;
+				this.Y = y;
+			}
 		}
 
 		/// <summary>The sizes a window may take.</summary>
@@ -160,7 +173,7 @@ namespace Infragistics.Win
 			/// <summary>Message parameter.</summary>
 			public IntPtr wParam;
 			/// <summary>Message.</summary>
-			public int message;
+			public int msg;
 			/// <summary>Window.</summary>
 			public IntPtr hWnd;
 		}

@@ -353,6 +353,26 @@ namespace Infragistics.Win
 			get { return this.WantsMouseHoverNotification; }
 		}
 
+		/// <summary>True while this element has the mouse capture.</summary>
+		public bool HasCapture
+		{
+			get
+			{
+				ControlUIElementBase controlElement = this.ControlElement;
+				return controlElement != null && controlElement.ElementWithMouseCapture == this;
+			}
+		}
+
+		/// <summary>True while the tree of the element is being drawn.</summary>
+		public bool IsDrawing
+		{
+			get
+			{
+				ControlUIElementBase controlElement = this.ControlElement;
+				return controlElement != null && controlElement.IsDrawingTree;
+			}
+		}
+
 		/// <summary>True when touch metrics are used.</summary>
 		public bool AreTouchMetricsEnabled
 		{

@@ -273,7 +273,7 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>Saves the component's settings.</summary>
-		protected virtual void SaveComponentSettings()
+		public virtual void SaveComponentSettings()
 		{
 		}
 

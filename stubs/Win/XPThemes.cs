@@ -25,6 +25,18 @@ namespace Infragistics.Win
 			get { return false; }
 		}
 
+		/// <summary>False: application controls are not themed.</summary>
+		public static bool AppControlsThemeThemed
+		{
+			get { return false; }
+		}
+
+		/// <summary>False: the non-client area is not themed.</summary>
+		public static bool NonClientAreaThemed
+		{
+			get { return false; }
+		}
+
 		/// <summary>The size of a sizable window's frame border.</summary>
 		public static Size FrameBorderSize
 		{
