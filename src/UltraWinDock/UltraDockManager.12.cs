@@ -720,7 +720,7 @@ namespace Infragistics.Win.UltraWinDock
 		/// <summary>
 		/// Writes the layout to the application settings in the <see cref="SaveSettingsFormat"/> and saves them.
 		/// </summary>
-		protected override void SaveComponentSettings()
+		public override void SaveComponentSettings()
 		{
 			if (this.DesignMode)
 				return;
@@ -742,11 +742,6 @@ namespace Infragistics.Win.UltraWinDock
 			}
 
 			this.Settings.Save();
-		}
-
-		void System.Configuration.IPersistComponentSettings.SaveComponentSettings()
-		{
-			this.SaveComponentSettings();
 		}
 
 		/// <summary>

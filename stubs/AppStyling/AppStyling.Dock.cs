@@ -30,12 +30,3 @@ namespace Infragistics.Win.AppStyling
 	}
 
 }
-
-namespace Infragistics.Win
-{
-	public partial class ValueConstraint
-	{
-		/// <summary>Smallest allowed value, inclusive.</summary>
-		public object MinInclusive { get; set; }
-	}
-}

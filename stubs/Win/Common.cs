@@ -190,20 +190,12 @@ namespace Infragistics.Win
 	/// <summary>
 	/// Event data of a property change of a component.
 	/// </summary>
-	public class PropertyChangedEventArgs : EventArgs
+	public class PropertyChangedEventArgs : Infragistics.Shared.PropertyChangedEventArgs
 	{
-		private PropChangeInfo changeInfo;
-
 		/// <summary>Creates the event data.</summary>
 		public PropertyChangedEventArgs(PropChangeInfo changeInfo)
+			: base(changeInfo)
 		{
-			this.changeInfo = changeInfo;
-		}
-
-		/// <summary>The change.</summary>
-		public PropChangeInfo ChangeInfo
-		{
-			get { return this.changeInfo; }
 		}
 	}
 
@@ -241,41 +233,68 @@ namespace Infragistics.Win
 	public struct DefaultableInteger
 	{
 		private int value;
-		private bool hasValue;
+		private bool isSet;
 
-		/// <summary>Resolved from the owner.</summary>
-		public static readonly DefaultableInteger Default = new DefaultableInteger();
-
-		/// <summary>Creates a set value.</summary>
+		/// <summary>Creates the set value.</summary>
 		public DefaultableInteger(int value)
 		{
 			this.value = value;
-			this.hasValue = true;
+			this.isSet = true;
 		}
 
-		/// <summary>True when left to the default.</summary>
-		public bool IsDefault { get { return !this.hasValue; } }
+		/// <summary>The value left to its default.</summary>
+		public static DefaultableInteger Default
+		{
+			get { return new DefaultableInteger(); }
+		}
 
-		/// <summary>The value; 0 when left to the default.</summary>
-		public int Value { get { return this.value; } }
+		/// <summary>True when no value is set.</summary>
+		public bool IsDefault
+		{
+			get { return !this.isSet; }
+		}
 
-		/// <summary>Converts an integer to a set value.</summary>
-		public static implicit operator DefaultableInteger(int value) { return new DefaultableInteger(value); }
+		/// <summary>The value, or 0 when none is set.</summary>
+		public int Value
+		{
+			get { return this.value; }
+		}
 
-		/// <summary>Equality.</summary>
-		public static bool operator ==(DefaultableInteger a, DefaultableInteger b) { return a.hasValue == b.hasValue && a.value == b.value; }
+		/// <summary>The set value.</summary>
+		public static implicit operator DefaultableInteger(int value)
+		{
+			return new DefaultableInteger(value);
+		}
 
-		/// <summary>Inequality.</summary>
-		public static bool operator !=(DefaultableInteger a, DefaultableInteger b) { return !(a == b); }
+		/// <summary>True when both are default or hold the same value.</summary>
+		public static bool operator ==(DefaultableInteger a, DefaultableInteger b)
+		{
+			return a.isSet == b.isSet && (!a.isSet || a.value == b.value);
+		}
 
-		/// <summary>Equality.</summary>
-		public override bool Equals(object obj) { return obj is DefaultableInteger && this == (DefaultableInteger)obj; }
+		/// <summary>False when both are default or hold the same value.</summary>
+		public static bool operator !=(DefaultableInteger a, DefaultableInteger b)
+		{
+			return !(a == b);
+		}
 
-		/// <summary>Hash code.</summary>
-		public override int GetHashCode() { return this.hasValue ? this.value : int.MinValue; }
+		/// <summary>True when the object is an equal DefaultableInteger.</summary>
+		public override bool Equals(object obj)
+		{
+			return obj is DefaultableInteger && this == (DefaultableInteger)obj;
+		}
 
-		/// <summary>The value, or Default.</summary>
-		public override string ToString() { return this.hasValue ? this.value.ToString() : "Default"; }
+		/// <summary>A hash of the value.</summary>
+		public override int GetHashCode()
+		{
+			return this.isSet ? this.value : int.MinValue;
+		}
+
+		/// <summary>The value, or "Default".</summary>
+		public override string ToString()
+		{
+			return this.isSet ? this.value.ToString(System.Globalization.CultureInfo.CurrentCulture) : "Default";
+		}
 	}
 
 	/// <summary>

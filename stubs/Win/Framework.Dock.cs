@@ -12,97 +12,6 @@ namespace Infragistics.Win
 
 	internal static partial class Utilities
 	{
-		private static bool? canAssert;
-
-		/// <summary>True if the assembly may assert permissions, that is when it runs with full trust.</summary>
-		internal static bool CanAssert
-		{
-			get
-			{
-				if (canAssert == null)
-				{
-					try
-					{
-						new System.Security.Permissions.SecurityPermission(System.Security.Permissions.PermissionState.Unrestricted).Demand();
-						canAssert = true;
-					}
-					catch (System.Security.SecurityException)
-					{
-						canAssert = false;
-					}
-				}
-
-				return canAssert.Value;
-			}
-		}
-
-		/// <summary>True on Windows 10 or later.</summary>
-		internal static bool IsWin10OrLater
-		{
-			get
-			{
-				OperatingSystem os = Environment.OSVersion;
-
-				return os.Platform == PlatformID.Win32NT && os.Version.Major >= 10;
-			}
-		}
-
-		/// <summary>Removes mnemonic markers: a single ampersand goes and a double one becomes one.</summary>
-		internal static string StripMnemonics(string text)
-		{
-			if (string.IsNullOrEmpty(text) || text.IndexOf('&') < 0)
-				return text;
-
-			System.Text.StringBuilder sb = new System.Text.StringBuilder(text.Length);
-
-			for (int i = 0; i < text.Length; i++)
-			{
-				if (text[i] == '&')
-				{
-					if (i + 1 < text.Length && text[i + 1] == '&')
-					{
-						sb.Append('&');
-						i++;
-					}
-
-					continue;
-				}
-
-				sb.Append(text[i]);
-			}
-
-			return sb.ToString();
-		}
-
-		/// <summary>Creates a timer.</summary>
-		internal static Timer CreateTimer()
-		{
-			return new Timer();
-		}
-
-		/// <summary>True if the form or one of the owned forms is the active form.</summary>
-		internal static bool IsFormOrOwnedFormActive(Form form, IList ownedForms)
-		{
-			Form active = Form.ActiveForm;
-
-			if (active == null || form == null)
-				return false;
-
-			if (active == form)
-				return true;
-
-			if (ownedForms != null)
-			{
-				foreach (object owned in ownedForms)
-				{
-					if (owned == active)
-						return true;
-				}
-			}
-
-			return active.Owner == form;
-		}
-
 		/// <summary>Creates the largest font of the appearances, starting from the base font.</summary>
 		internal static Font CreateLargestFont(AppearanceData[] appearances, Font baseFont, object drawStringFlags)
 		{
@@ -183,16 +92,6 @@ namespace Infragistics.Win
 				path.CloseFigure();
 
 				return new Region(path);
-			}
-		}
-
-		/// <summary>Draws a shadow to the right and below a rectangle.</summary>
-		public static void DrawBorderShadow(Graphics graphics, Rectangle clipRect, Rectangle rect, Color color, int alpha, int offset, int depth)
-		{
-			using (Brush brush = new SolidBrush(Color.FromArgb(Math.Max(0, Math.Min(255, alpha)), color)))
-			{
-				graphics.FillRectangle(brush, new Rectangle(rect.Right, rect.Top + depth, depth, rect.Height));
-				graphics.FillRectangle(brush, new Rectangle(rect.Left + depth, rect.Bottom, rect.Width - depth, depth));
 			}
 		}
 
@@ -277,11 +176,6 @@ namespace Infragistics.Win
 		/// <summary>Explorer theme parts.</summary>
 		public static ThemedExplorer Explorer { get { return explorer; } }
 
-		/// <summary>True if application controls are themed; no themes are drawn here.</summary>
-		public static bool AppControlsThemeThemed { get { return false; } }
-
-		/// <summary>True if the non-client area is themed; no themes are drawn here.</summary>
-		public static bool NonClientAreaThemed { get { return false; } }
 	}
 
 	/// <summary>Colours of the Office 2003 look.</summary>
@@ -296,51 +190,6 @@ namespace Infragistics.Win
 
 	#endregion //Themes
 
-	#region NativeWindowMethods
-
-	public static partial class NativeWindowMethods
-	{
-		public partial struct RECT
-		{
-			/// <summary>Creates a rectangle from left, top, width and height.</summary>
-			public static RECT FromLTWH(int left, int top, int width, int height)
-			{
-				RECT rect = new RECT();
-				rect.Left = left;
-				rect.Top = top;
-				rect.Right = left + width;
-				rect.Bottom = top + height;
-				return rect;
-			}
-
-			/// <summary>Returns the rectangle.</summary>
-			public Rectangle ToRectangle()
-			{
-				return Rectangle.FromLTRB(this.Left, this.Top, this.Right, this.Bottom);
-			}
-		}
-
-		public partial struct POINT
-		{
-			/// <summary>Creates a point.</summary>
-			public POINT(int x, int y)
-			{
-				this.X = x;
-				this.Y = y;
-			}
-		}
-
-		public partial struct CWPSTRUCT
-		{
-			/// <summary>The message.</summary>
-			public int msg
-			{
-				get { return this.message; }
-			}
-		}
-	}
-
-	#endregion //NativeWindowMethods
 
 	#region Win32
 
@@ -449,64 +298,6 @@ namespace Infragistics.Win
 
 namespace Infragistics.Win
 {
-	public partial class ImageAndTextButtonUIElement
-	{
-		private bool vertical;
-		private bool rotateText;
-		private bool useTextPlacement = true;
-		private Size scaledImageSize = Size.Empty;
-		private ScaleImage scaleImage = ScaleImage.OnlyWhenNeeded;
-
-		/// <summary>Text of the button.</summary>
-		public string Text
-		{
-			get { return this.ImageAndTextElement.Text; }
-			set { this.ImageAndTextElement.Text = value; }
-		}
-
-		/// <summary>Image of the button.</summary>
-		public Image Image
-		{
-			get { return this.ImageAndTextElement.Image; }
-			set { this.ImageAndTextElement.Image = value; }
-		}
-
-		/// <summary>Whether the button is laid out vertically.</summary>
-		public bool Vertical
-		{
-			get { return this.vertical; }
-			set { this.vertical = value; }
-		}
-
-		/// <summary>Whether the text is rotated.</summary>
-		public bool RotateText
-		{
-			get { return this.rotateText; }
-			set { this.rotateText = value; }
-		}
-
-		/// <summary>Whether the text placement of the appearance is used.</summary>
-		public bool UseTextPlacement
-		{
-			get { return this.useTextPlacement; }
-			set { this.useTextPlacement = value; }
-		}
-
-		/// <summary>Size the image is scaled to.</summary>
-		public Size ScaledImageSize
-		{
-			get { return this.scaledImageSize; }
-			set { this.scaledImageSize = value; }
-		}
-
-		/// <summary>When the image is scaled.</summary>
-		public ScaleImage ScaleImage
-		{
-			get { return this.scaleImage; }
-			set { this.scaleImage = value; }
-		}
-	}
-
 	public abstract partial class UIElement
 	{
 		/// <summary>Returns the first old element of the type whose primary context is the given context.</summary>
@@ -531,28 +322,6 @@ namespace Infragistics.Win
 			return null;
 		}
 
-		/// <summary>True while the control of the element is drawing.</summary>
-		public bool IsDrawing
-		{
-			get
-			{
-				ControlUIElementBase controlElement = this.ControlElement;
-
-				return controlElement != null && controlElement.IsDrawing;
-			}
-		}
-	}
-
-	public partial class DrawUtility
-	{
-		/// <summary>Returns the button style drawn for the requested style, flat when flat mode is on.</summary>
-		public static UIElementButtonStyle AdjustedButtonStyle(UIElementButtonStyle style, bool flatMode)
-		{
-			if (flatMode && style != UIElementButtonStyle.Default)
-				return UIElementButtonStyle.Flat;
-
-			return AdjustedButtonStyle(style);
-		}
 	}
 
 	public partial class ControlParentManager
@@ -636,20 +405,6 @@ namespace Infragistics.Win
 			}
 
 			this.control = null;
-		}
-	}
-
-	public abstract partial class UIElement
-	{
-		/// <summary>True if the element has the mouse capture of its control.</summary>
-		public bool HasCapture
-		{
-			get
-			{
-				ControlUIElementBase controlElement = this.ControlElement;
-
-				return controlElement != null && controlElement.ElementWithMouseCapture == this;
-			}
 		}
 	}
 }
