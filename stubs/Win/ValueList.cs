@@ -297,12 +297,12 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>Passes the change to the item metrics, then to the listeners.</summary>
-		protected override void OnSubObjectPropChanged(PropChangeInfo propChange)
+		protected override void NotifyPropChange(object propId, PropChangeInfo trigger)
 		{
 			if (this.itemMetrics != null)
-				this.itemMetrics.OnValueListPropertyChanged(propChange);
+				this.itemMetrics.OnValueListPropertyChanged(new PropChangeInfo(this, propId, trigger));
 
-			base.OnSubObjectPropChanged(propChange);
+			base.NotifyPropChange(propId, trigger);
 		}
 
 		/// <summary>Releases the metrics and the drop-down.</summary>
@@ -475,13 +475,13 @@ namespace Infragistics.Win
 			this.NotifyPropChange(ValueListPropIds.Appearance, propChange);
 		}
 
-		/// <summary>Tells the list of the change, then the listeners.</summary>
-		protected override void OnSubObjectPropChanged(PropChangeInfo propChange)
+		/// <summary>Tells the listeners of the change, then the list.</summary>
+		protected override void NotifyPropChange(object propId, PropChangeInfo trigger)
 		{
-			if (this.collection != null)
-				this.collection.ValueList.OnItemPropChanged(propChange);
+			base.NotifyPropChange(propId, trigger);
 
-			base.OnSubObjectPropChanged(propChange);
+			if (this.collection != null)
+				this.collection.ValueList.OnItemPropChanged(new PropChangeInfo(this, propId, trigger));
 		}
 
 		/// <summary>The display string.</summary>
