@@ -110,6 +110,34 @@ namespace Infragistics.Shared
 
 	#endregion //PropChangeInfo
 
+	#region PropertyChangedEventArgs
+
+	/// <summary>
+	/// Event data of a property change.
+	/// </summary>
+	public class PropertyChangedEventArgs : EventArgs
+	{
+		private PropChangeInfo changeInfo;
+
+		/// <summary>
+		/// Creates the event data.
+		/// </summary>
+		public PropertyChangedEventArgs(PropChangeInfo changeInfo)
+		{
+			this.changeInfo = changeInfo;
+		}
+
+		/// <summary>
+		/// The change.
+		/// </summary>
+		public PropChangeInfo ChangeInfo
+		{
+			get { return this.changeInfo; }
+		}
+	}
+
+	#endregion //PropertyChangedEventArgs
+
 	#region SubObjectBase
 
 	/// <summary>
@@ -189,6 +217,16 @@ namespace Infragistics.Shared
 			SubObjectPropChangeEventHandler handler = this.subObjectPropChanged;
 			if (handler != null)
 				handler(new PropChangeInfo(this, propId, trigger));
+		}
+
+		/// <summary>
+		/// Raises SubObjectPropChanged with the change as it is.
+		/// </summary>
+		internal void RaiseSubObjectPropChanged(PropChangeInfo propChange)
+		{
+			SubObjectPropChangeEventHandler handler = this.subObjectPropChanged;
+			if (handler != null)
+				handler(propChange);
 		}
 
 		/// <summary>
@@ -320,7 +358,7 @@ namespace Infragistics.Shared
 		/// <summary>
 		/// Returns the item at the index.
 		/// </summary>
-		protected virtual object GetItem(int index)
+		public virtual object GetItem(int index)
 		{
 			return this.List[index];
 		}
@@ -422,7 +460,7 @@ namespace Infragistics.Shared
 		/// <summary>
 		/// Returns the item with the key, or null.
 		/// </summary>
-		protected virtual object GetItem(string key)
+		public virtual object GetItem(string key)
 		{
 			if (key == null)
 				return null;

@@ -813,6 +813,12 @@ namespace Infragistics.Win
 			this.imageListProvider = imageListProvider;
 		}
 
+		/// <summary>Sets the object that gives the image list.</summary>
+		public void Initialize(IImageListProvider imageListProvider)
+		{
+			this.imageListProvider = imageListProvider;
+		}
+
 		/// <summary>The object that gives the image list.</summary>
 		public object ImageListProvider
 		{
@@ -973,10 +979,10 @@ namespace Infragistics.Win
 				this.appearance.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 		}
 
-		/// <summary>Hands the change of the appearance on.</summary>
+		/// <summary>Hands the change of the appearance on as it is.</summary>
 		protected override void OnSubObjectPropChanged(PropChangeInfo propChange)
 		{
-			this.NotifyPropChange(AppearancePropIds.Appearance, propChange);
+			this.RaiseSubObjectPropChanged(propChange);
 		}
 
 		/// <summary>Unhooks the appearance.</summary>
