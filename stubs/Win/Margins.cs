@@ -14,6 +14,11 @@ namespace Infragistics.Win
 		private int right;
 		private int bottom;
 
+		/// <summary>Creates margins with no space.</summary>
+		public Margins()
+		{
+		}
+
 		/// <summary>Creates margins with the space on each side.</summary>
 		public Margins(int left, int top, int right, int bottom)
 		{
