@@ -1,7 +1,5 @@
 // Stand-in for the Win framework's static helpers (Infragistics.Win.Utilities): the members the context menus and the colour palette call.
 using System;
-using System.ComponentModel;
-using System.Windows.Forms;
 
 namespace Infragistics.Win
 {
