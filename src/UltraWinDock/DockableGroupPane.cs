@@ -287,6 +287,32 @@ namespace Infragistics.Win.UltraWinDock
 
 		#endregion //IsVisible
 
+		#region IsUnpinned
+
+		/// <summary>
+		/// Returns true if the group holds control panes and all of them are unpinned.
+		/// </summary>
+		protected internal override bool IsUnpinned
+		{
+			get
+			{
+				System.Collections.Generic.List<DockableControlPane> panes = this.GetControlPanes();
+
+				if (panes.Count == 0)
+					return false;
+
+				foreach (DockableControlPane pane in panes)
+				{
+					if (!pane.IsUnpinned)
+						return false;
+				}
+
+				return true;
+			}
+		}
+
+		#endregion //IsUnpinned
+
 		#region IsActive
 
 		/// <summary>

@@ -1495,17 +1495,38 @@ namespace Infragistics.Win.UltraWinDock
 			if (!this.IsButtonEnabled(button))
 				return;
 
+			UltraDockManager manager = this.manager;
+
+			if (manager != null)
+			{
+				CancelablePaneButtonEventArgs before = new CancelablePaneButtonEventArgs(this, button);
+				manager.FireEvent(DockManagerEventIds.BeforePaneButtonClick, before);
+
+				if (before.Cancel)
+					return;
+			}
+
+			DockableGroupPane group = this as DockableGroupPane;
+			bool isTabGroup = group != null && group.ChildPaneStyle == ChildPaneStyle.TabGroup && group.SelectedTabPane != null;
+			DockablePaneBase target = this;
+
 			switch (button)
 			{
 				case PaneButton.Close:
 				case PaneButton.TabClose:
-					this.Closed = true;
+					if (isTabGroup && button == PaneButton.Close && group.GroupSettingsResolved.CloseButtonBehavior == CloseButtonBehavior.CloseActiveTab)
+						target = group.SelectedTabPane;
+
+					target.Closed = true;
 					break;
 				case PaneButton.Pin:
-					if (this.IsUnpinned)
-						this.Pin();
+					if (isTabGroup && group.GroupSettingsResolved.PinButtonBehavior == PinButtonBehavior.PinTab)
+						target = group.SelectedTabPane;
+
+					if (target.IsUnpinned)
+						target.Pin();
 					else
-						this.Unpin();
+						target.Unpin();
 					break;
 				case PaneButton.Maximize:
 					this.maximized = !this.maximized;
@@ -1517,7 +1538,14 @@ namespace Infragistics.Win.UltraWinDock
 					this.maximized = false;
 					this.DirtyUIElement();
 					break;
+				case PaneButton.Menu:
+					if (manager != null && element != null && element.Control != null)
+						manager.ContextMenu.Show(element.Control, new Point(element.Rect.Left, element.Rect.Bottom));
+					break;
 			}
+
+			if (manager != null)
+				manager.FireEvent(DockManagerEventIds.AfterPaneButtonClick, new PaneButtonEventArgs(this, button));
 		}
 
 		#endregion //Buttons
