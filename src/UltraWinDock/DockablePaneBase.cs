@@ -1107,11 +1107,17 @@ namespace Infragistics.Win.UltraWinDock
 		}
 
 		/// <summary>
-		/// Shows the pane if it is closed.
+		/// Shows the pane and the groups that contain it.
 		/// </summary>
 		public void Show()
 		{
+			for (DockableGroupPane group = this.parent; group != null; group = group.Parent)
+				group.Closed = false;
+
 			this.Closed = false;
+
+			if (this.manager != null)
+				this.manager.UpdateControlPaneVisibility(this);
 		}
 
 		#endregion //Close / Show
