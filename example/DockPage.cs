@@ -28,6 +28,8 @@ namespace Example
 			// A box that opens an owner-drawn context menu on a right click.
 			UltraContextMenuManager menuManager = new UltraContextMenuManager();
 			menuManager.ShowShortcuts = true;
+			((Infragistics.Win.Appearance)menuManager.ItemAppearance).BackColor = Color.LightYellow;
+			((Infragistics.Win.Appearance)menuManager.SelectedAppearance).BackColor = Color.LightSteelBlue;
 			Label status = new Label();
 			status.Dock = DockStyle.Bottom;
 			status.Text = "Right click the box for the context menu.";
