@@ -197,11 +197,6 @@ namespace Infragistics.Win.UltraWinDock
 			get { return SystemColors.ControlDark; }
 		}
 
-		internal UIElementButtonStyle HeaderStyle
-		{
-			get { return this.headerStyle; }
-		}
-
 		#endregion Properties
 
 		#region Methods

@@ -334,12 +334,6 @@ namespace Infragistics.Win.UltraWinTabs
 			}
 		}
 
-		/// <summary>True once the layout must be redone.</summary>
-		public bool IsDirty
-		{
-			get { return this.isDirty; }
-		}
-
 		/// <summary>Marks the layout as out of date.</summary>
 		public void Dirty(bool invalidate, bool tabItemsChanged, bool remeasure)
 		{

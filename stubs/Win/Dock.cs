@@ -58,12 +58,6 @@ namespace Infragistics.Win
 		{
 			parents.Remove(parent);
 		}
-
-		/// <summary>Returns true if the parent is registered.</summary>
-		public static bool IsRegistered(ContainerControl parent)
-		{
-			return parents.Contains(parent);
-		}
 	}
 
 	#endregion //Docking areas
@@ -120,12 +114,6 @@ namespace Infragistics.Win
 			this.Unhook();
 			this.control = control;
 			this.Hook();
-		}
-
-		/// <summary>The watched control.</summary>
-		public Control Control
-		{
-			get { return this.control; }
 		}
 
 		private void Hook()

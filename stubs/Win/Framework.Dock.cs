@@ -413,19 +413,9 @@ namespace Infragistics.Shared
 {
 	public partial class UltraPropertyPageBase
 	{
-		private bool isDirty;
-
-		/// <summary>True once the page holds changes that are not applied.</summary>
-		protected bool IsDirty
-		{
-			get { return this.isDirty; }
-			set { this.isDirty = value; }
-		}
-
-		/// <summary>Marks the page as holding no pending changes.</summary>
+		/// <summary>Marks the page as holding no pending changes; the page keeps none of its own.</summary>
 		protected void Clean()
 		{
-			this.isDirty = false;
 		}
 	}
 }
