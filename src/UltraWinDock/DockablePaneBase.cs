@@ -1096,15 +1096,7 @@ namespace Infragistics.Win.UltraWinDock
 
 		#endregion //Activate
 
-		#region Close / Show
-
-		/// <summary>
-		/// Closes the pane.
-		/// </summary>
-		public void Close()
-		{
-			this.Closed = true;
-		}
+		#region Show
 
 		/// <summary>
 		/// Shows the pane and the groups that contain it.
@@ -1120,7 +1112,7 @@ namespace Infragistics.Win.UltraWinDock
 				this.manager.UpdateControlPaneVisibility(this);
 		}
 
-		#endregion //Close / Show
+		#endregion //Show
 
 		#region Pin / Unpin
 
