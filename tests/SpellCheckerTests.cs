@@ -3,6 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
 using Infragistics.Win.UltraWinSpellChecker;
 using Infragistics.Win.UltraWinSpellChecker.FrameWorkSpecific;
 using Xunit;
@@ -88,6 +91,11 @@ namespace Tests
 			engine.CheckCompoundWords = true;
 			Assert.Empty(BadWords(engine, "HelloWorld"));
 			Assert.Equal(new[] { "Wrld@5" }, BadWords(engine, "HelloWrld"));
+
+			// French and Italian elisions: only the word after the apostrophe is checked.
+			Assert.Equal(new[] { "l'hello@0" }, BadWords(engine, "l'hello"));
+			engine.LanguageParser = LanguageType.French;
+			Assert.Equal(new[] { "wrld@2" }, BadWords(engine, "l'wrld l'hello"));
 		}
 
 		[Fact]
@@ -161,6 +169,147 @@ namespace Tests
 			change = TextChangeInfo.GetChange("the quick fox", "the quack fox");
 			change.AdjustForWordBoundaries(boundary, 13);
 			Assert.Equal(new[] { 4, 9 }, new[] { change.StartChangeIndex, change.EndChangeIndex });
+		}
+		[Fact]
+		public void ConstructingTheSpellCheckerIsRefusedByTheLicenceCheck()
+		{
+			LicenseException refused = Assert.Throws<LicenseException>(() => new UltraSpellChecker());
+			Assert.Equal(typeof(UltraSpellChecker), refused.LicensedType);
+
+			Container container = new Container();
+			Assert.Throws<LicenseException>(() => new UltraSpellChecker(container));
+			Assert.Empty(container.Components);
+		}
+
+		[Fact]
+		public void IgnoredWordsAreSortedSingleWords()
+		{
+			IgnoredWordsCollection words = new IgnoredWordsCollection();
+			Assert.True(words.Add("pear"));
+			Assert.True(words.Add("apple"));
+			Assert.True(words.Add("well-known"));
+			Assert.True(words.Add("don't"));
+			Assert.False(words.Add("pear"));
+			Assert.Equal(new[] { "apple", "don't", "pear", "well-known" }, words.Cast<string>());
+			Assert.True(words.Contains("apple"));
+			Assert.True(words.Remove("apple"));
+			Assert.False(words.Contains("apple"));
+			Assert.False(words.Remove("apple"));
+
+			foreach (string bad in new[] { "two words", "a,b", "", null })
+				Assert.Throws<ArgumentException>(() => words.Add(bad));
+			UltraSpellChecker.EnsureTextIsSingleWord(" padded ", "word");
+			Assert.Equal(3, words.Count);
+		}
+
+		[Fact]
+		public void ErrorCollectionsKeepAscendingStartIndex()
+		{
+			ErrorCollection errors = new ErrorCollection();
+			errors.Add(new Error("cc", 20, (UltraSpellChecker)null, ErrorType.Spelling));
+			errors.Add(new Error("aa", 2, (UltraSpellChecker)null, ErrorType.Spelling));
+			errors.Add(new Error("bb", 10, (UltraSpellChecker)null, ErrorType.Spelling));
+			Assert.Equal(new[] { 2, 10, 20 }, errors.Cast<Error>().Select(e => e.StartIndex));
+
+			UnderlinedErrorCollection underlined = new UnderlinedErrorCollection();
+			foreach (Error error in errors.Cast<Error>().Reverse())
+				underlined.Add(new UnderlinedError(null, error, null));
+			Assert.Equal(new[] { 2, 10, 20 }, underlined.Cast<UnderlinedError>().Select(u => u.Error.StartIndex));
+
+			Assert.Equal(1, underlined.GetUnderlinedErrorStartingAt(10));
+			Assert.Equal(~2, underlined.GetUnderlinedErrorStartingAt(11));
+			Assert.Equal(~3, underlined.GetUnderlinedErrorStartingAt(99));
+
+			// A copy of an error finds its underline: the match is by start and word.
+			Assert.Equal(1, underlined.IndexOf(new Error(errors[1])));
+			Assert.Equal(-1, underlined.IndexOf(new Error("bb", 11, (UltraSpellChecker)null, ErrorType.Spelling)));
+		}
+
+		private static void WithShownForm(Control box, Action test)
+		{
+			using (Form form = new Form())
+			{
+				box.Size = new Size(300, 100);
+				form.Controls.Add(box);
+				form.Show();
+				Application.DoEvents();
+				test();
+			}
+		}
+
+		[Fact]
+		public void TextBoxWrapperReadsReplacesAndUndoesText()
+		{
+			TextBox box = new TextBox();
+			box.Multiline = true;
+			box.Text = "the quikc brown fxo";
+			WithShownForm(box, () =>
+			{
+				TextBoxWrapper wrapper = new TextBoxWrapper();
+				wrapper.AssignTextBox(box);
+				int changes = 0, paints = 0;
+				wrapper.TextChanged += (s, e) => changes++;
+				wrapper.ControlPaint += (s, e) => { if (e is PaintEventArgs) paints++; };
+
+				Assert.Same(box, wrapper.Control);
+				Assert.Equal("the quikc brown fxo", wrapper.Text);
+				Assert.False(wrapper.CanUndo);
+
+				wrapper.Replace(4, 5, "quick");
+				Assert.Equal("the quick brown fxo", box.Text);
+				Assert.True(changes > 0);
+				Assert.Equal(9, wrapper.SelectionStart);
+
+				// A batch is undone as one step, and the single replacement before it as another.
+				wrapper.BeginUpdate();
+				Assert.True(wrapper.IsUpdating);
+				wrapper.Replace(16, 3, "fox");
+				wrapper.Replace(0, 3, "The");
+				wrapper.EndUpdate();
+				Assert.Equal("The quick brown fox", box.Text);
+				wrapper.Undo();
+				Assert.Equal("the quick brown fxo", box.Text);
+				wrapper.Undo();
+				Assert.Equal("the quikc brown fxo", box.Text);
+				Assert.False(wrapper.CanUndo);
+
+				Point at = wrapper.GetPointFromCharIndex(4);
+				Assert.Equal(4, wrapper.GetCharIndexFromPoint(new Point(at.X + 1, at.Y + 1)));
+				Assert.True(wrapper.GetCharWidth(4) > 0);
+				Assert.True(wrapper.GetBaselineOffsetAtCharIndex(4) > 0);
+
+				// The double-buffered paint is Windows-only; elsewhere painting still reports.
+				wrapper.EnabledDoubleBuffering = true;
+				box.Refresh();
+				Application.DoEvents();
+				Assert.True(paints > 0);
+			});
+		}
+
+		[Fact]
+		public void RichTextBoxWrapperReadsReplacesAndUndoesText()
+		{
+			RichTextBox box = new RichTextBox();
+			box.Text = "a wrld apart";
+			WithShownForm(box, () =>
+			{
+				RichTextBoxWrapper wrapper = new RichTextBoxWrapper();
+				wrapper.AssignRichTextBox(box);
+				ISpellCheckTarget target = wrapper;
+
+				Assert.Equal("a wrld apart", target.Text);
+				target.Replace(2, 4, "world");
+				Assert.Equal("a world apart", box.Text);
+				Assert.True(target.CanUndo);
+				target.Undo();
+				Assert.Equal("a wrld apart", box.Text);
+
+				wrapper.OpenCache();
+				Point cached = target.GetPointFromCharIndex(2);
+				box.Text = "xx" + box.Text;
+				Assert.Equal(cached, target.GetPointFromCharIndex(2));
+				wrapper.CloseCache();
+			});
 		}
 	}
 }

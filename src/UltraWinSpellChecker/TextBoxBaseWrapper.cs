@@ -125,8 +125,8 @@ namespace Infragistics.Win.UltraWinSpellChecker
 		#region ProcessWmPaint
 
 		/// <summary>
-		/// Lets the text box paint, then raises ControlPaint. Returns false to leave the message
-		/// to the text box alone.
+		/// Lets the text box paint, then raises ControlPaint. An override returns false when the
+		/// text box is to paint by itself.
 		/// </summary>
 		protected virtual bool ProcessWmPaint( ref Message m )
 		{

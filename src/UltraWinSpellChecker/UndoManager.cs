@@ -125,13 +125,18 @@ namespace Infragistics.Win.UltraWinSpellChecker
 
 		protected override object SaveState()
 		{
-			return new object[] { this.richTextBox.Rtf, this.richTextBox.SelectionStart, this.richTextBox.SelectionLength };
+			return new object[] { this.richTextBox.Rtf, this.richTextBox.SelectionStart, this.richTextBox.SelectionLength, this.richTextBox.Text };
 		}
 
 		protected override void RestoreState( object state )
 		{
 			object[] values = (object[])state;
 			this.richTextBox.Rtf = (string)values[0];
+
+			// Where the RTF round trip does not give back the same text, the plain text wins.
+			if ( this.richTextBox.Text != (string)values[3] )
+				this.richTextBox.Text = (string)values[3];
+
 			this.richTextBox.Select( (int)values[1], (int)values[2] );
 		}
 	}
