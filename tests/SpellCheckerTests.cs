@@ -225,6 +225,19 @@ namespace Tests
 			Assert.Equal(-1, underlined.IndexOf(new Error("bb", 11, (UltraSpellChecker)null, ErrorType.Spelling)));
 		}
 
+		[Fact]
+		public void SettingsAreWrittenToDesignerCodeThroughTheirConstructor()
+		{
+			TypeConverter converter = TypeDescriptor.GetConverter(typeof(SpellCheckerSettings));
+			Assert.True(converter.CanConvertTo(typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor)));
+
+			System.ComponentModel.Design.Serialization.InstanceDescriptor descriptor = (System.ComponentModel.Design.Serialization.InstanceDescriptor)
+				converter.ConvertTo(new SpellCheckerSettings(true), typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor));
+			SpellCheckerSettings copy = (SpellCheckerSettings)descriptor.Invoke();
+			Assert.True(copy.Enabled);
+			Assert.True(converter.GetPropertiesSupported());
+		}
+
 		private static void WithShownForm(Control box, Action test)
 		{
 			using (Form form = new Form())
