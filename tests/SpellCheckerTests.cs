@@ -128,24 +128,24 @@ namespace Tests
 			{
 				SpellChecker engine = Engine();
 				engine.SetUserDictionary(path);
-				Assert.Equal(new[] { "Infragistix@4" }, BadWords(engine, "the Infragistix"));
+				Assert.Equal(new[] { "Frobnitz@4" }, BadWords(engine, "the Frobnitz"));
 
-				Assert.True(engine.AddWord("Infragistix"));
-				Assert.False(engine.AddWord("Infragistix"));
+				Assert.True(engine.AddWord("Frobnitz"));
+				Assert.False(engine.AddWord("Frobnitz"));
 				Assert.True(engine.AddWord("zork"));
-				Assert.Empty(BadWords(engine, "the Infragistix zork"));
-				Assert.Equal(new[] { "Infragistix", "zork" }, File.ReadAllLines(path));
+				Assert.Empty(BadWords(engine, "the Frobnitz zork"));
+				Assert.Equal(new[] { "Frobnitz", "zork" }, File.ReadAllLines(path));
 				Assert.Contains("zork", engine.FindSuggestions("zorkk").Cast<string>());
 				engine.SetIncludeUserDictionaryInSuggestions(false);
 				Assert.DoesNotContain("zork", engine.FindSuggestions("zorkk").Cast<string>());
 
-				Assert.True(engine.RemoveWord("Infragistix"));
-				Assert.False(engine.RemoveWord("Infragistix"));
+				Assert.True(engine.RemoveWord("Frobnitz"));
+				Assert.False(engine.RemoveWord("Frobnitz"));
 				Assert.Equal(new[] { "zork" }, File.ReadAllLines(path));
 
 				SpellChecker reloaded = Engine();
 				reloaded.SetUserDictionary(path);
-				Assert.Equal(new[] { "Infragistix@0" }, BadWords(reloaded, "Infragistix zork"));
+				Assert.Equal(new[] { "Frobnitz@0" }, BadWords(reloaded, "Frobnitz zork"));
 			}
 			finally
 			{
