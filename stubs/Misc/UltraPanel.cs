@@ -1,0 +1,38 @@
+// Stand-in for the panel control of Infragistics.Win.Misc: a panel whose contents sit in a client area.
+using System.Windows.Forms;
+
+namespace Infragistics.Win.Misc
+{
+	/// <summary>
+	/// A panel whose child controls are placed in its <see cref="ClientArea"/>.
+	/// </summary>
+	public class UltraPanel : Panel
+	{
+		private UltraPanelClientArea clientArea;
+
+		/// <summary>
+		/// Initializes a new panel with its client area.
+		/// </summary>
+		public UltraPanel()
+		{
+			this.clientArea = new UltraPanelClientArea();
+			this.clientArea.Dock = DockStyle.Fill;
+			this.Controls.Add(this.clientArea);
+		}
+
+		/// <summary>
+		/// The control that holds the panel's contents.
+		/// </summary>
+		public UltraPanelClientArea ClientArea
+		{
+			get { return this.clientArea; }
+		}
+	}
+
+	/// <summary>
+	/// The client area of an <see cref="UltraPanel"/>.
+	/// </summary>
+	public class UltraPanelClientArea : Panel
+	{
+	}
+}
