@@ -281,6 +281,43 @@ namespace Tests
 		}
 
 		[Fact]
+		public void NavigationMenuSavesReserveImageSpaceOnlyWhenSetAndResolvesItsAppearanceOverTheDefaults()
+		{
+			ApplicationMenu2010 menu = new ApplicationMenu2010(new UltraToolbarsManager());
+			NavigationMenu navigation = menu.NavigationMenu;
+			Assert.False(navigation.ShouldSerialize());
+
+			navigation.ReserveImageSpace = true;
+			Assert.True(navigation.ShouldSerialize());
+			NavigationMenu copy;
+			using (MemoryStream stream = new MemoryStream())
+			{
+				new BinaryFormatter().Serialize(stream, navigation);
+				stream.Position = 0;
+				copy = (NavigationMenu)new BinaryFormatter().Deserialize(stream);
+			}
+			Assert.True(copy.ReserveImageSpace);
+			navigation.Reset();
+			Assert.False(navigation.ReserveImageSpace);
+
+			((Infragistics.Win.Appearance)navigation.Settings.Appearance).BackColor = System.Drawing.Color.Red;
+			AppearanceData data = new AppearanceData();
+			AppearancePropFlags flags = AppearancePropFlags.BackColor | AppearancePropFlags.BorderColor | AppearancePropFlags.BackGradientStyle;
+			navigation.ResolveAppearance(navigation.UIRole, ref data, ref flags);
+			Assert.Equal(System.Drawing.Color.Red, data.BackColor);
+			Assert.Equal(GradientStyle.Vertical, data.BackGradientStyle);
+			Assert.NotEqual(System.Drawing.Color.Empty, data.BorderColor);
+			Assert.Equal((AppearancePropFlags)0, flags);
+
+			menu.DisplayStyle = ApplicationMenu2010DisplayStyle.Office2013;
+			data = new AppearanceData();
+			flags = AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BorderColor;
+			navigation.ResolveAppearance(navigation.UIRole, ref data, ref flags);
+			Assert.Equal(GradientStyle.None, data.BackGradientStyle);
+			Assert.Equal(AppearancePropFlags.BorderColor, flags);
+		}
+
+		[Fact]
 		public void ContentAreaSettingsFallBackFromTheAreaToTheMenuSettingsToTheDefault()
 		{
 			UltraToolbarsManager manager = new UltraToolbarsManager();

@@ -1,4 +1,4 @@
-// Stand-in for the panel control of Infragistics.Win.Misc: a panel whose contents sit in a client area.
+// Stand-in for the sibling panel control of the Misc namespace: a panel whose contents sit in a client area.
 using System.Windows.Forms;
 
 namespace Infragistics.Win.Misc
