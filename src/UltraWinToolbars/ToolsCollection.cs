@@ -66,14 +66,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		/// <summary>
-		/// Returns true if the tool is in the collection.
-		/// </summary>
-		public bool Contains(ToolBase tool)
-		{
-			return this.tools.Contains(tool);
-		}
-
-		/// <summary>
 		/// Returns an enumerator over the tools.
 		/// </summary>
 		public IEnumerator GetEnumerator()

@@ -107,22 +107,34 @@ namespace Infragistics.Win.UltraWinToolbars
 		private MenuItemsCollection menuItems = new MenuItemsCollection();
 		private Control popupControl;
 
+		/// <summary>
+		/// The context the agent's menu is shown in when no other is given.
+		/// </summary>
 		internal object DefaultContext
 		{
 			get { return this; }
 		}
 
+		/// <summary>
+		/// The items of the menu.
+		/// </summary>
 		internal MenuItemsCollection MenuItems
 		{
 			get { return this.menuItems; }
 		}
 
+		/// <summary>
+		/// The control the menu drops down in, or null while it is closed.
+		/// </summary>
 		internal Control PopupControl
 		{
 			get { return this.popupControl; }
 			set { this.popupControl = value; }
 		}
 
+		/// <summary>
+		/// The index of the first item of the menu in the context: no items come before the menu's own.
+		/// </summary>
 		internal int GetFirstItemIndex(object context)
 		{
 			return 0;
