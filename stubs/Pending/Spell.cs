@@ -1,98 +1,9 @@
-// Stand-ins, pending their owners' versions, for the editor framework and editor controls that the spell checker only names.
+// Stand-ins, pending their owners' versions, for the editor pieces and editor controls that the spell checker only names.
 using System;
 using System.Windows.Forms;
 
 namespace Infragistics.Win
 {
-	/// <summary>
-	/// An editor that can be embedded in a host element.
-	/// </summary>
-	public abstract class EmbeddableEditorBase
-	{
-		/// <summary>
-		/// Occurs after the editor left edit mode.
-		/// </summary>
-		public event EventHandler AfterExitEditMode;
-
-		/// <summary>
-		/// The element being edited, or null.
-		/// </summary>
-		public virtual EmbeddableUIElementBase ElementBeingEdited
-		{
-			get { return null; }
-		}
-
-		/// <summary>
-		/// True while the editor is in edit mode.
-		/// </summary>
-		public virtual bool IsInEditMode
-		{
-			get { return false; }
-		}
-
-		/// <summary>
-		/// True if the editor's text can be spell checked.
-		/// </summary>
-		public virtual bool SupportsSpellChecking
-		{
-			get { return false; }
-		}
-
-		/// <summary>
-		/// Returns the object whose text is spell checked while editing.
-		/// </summary>
-		public virtual object GetSpellCheckTarget()
-		{
-			return null;
-		}
-
-		/// <summary>
-		/// Raises AfterExitEditMode.
-		/// </summary>
-		protected virtual void OnAfterExitEditMode(EventArgs e)
-		{
-			if (this.AfterExitEditMode != null)
-				this.AfterExitEditMode(this, e);
-		}
-	}
-
-	/// <summary>
-	/// The element that hosts an embeddable editor.
-	/// </summary>
-	public abstract class EmbeddableUIElementBase : UIElement
-	{
-		/// <summary>
-		/// Creates the element under the parent.
-		/// </summary>
-		protected EmbeddableUIElementBase(UIElement parent) : base(parent)
-		{
-		}
-
-		/// <summary>
-		/// The editor of the element.
-		/// </summary>
-		public abstract EmbeddableEditorBase Editor { get; }
-
-		/// <summary>
-		/// True if the editor stays in edit mode.
-		/// </summary>
-		public virtual bool IsEditorAlwaysInEditMode
-		{
-			get { return false; }
-		}
-	}
-
-	/// <summary>
-	/// A control embedded in an element.
-	/// </summary>
-	public interface IEmbeddedControl
-	{
-		/// <summary>
-		/// The element that owns the control.
-		/// </summary>
-		UIElement OwningElement { get; }
-	}
-
 	/// <summary>
 	/// An object that edits through a text box.
 	/// </summary>
@@ -102,19 +13,6 @@ namespace Infragistics.Win
 		/// The text box.
 		/// </summary>
 		TextBoxBase TextBox { get; }
-	}
-
-	/// <summary>
-	/// The text box an editor shows while editing.
-	/// </summary>
-	public class EmbeddableTextBox : TextBox, IEmbeddedControl
-	{
-		private UIElement owningElement;
-
-		UIElement IEmbeddedControl.OwningElement
-		{
-			get { return this.owningElement; }
-		}
 	}
 }
 
