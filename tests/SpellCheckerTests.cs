@@ -103,6 +103,12 @@ namespace Tests
 		{
 			SpellChecker engine = Engine();
 
+			// Phonetic suggestions bring in words that sound alike but are spelled far apart.
+			Assert.DoesNotContain("colour", engine.FindSuggestions("cullr").Cast<string>());
+			engine.SetSuggestionsMethod(SuggestionsMethod.PhoneticSuggestions);
+			Assert.Equal("colour", engine.FindSuggestions("cullr")[0]);
+			engine.SetSuggestionsMethod(SuggestionsMethod.HashingSuggestions);
+
 			Assert.Contains("this is cool", engine.FindSuggestions("thisiscool").Cast<string>());
 			engine.SplitWordThreshold = 1;
 			Assert.DoesNotContain("this is cool", engine.FindSuggestions("thisiscool").Cast<string>());

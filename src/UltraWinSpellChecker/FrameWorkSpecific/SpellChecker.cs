@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using WeCantSpell.Hunspell;
 
@@ -388,8 +389,9 @@ namespace Infragistics.Win.UltraWinSpellChecker.FrameWorkSpecific
 
 				if ( this.suggestionsMethod == SuggestionsMethod.PhoneticSuggestions )
 				{
-					// Words that sound like the misspelling come first, in dictionary order.
+					// Words that sound like the misspelling come first, the closest first.
 					string key = Soundex( word );
+					string lowerWord = word.ToLowerInvariant();
 					List<string> soundAlikes = new List<string>();
 					foreach ( string dictWord in this.dictFile.Words )
 					{
@@ -397,6 +399,7 @@ namespace Infragistics.Win.UltraWinSpellChecker.FrameWorkSpecific
 							soundAlikes.Add( dictWord );
 					}
 
+					soundAlikes = soundAlikes.OrderBy( w => EditDistance( lowerWord, w.ToLowerInvariant() ) ).ToList();
 					candidates.InsertRange( 0, soundAlikes );
 				}
 			}
