@@ -54,35 +54,6 @@ namespace Infragistics.Shared
 			return null;
 		}
 	}
-	/// <summary>
-	/// Resource accessor of the shared assembly.
-	/// </summary>
-	public static class ResourceHelper
-	{
-		/// <summary>
-		/// Returns the string resource of the key.
-		/// </summary>
-		public static string GetString(string name)
-		{
-			return SR.GetString(name);
-		}
-
-		/// <summary>
-		/// Returns the string resource of the key, formatted with the arguments.
-		/// </summary>
-		public static string GetString(string name, params object[] args)
-		{
-			return SR.GetString(name, args);
-		}
-
-		/// <summary>
-		/// Returns the object resource of the key.
-		/// </summary>
-		public static object GetObject(string name)
-		{
-			return SR.GetObject(name);
-		}
-	}
 
 	/// <summary>
 	/// Resource accessor of the shared assembly.
@@ -127,24 +98,9 @@ namespace Infragistics.Shared
 	/// </summary>
 	internal static class an
 	{
-		internal static ResourceCustomizer Customizer
-		{
-			get { return SR.Customizer; }
-		}
-
 		internal static string GetString(string name)
 		{
 			return SR.GetString(name);
-		}
-
-		internal static string GetString(string name, params object[] args)
-		{
-			return SR.GetString(name, args);
-		}
-
-		internal static object GetObject(string name)
-		{
-			return SR.GetObject(name);
 		}
 	}
 
@@ -179,11 +135,6 @@ namespace Infragistics.Shared
 	/// </summary>
 	internal static class eb
 	{
-		internal static ResourceCustomizer Customizer
-		{
-			get { return SR.Customizer; }
-		}
-
 		internal static string GetString(string name)
 		{
 			return SR.GetString(name);
