@@ -4,7 +4,7 @@ using System;
 namespace Infragistics.Win.AppStyling
 {
 	/// <summary>Resolves values from the style and the control by resolution order.</summary>
-	public static class StyleUtilities
+	public static partial class StyleUtilities
 	{
 		/// <summary>
 		/// Returns the first value that is not the default: control then style, or style then control, as the order says;
