@@ -1,4 +1,4 @@
-// Stand-ins, pending their owners' versions, for the editor pieces and editor controls that the spell checker only names.
+// Stand-ins for the editor pieces and editor controls that the spell checker only names.
 using System;
 using System.Windows.Forms;
 
@@ -75,40 +75,6 @@ namespace Infragistics.Win.FormattedLinkLabel
 		public EmbeddableEditorBase Editor
 		{
 			get { return null; }
-		}
-	}
-}
-
-namespace Infragistics.Win.AppStyling
-{
-	/// <summary>
-	/// Helpers for the application styling of controls.
-	/// </summary>
-	public static partial class StyleUtilities
-	{
-		/// <summary>
-		/// Hands the styling settings to the component roles of the parent's child controls, except
-		/// the excluded ones; with recursive set, to all descendants.
-		/// </summary>
-		public static void SynchronizeComponentRoleSettingsOnChildren(Control parent, bool useAppStyling, string styleSetName,
-			bool recursive, string styleLibraryName, Control[] exclude)
-		{
-			foreach (Control control in parent.Controls)
-			{
-				if (exclude != null && Array.IndexOf(exclude, control) >= 0)
-					continue;
-
-				ISupportAppStyling stylable = control as ISupportAppStyling;
-				if (stylable != null && stylable.ComponentRole != null)
-				{
-					stylable.ComponentRole.Enabled = useAppStyling;
-					stylable.ComponentRole.StyleSetName = styleSetName;
-					stylable.ComponentRole.StyleLibraryName = styleLibraryName;
-				}
-
-				if (recursive)
-					SynchronizeComponentRoleSettingsOnChildren(control, useAppStyling, styleSetName, true, styleLibraryName, exclude);
-			}
 		}
 	}
 }
