@@ -503,7 +503,7 @@ namespace Infragistics.Win.UltraWinDock
 					// low 16 bits and y in the high bits. For example, 0x00C80064 gives x=100 and
 					// y=200, which are then converted to client coordinates for Show.
 					int lParam = message.LParam.ToInt32();
-					int x = lParam & 0xFFFF;
+					int x = (short)(lParam & 0xFFFF);
 					int y = lParam >> 16;
 
 					System.Drawing.Point clientPt = this.PointToClient( new Point( x, y ) );
