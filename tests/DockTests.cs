@@ -45,6 +45,12 @@ namespace Tests
 		{
 			Assert.Throws<LicenseException>(() => new UltraDockManager());
 			Assert.Throws<LicenseException>(() => new UltraDockManager(new Container()));
+
+			ConstructorInfo fromLayout = typeof(UltraDockManager).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic,
+				null, new Type[] { typeof(SerializationInfo), typeof(StreamingContext) }, null);
+			SerializationInfo layout = new SerializationInfo(typeof(UltraDockManager), new FormatterConverter());
+			TargetInvocationException refused = Assert.Throws<TargetInvocationException>(() => fromLayout.Invoke(new object[] { layout, new StreamingContext() }));
+			Assert.IsType<LicenseException>(refused.InnerException);
 		}
 
 		[Fact]

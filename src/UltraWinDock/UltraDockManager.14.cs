@@ -49,6 +49,8 @@ namespace Infragistics.Win.UltraWinDock
 			this.settingsKey = "";
 			this.timeOfPrevBeginInit = DateTime.MinValue;
 
+			this.license = System.ComponentModel.LicenseManager.Validate(typeof(UltraDockManager), this) as UltraLicense;
+
 			SerializationInfoEnumerator infoEnum = info.GetEnumerator();
 
 			while (infoEnum.MoveNext())
