@@ -16,7 +16,6 @@ namespace Infragistics.Win.UltraWinDock
 
 		private DockingIndicatorManager manager;
 		private DockingIndicatorPosition position;
-		private DockingIndicatorFormUntrusted centerIndicator;
 		private DockTarget lastDockTarget = DockTarget.None;
 
 		#endregion Private Members
@@ -27,7 +26,6 @@ namespace Infragistics.Win.UltraWinDock
 		{
 			this.manager = manager;
 			this.position = position;
-			this.centerIndicator = centerIndicator;
 
 			this.FormBorderStyle = FormBorderStyle.None;
 			this.ShowInTaskbar = false;
@@ -60,11 +58,6 @@ namespace Infragistics.Win.UltraWinDock
 		internal bool IsCenterIndicator
 		{
 			get { return this.position == DockingIndicatorPosition.Center; }
-		}
-
-		internal DockingIndicatorFormUntrusted CenterIndicator
-		{
-			get { return this.centerIndicator; }
 		}
 
 		internal DockingIndicatorVS2005Definition Definition

@@ -891,8 +891,6 @@ namespace Infragistics.Win.UltraWinDock
 		AutoHide = 0x08,
 		/// <summary>AutoHideSelectedTab</summary>
 		AutoHideSelectedTab = 0x10,
-		/// <summary>None</summary>
-		None = 0x20,
 		/// <summary>Tab</summary>
 		Tab = TabGroup | TabGroupSelectedTab,
 		/// <summary>Tabs</summary>
@@ -1112,8 +1110,6 @@ namespace Infragistics.Win.UltraWinDock
 		Default,
 		/// <summary>None</summary>
 		None,
-		/// <summary>Top</summary>
-		Top,
 		/// <summary>Bottom</summary>
 		Bottom
 	}
