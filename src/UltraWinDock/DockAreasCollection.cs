@@ -94,14 +94,6 @@ namespace Infragistics.Win.UltraWinDock
 			get { return this.GetItem(index) as DockAreaPane; }
 		}
 
-		/// <summary>
-		/// Gets the dock area with the specified key.
-		/// </summary>
-		public DockAreaPane this[string key]
-		{
-			get { return this.GetItem(key) as DockAreaPane; }
-		}
-
 		#endregion Properties
 
 		#region Methods

@@ -787,12 +787,6 @@ namespace Infragistics.Win.UltraWinDock
 			set { this.minimized = value; }
 		}
 
-		internal bool Maximized
-		{
-			get { return this.maximized; }
-			set { this.maximized = value; }
-		}
-
 		internal bool MinimizedResolved
 		{
 			get { return this.minimized && this.parent != null; }

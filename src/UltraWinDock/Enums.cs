@@ -641,10 +641,6 @@ namespace Infragistics.Win.UltraWinDock
 	/// </summary>
 	public enum DragDropAction
 	{
-		/// <summary>DragEnter</summary>
-		DragEnter,
-		/// <summary>DragOver</summary>
-		DragOver,
 		/// <summary>DragLeave</summary>
 		DragLeave,
 		/// <summary>DragDrop</summary>
@@ -999,8 +995,6 @@ namespace Infragistics.Win.UltraWinDock
 	{
 		/// <summary>Default</summary>
 		Default,
-		/// <summary>None</summary>
-		None,
 		/// <summary>ToggleDockedState</summary>
 		ToggleDockedState
 	}

@@ -600,11 +600,6 @@ namespace Infragistics.Win.UltraWinDock
 			this.manager = manager;
 		}
 
-		internal UltraDockManager Manager
-		{
-			get { return this.manager; }
-		}
-
 		#endregion //InitializeFrom / InitControl
 
 		#region OnSubObjectPropChanged

@@ -35,9 +35,6 @@ namespace Infragistics.Win.UltraWinDock
 		[NonSerialized()]
 		private UltraDockManager manager;
 
-		[NonSerialized()]
-		private bool forceSerialization;
-
 		#endregion Private Members
 
 		#region Constructors
@@ -609,21 +606,6 @@ namespace Infragistics.Win.UltraWinDock
 
 		#endregion //ShouldSerialize / Reset
 
-		#region ForceSerialization
-
-		/// <summary>
-		/// Returns or sets whether the object is serialized even when it holds only default values.
-		/// </summary>
-		[Browsable(false)]
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public bool ForceSerialization
-		{
-			get { return this.forceSerialization; }
-			set { this.forceSerialization = value; }
-		}
-
-		#endregion //ForceSerialization
-
 		#region InitializeFrom / InitControl
 
 		internal void InitializeFrom(NavigatorSettings source)
@@ -650,11 +632,6 @@ namespace Infragistics.Win.UltraWinDock
 		internal void InitControl(UltraDockManager manager)
 		{
 			this.manager = manager;
-		}
-
-		internal UltraDockManager Manager
-		{
-			get { return this.manager; }
 		}
 
 		#endregion //InitializeFrom / InitControl

@@ -18,8 +18,6 @@ namespace Infragistics.Win.UltraWinDock.Menus
 		private const int DEFAULT_TextGap = 8;
 		private const int DEFAULT_SeparatorHeight = 3;
 
-		private Image image;
-
 		#endregion Private Members
 
 		#region Constructors
@@ -55,16 +53,6 @@ namespace Infragistics.Win.UltraWinDock.Menus
 		#endregion Constructors
 
 		#region Properties
-
-		/// <summary>
-		/// Returns or sets the image drawn in the image column of the item.
-		/// </summary>
-		[DefaultValue(null)]
-		public Image Image
-		{
-			get { return this.image; }
-			set { this.image = value; }
-		}
 
 		/// <summary>
 		/// Returns the manager of the context menu the item is in, or null.
@@ -220,7 +208,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 			Size imageColumn = this.GetImageColumnSize(manager);
 			Rectangle imageRect = new Rectangle(bounds.Left + paddingLeft, bounds.Top + (bounds.Height - imageColumn.Height) / 2, imageColumn.Width, imageColumn.Height);
 
-			Image itemImage = this.image != null ? this.image : appearance.Image as Image;
+			Image itemImage = appearance.Image as Image;
 
 			if (itemImage != null)
 			{
