@@ -193,6 +193,50 @@ namespace Infragistics.Win.UltraWinDock
 		}
 
 		/// <summary>
+		/// Lets the owning manager auto-select the tab that an outside drag enters.
+		/// </summary>
+		protected override void OnDragEnter(DragEventArgs e)
+		{
+			base.OnDragEnter(e);
+
+			if (this.owner != null)
+				this.owner.ProcessDragDropAction(this, e, DragDropAction.DragEnter);
+		}
+
+		/// <summary>
+		/// Lets the owning manager auto-select the tab that an outside drag is over.
+		/// </summary>
+		protected override void OnDragOver(DragEventArgs e)
+		{
+			base.OnDragOver(e);
+
+			if (this.owner != null)
+				this.owner.ProcessDragDropAction(this, e, DragDropAction.DragOver);
+		}
+
+		/// <summary>
+		/// Ends the owning manager's tab auto-selection.
+		/// </summary>
+		protected override void OnDragLeave(EventArgs e)
+		{
+			base.OnDragLeave(e);
+
+			if (this.owner != null)
+				this.owner.ProcessDragDropAction(this, null, DragDropAction.DragLeave);
+		}
+
+		/// <summary>
+		/// Ends the owning manager's tab auto-selection.
+		/// </summary>
+		protected override void OnDragDrop(DragEventArgs e)
+		{
+			base.OnDragDrop(e);
+
+			if (this.owner != null)
+				this.owner.ProcessDragDropAction(this, e, DragDropAction.DragDrop);
+		}
+
+		/// <summary>
 		/// Passes the mouse down to the drag manager or to the main UIElement.
 		/// </summary>
 		protected override void OnMouseDown(MouseEventArgs e)

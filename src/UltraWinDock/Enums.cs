@@ -641,6 +641,10 @@ namespace Infragistics.Win.UltraWinDock
 	/// </summary>
 	public enum DragDropAction
 	{
+		/// <summary>DragEnter</summary>
+		DragEnter,
+		/// <summary>DragOver</summary>
+		DragOver,
 		/// <summary>DragLeave</summary>
 		DragLeave,
 		/// <summary>DragDrop</summary>
