@@ -79,10 +79,6 @@ namespace Infragistics.Win
 		Appearance = 0,
 		/// <summary>BackColor.</summary>
 		BackColor,
-		/// <summary>BackColor2.</summary>
-		BackColor2,
-		/// <summary>BackGradientStyle.</summary>
-		BackGradientStyle,
 		/// <summary>BorderColor.</summary>
 		BorderColor,
 		/// <summary>ForeColor.</summary>
@@ -146,41 +142,12 @@ namespace Infragistics.Win
 			set { this.bold = value; }
 		}
 
-		/// <summary>Italic.</summary>
-		public DefaultableBoolean Italic
-		{
-			get { return this.italic; }
-			set { this.italic = value; }
-		}
-
-		/// <summary>Underline.</summary>
-		public DefaultableBoolean Underline
-		{
-			get { return this.underline; }
-			set { this.underline = value; }
-		}
-
-		/// <summary>Strikeout.</summary>
-		public DefaultableBoolean Strikeout
-		{
-			get { return this.strikeout; }
-			set { this.strikeout = value; }
-		}
-
 		/// <summary>True when any part is set.</summary>
 		public bool ShouldSerialize()
 		{
 			return this.name != null || this.sizeInPoints != 0f || this.bold != DefaultableBoolean.Default
 				|| this.italic != DefaultableBoolean.Default || this.underline != DefaultableBoolean.Default
 				|| this.strikeout != DefaultableBoolean.Default;
-		}
-
-		/// <summary>Clears every part.</summary>
-		public void Reset()
-		{
-			this.name = null;
-			this.sizeInPoints = 0f;
-			this.bold = this.italic = this.underline = this.strikeout = DefaultableBoolean.Default;
 		}
 
 		/// <summary>Returns the settings of the font.</summary>
@@ -243,12 +210,6 @@ namespace Infragistics.Win
 		public bool IsSameAs(Font font)
 		{
 			return font != null && this.IsSameFont(FromFont(font));
-		}
-
-		/// <summary>Returns a copy.</summary>
-		public FontData Clone()
-		{
-			return (FontData)this.MemberwiseClone();
 		}
 
 		/// <summary>Makes a font from the set parts, the others taken from the base font.</summary>
@@ -541,12 +502,6 @@ namespace Infragistics.Win
 	{
 		/// <summary>Resolved from the owner.</summary>
 		Default = 0,
-		/// <summary>The element.</summary>
-		Element,
-		/// <summary>The container.</summary>
-		Container,
-		/// <summary>The client area of the form.</summary>
-		Client,
 		/// <summary>The form.</summary>
 		Form,
 	}
@@ -605,32 +560,11 @@ namespace Infragistics.Win
 			this.key = key;
 		}
 
-		/// <summary>The key in an appearances collection.</summary>
-		public string Key
-		{
-			get { return this.key; }
-			set { this.key = value; }
-		}
-
 		/// <summary>Background colour.</summary>
 		public Color BackColor
 		{
 			get { return this.data.BackColor; }
 			set { this.data.BackColor = value; this.NotifyPropChange(AppearancePropIds.BackColor); }
-		}
-
-		/// <summary>Second background colour of a gradient.</summary>
-		public Color BackColor2
-		{
-			get { return this.data.BackColor2; }
-			set { this.data.BackColor2 = value; this.NotifyPropChange(AppearancePropIds.BackColor2); }
-		}
-
-		/// <summary>Style of the background gradient.</summary>
-		public GradientStyle BackGradientStyle
-		{
-			get { return this.data.BackGradientStyle; }
-			set { this.data.BackGradientStyle = value; this.NotifyPropChange(AppearancePropIds.BackGradientStyle); }
 		}
 
 		/// <summary>Border colour.</summary>
@@ -673,27 +607,6 @@ namespace Infragistics.Win
 		{
 			get { return this.data.ImageHAlign; }
 			set { this.data.ImageHAlign = value; this.NotifyPropChange(AppearancePropIds.ImageHAlign); }
-		}
-
-		/// <summary>Vertical alignment of the image.</summary>
-		public VAlign ImageVAlign
-		{
-			get { return this.data.ImageVAlign; }
-			set { this.data.ImageVAlign = value; this.NotifyPropChange(AppearancePropIds.ImageVAlign); }
-		}
-
-		/// <summary>Horizontal alignment of the text.</summary>
-		public HAlign TextHAlign
-		{
-			get { return this.data.TextHAlign; }
-			set { this.data.TextHAlign = value; this.NotifyPropChange(AppearancePropIds.TextHAlign); }
-		}
-
-		/// <summary>Vertical alignment of the text.</summary>
-		public VAlign TextVAlign
-		{
-			get { return this.data.TextVAlign; }
-			set { this.data.TextVAlign = value; this.NotifyPropChange(AppearancePropIds.TextVAlign); }
 		}
 
 		/// <summary>Transparency of themed parts.</summary>
@@ -800,80 +713,20 @@ namespace Infragistics.Win
 	[Serializable]
 	public partial class AppearancesCollection : KeyedSubObjectsCollectionBase
 	{
-		private object imageListProvider;
-
-		/// <summary>Creates an empty collection.</summary>
-		public AppearancesCollection()
-		{
-		}
-
 		/// <summary>Creates an empty collection whose images come from the provider.</summary>
 		public AppearancesCollection(object imageListProvider)
 		{
-			this.imageListProvider = imageListProvider;
 		}
 
 		/// <summary>Sets the object that gives the image list.</summary>
 		public void Initialize(IImageListProvider imageListProvider)
 		{
-			this.imageListProvider = imageListProvider;
-		}
-
-		/// <summary>The object that gives the image list.</summary>
-		public object ImageListProvider
-		{
-			get { return this.imageListProvider; }
 		}
 
 		/// <summary>False: appearances can be added and removed.</summary>
 		public override bool IsReadOnly
 		{
 			get { return false; }
-		}
-
-		/// <summary>The appearance at the index.</summary>
-		public Appearance this[int index]
-		{
-			get { return (Appearance)this.GetItem(index); }
-		}
-
-		/// <summary>The appearance with the key.</summary>
-		public Appearance this[string key]
-		{
-			get
-			{
-				foreach (Appearance app in this.List)
-				{
-					if (app.Key != null && string.Equals(app.Key, key, StringComparison.OrdinalIgnoreCase))
-						return app;
-				}
-				return null;
-			}
-		}
-
-		/// <summary>Adds a new appearance with the key.</summary>
-		public Appearance Add(string key)
-		{
-			Appearance app = new Appearance(key);
-			this.Add(app);
-			return app;
-		}
-
-		/// <summary>Adds the appearance.</summary>
-		public int Add(Appearance appearance)
-		{
-			int index = this.InternalAdd(appearance);
-			appearance.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-			this.NotifyPropChange(AppearancePropIds.Appearance);
-			return index;
-		}
-
-		/// <summary>Removes the appearance.</summary>
-		public void Remove(Appearance appearance)
-		{
-			appearance.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
-			this.InternalRemove(appearance);
-			this.NotifyPropChange(AppearancePropIds.Appearance);
 		}
 
 		/// <summary>Removes every appearance.</summary>

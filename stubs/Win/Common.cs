@@ -86,12 +86,6 @@ namespace Infragistics.Win
 		Ctrl = 2,
 		/// <summary>Shift.</summary>
 		Shift = 4,
-		/// <summary>Alt and Control.</summary>
-		AltCtrl = Alt | Ctrl,
-		/// <summary>Alt and Shift.</summary>
-		AltShift = Alt | Shift,
-		/// <summary>Control and Shift.</summary>
-		ShiftCtrl = Shift | Ctrl,
 		/// <summary>Every special key.</summary>
 		All = Alt | Ctrl | Shift,
 	}
@@ -120,13 +114,6 @@ namespace Infragistics.Win
 			this.specialKeysRequired = specialKeysRequired;
 		}
 
-		/// <summary>The key.</summary>
-		public Keys KeyCode
-		{
-			get { return this.keyCode; }
-			set { this.keyCode = value; }
-		}
-
 		/// <summary>The action.</summary>
 		public Enum ActionCode
 		{
@@ -147,20 +134,6 @@ namespace Infragistics.Win
 			get { return this.stateRequired; }
 			set { this.stateRequired = value; }
 		}
-
-		/// <summary>Special keys that must not be down.</summary>
-		public SpecialKeys SpecialKeysDisallowed
-		{
-			get { return this.specialKeysDisallowed; }
-			set { this.specialKeysDisallowed = value; }
-		}
-
-		/// <summary>Special keys that must be down.</summary>
-		public SpecialKeys SpecialKeysRequired
-		{
-			get { return this.specialKeysRequired; }
-			set { this.specialKeysRequired = value; }
-		}
 	}
 
 	#endregion //KeyActionMappingBase
@@ -173,12 +146,6 @@ namespace Infragistics.Win
 	public class UIElementEventArgs : EventArgs
 	{
 		private UIElement element;
-
-		/// <summary>Creates the event data.</summary>
-		public UIElementEventArgs(UIElement element)
-		{
-			this.element = element;
-		}
 
 		/// <summary>The element.</summary>
 		public UIElement Element
@@ -246,18 +213,6 @@ namespace Infragistics.Win
 		public static DefaultableInteger Default
 		{
 			get { return new DefaultableInteger(); }
-		}
-
-		/// <summary>True when no value is set.</summary>
-		public bool IsDefault
-		{
-			get { return !this.isSet; }
-		}
-
-		/// <summary>The value, or 0 when none is set.</summary>
-		public int Value
-		{
-			get { return this.value; }
 		}
 
 		/// <summary>The set value.</summary>
@@ -371,8 +326,6 @@ namespace Infragistics.Win.Touch
 	{
 		/// <summary>An element used now and then.</summary>
 		InfrequentUse = 0,
-		/// <summary>An element used often.</summary>
-		FrequentUse,
 	}
 
 	/// <summary>

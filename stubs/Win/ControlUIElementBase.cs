@@ -77,12 +77,6 @@ namespace Infragistics.Win
 			get { return this.captureElement; }
 		}
 
-		/// <summary>The element the mouse is over, or null.</summary>
-		public UIElement LastElementEntered
-		{
-			get { return this.lastElementEntered; }
-		}
-
 		/// <summary>The cursor of the element under the mouse.</summary>
 		public Cursor CurrentCursor
 		{
@@ -421,14 +415,6 @@ namespace Infragistics.Win
 		ControlUIElementBase IUltraControlElement.MainUIElement
 		{
 			get { return this.ControlUIElement; }
-		}
-
-		/// <summary>How alpha blending is done.</summary>
-		[DefaultValue(AlphaBlendMode.Optimized)]
-		public AlphaBlendMode AlphaBlendMode
-		{
-			get { return this.alphaBlendMode; }
-			set { this.alphaBlendMode = value; this.Invalidate(); }
 		}
 
 		private ControlUIElementBase SizedElement

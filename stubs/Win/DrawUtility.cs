@@ -223,15 +223,6 @@ namespace Infragistics.Win
 			return format != null ? graphics.MeasureString(text, font, PointF.Empty, format) : graphics.MeasureString(text, font);
 		}
 
-		/// <summary>The size of the text in the font, or in the font of the control when the graphics is null.</summary>
-		public static Size MeasureText(string text, Font font)
-		{
-			if (string.IsNullOrEmpty(text))
-				return Size.Empty;
-
-			return TextRenderer.MeasureText(text, font);
-		}
-
 		/// <summary>A graphics to measure with.</summary>
 		public static Graphics GetCachedGraphics(Control control)
 		{

@@ -58,22 +58,11 @@ namespace Infragistics.Win.UltraWinEditors
 	/// </summary>
 	public abstract class EditorWithTextDropDownControlOwnerBase
 	{
-		private UltraControlBase control;
-
 		/// <summary>
 		/// Creates the owner for the control.
 		/// </summary>
 		protected EditorWithTextDropDownControlOwnerBase(UltraControlBase control)
 		{
-			this.control = control;
-		}
-
-		/// <summary>
-		/// Returns the control.
-		/// </summary>
-		public UltraControlBase Control
-		{
-			get { return this.control; }
 		}
 
 		/// <summary>

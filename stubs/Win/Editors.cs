@@ -122,7 +122,6 @@ namespace Infragistics.Win
 	/// </summary>
 	public abstract class EmbeddableEditorBase : IDisposable
 	{
-		private EmbeddableEditorOwnerBase defaultOwner;
 		private EmbeddableUIElementBase elementBeingEdited;
 		private object value;
 		private bool disposed;
@@ -130,13 +129,6 @@ namespace Infragistics.Win
 		/// <summary>Creates the editor with its default owner.</summary>
 		protected EmbeddableEditorBase(EmbeddableEditorOwnerBase defaultOwner)
 		{
-			this.defaultOwner = defaultOwner;
-		}
-
-		/// <summary>The owner given at creation.</summary>
-		public EmbeddableEditorOwnerBase DefaultOwner
-		{
-			get { return this.defaultOwner; }
 		}
 
 		/// <summary>The element in edit mode, or null.</summary>
@@ -272,12 +264,6 @@ namespace Infragistics.Win
 			EventHandler handler = this.ValueChanged;
 			if (handler != null)
 				handler(this, EventArgs.Empty);
-		}
-
-		/// <summary>True after Dispose.</summary>
-		public bool Disposed
-		{
-			get { return this.disposed; }
 		}
 
 		/// <summary>Leaves edit mode and releases the editor.</summary>

@@ -302,12 +302,6 @@ namespace Infragistics.Win
 			this.provider = provider;
 		}
 
-		/// <summary>Creates the element.</summary>
-		public ImageAndTextUIElement(UIElement parent)
-			: this(null, parent)
-		{
-		}
-
 		/// <summary>Makes the element show the provider's image and text.</summary>
 		public void InitProvider(IUIElementImageAndTextProvider provider)
 		{
@@ -315,24 +309,11 @@ namespace Infragistics.Win
 			this.DirtyChildElements();
 		}
 
-		/// <summary>The provider, or null.</summary>
-		public IUIElementImageAndTextProvider Provider
-		{
-			get { return this.provider; }
-		}
-
 		/// <summary>The text; the provider's when one is set.</summary>
 		public string Text
 		{
 			get { return this.provider != null ? this.provider.Text : this.text; }
 			set { this.text = value; this.DirtyChildElements(); }
-		}
-
-		/// <summary>The image shown beside the text.</summary>
-		public Image Image
-		{
-			get { return this.image; }
-			set { this.image = value; this.DirtyChildElements(); }
 		}
 
 		/// <summary>True when the text wraps.</summary>
@@ -1007,12 +988,6 @@ namespace Infragistics.Win
 			this.provider = provider;
 		}
 
-		/// <summary>The provider.</summary>
-		public IUIElementImageAndTextProvider Provider
-		{
-			get { return this.provider; }
-		}
-
 		/// <summary>The image-and-text part.</summary>
 		public ImageAndTextUIElement ImageAndTextElement
 		{
@@ -1085,12 +1060,6 @@ namespace Infragistics.Win
 		public bool SupportsLeftRightAdjustments
 		{
 			get { return this.verticalSplit; }
-		}
-
-		/// <summary>True when the splitter moves up and down.</summary>
-		public bool SupportsUpDownAdjustments
-		{
-			get { return !this.verticalSplit; }
 		}
 
 		/// <summary>True: a splitter can be dragged.</summary>

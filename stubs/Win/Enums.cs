@@ -43,18 +43,10 @@ namespace Infragistics.Win
 		Etched,
 		/// <summary>Outset border.</summary>
 		Outset,
-		/// <summary>Solid line with rounded corners.</summary>
-		Rounded1,
 		/// <summary>Solid line with rounder corners.</summary>
 		Rounded4,
-		/// <summary>Thick solid line with rounded corners.</summary>
-		Rounded1Etched,
 		/// <summary>Thick solid line with rounder corners.</summary>
 		Rounded4Thick,
-		/// <summary>Two-color single-pixel border.</summary>
-		TwoColor,
-		/// <summary>Window-frame border.</summary>
-		WindowsVista,
 	}
 
 	/// <summary>
@@ -86,20 +78,12 @@ namespace Infragistics.Win
 		Standard,
 		/// <summary>Button of a toolbar.</summary>
 		Office2003ToolbarButton,
-		/// <summary>Gradient button.</summary>
-		Office2003GradientButton,
 		/// <summary>Button of a ribbon.</summary>
 		Office2007RibbonButton,
 		/// <summary>Button of a scroll bar.</summary>
 		Office2007ScrollbarButton,
 		/// <summary>Tool window button.</summary>
 		VisualStudio2005Button,
-		/// <summary>Windows button.</summary>
-		WindowsVistaButton,
-		/// <summary>Windows toolbar button.</summary>
-		WindowsVistaToolbarButton,
-		/// <summary>Button with a scenic look.</summary>
-		ScenicRibbonButton,
 	}
 
 	/// <summary>
@@ -181,28 +165,8 @@ namespace Infragistics.Win
 		ForwardDiagonal,
 		/// <summary>Along the backward diagonal.</summary>
 		BackwardDiagonal,
-		/// <summary>From the edges to the center.</summary>
-		Elliptical,
-		/// <summary>From the edges to the center.</summary>
-		Rectangular,
-		/// <summary>From the edges to the center.</summary>
-		Circular,
-		/// <summary>Vertical with a bump.</summary>
-		VerticalBump,
-		/// <summary>Horizontal with a bump.</summary>
-		HorizontalBump,
 		/// <summary>Glass look with a bright top.</summary>
 		GlassTop20,
-		/// <summary>Glass look with a bright top.</summary>
-		GlassTop37,
-		/// <summary>Glass look with a bright top.</summary>
-		GlassTop50,
-		/// <summary>Glass look with a bright bottom.</summary>
-		GlassBottom20,
-		/// <summary>Glass look with a bright bottom.</summary>
-		GlassBottom37,
-		/// <summary>Glass look with a bright bottom.</summary>
-		GlassBottom50,
 		/// <summary>Glass look with a brighter bottom.</summary>
 		GlassBottom20Bright,
 	}
@@ -231,8 +195,6 @@ namespace Infragistics.Win
 		Opaque,
 		/// <summary>Transparent.</summary>
 		Transparent,
-		/// <summary>Uses the alpha level.</summary>
-		UseAlphaLevel,
 	}
 
 	/// <summary>
@@ -242,8 +204,6 @@ namespace Infragistics.Win
 	{
 		/// <summary>Optimized.</summary>
 		Optimized = 0,
-		/// <summary>Standard.</summary>
-		Standard,
 		/// <summary>Disabled.</summary>
 		Disabled,
 	}

@@ -45,12 +45,6 @@ namespace Infragistics.Win
 	{
 		private ArrayList mappings = new ArrayList();
 
-		/// <summary>The number of mappings.</summary>
-		public int Count
-		{
-			get { return this.mappings.Count; }
-		}
-
 		/// <summary>Adds a mapping.</summary>
 		protected int InternalAdd(KeyActionMappingBase mapping)
 		{

@@ -40,18 +40,6 @@ namespace Infragistics.Win
 			get { return this.top; }
 		}
 
-		/// <summary>Space on the right.</summary>
-		public int Right
-		{
-			get { return this.right; }
-		}
-
-		/// <summary>Space on the bottom.</summary>
-		public int Bottom
-		{
-			get { return this.bottom; }
-		}
-
 		/// <summary>The space on the left and right together.</summary>
 		public int Width
 		{

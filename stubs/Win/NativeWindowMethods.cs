@@ -51,10 +51,7 @@ namespace Infragistics.Win
 		public const int WM_KEYDOWN = 0x0100;
 		/// <summary>Message.</summary>
 		public const int WM_KEYLAST = 0x0109;
-		/// <summary>Message.</summary>
-		public const int WM_ACTIVATEAPP = 0x001C;
-		/// <summary>Message.</summary>
-		public const int WM_SYSCOMMAND = 0x0112;
+
 		/// <summary>Message.</summary>
 		public const int WM_MDIACTIVATE = 0x0222;
 
@@ -186,18 +183,6 @@ namespace Infragistics.Win
 			WS_OVERLAPPED = 0x00000000,
 			/// <summary>Thin border.</summary>
 			WS_BORDER = 0x00800000,
-			/// <summary>Dialog frame.</summary>
-			WS_DLGFRAME = 0x00400000,
-			/// <summary>Caption.</summary>
-			WS_CAPTION = 0x00C00000,
-			/// <summary>Sizing border.</summary>
-			WS_THICKFRAME = 0x00040000,
-			/// <summary>Visible.</summary>
-			WS_VISIBLE = 0x10000000,
-			/// <summary>Child window.</summary>
-			WS_CHILD = 0x40000000,
-			/// <summary>Pop-up window.</summary>
-			WS_POPUP = 0x80000000,
 		}
 
 		/// <summary>Extended window styles.</summary>
@@ -208,14 +193,8 @@ namespace Infragistics.Win
 			WS_EX_LEFT = 0x00000000,
 			/// <summary>Dialog frame.</summary>
 			WS_EX_DLGMODALFRAME = 0x00000001,
-			/// <summary>Topmost.</summary>
-			WS_EX_TOPMOST = 0x00000008,
-			/// <summary>Tool window.</summary>
-			WS_EX_TOOLWINDOW = 0x00000080,
 			/// <summary>Raised edge.</summary>
 			WS_EX_WINDOWEDGE = 0x00000100,
-			/// <summary>Sunken edge.</summary>
-			WS_EX_CLIENTEDGE = 0x00000200,
 		}
 
 		/// <summary>A windows hook procedure.</summary>
@@ -279,9 +258,6 @@ namespace Infragistics.Win
 		[DllImport("user32.dll", EntryPoint = "ShowWindow")]
 		private static extern bool ShowWindowNative(IntPtr hWnd, int cmd);
 
-		[DllImport("user32.dll", EntryPoint = "SetWindowPos")]
-		private static extern bool SetWindowPosNative(IntPtr hWnd, IntPtr after, int x, int y, int cx, int cy, int flags);
-
 		[DllImport("gdi32.dll", EntryPoint = "SetViewportOrgEx")]
 		private static extern bool SetViewportOrgExNative(IntPtr hdc, int x, int y, ref POINT point);
 
@@ -311,12 +287,6 @@ namespace Infragistics.Win
 		public static bool AreBitsPresent(IntPtr value, int mask)
 		{
 			return (value.ToInt64() & mask) == mask;
-		}
-
-		/// <summary>True when every bit of the mask is set in the value.</summary>
-		public static bool AreBitsPresent(long value, long mask)
-		{
-			return (value & mask) == mask;
 		}
 
 		/// <summary>Changes the window style bits; returns the old style.</summary>

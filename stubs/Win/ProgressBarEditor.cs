@@ -23,24 +23,6 @@ namespace Infragistics.Win.UltraWinProgressBar
 			this.percent = percent;
 		}
 
-		/// <summary>The percentage from which the settings apply.</summary>
-		public int Percent
-		{
-			get { return this.percent; }
-			set { this.percent = value; }
-		}
-
-		/// <summary>The fill appearance from the percentage on.</summary>
-		public AppearanceBase FillAppearance
-		{
-			get
-			{
-				if (this.appearance == null)
-					this.appearance = new Appearance();
-				return this.appearance;
-			}
-		}
-
 		/// <summary>A copy of the settings.</summary>
 		public PercentSettings Clone()
 		{

@@ -255,8 +255,6 @@ namespace Infragistics.Win.UltraWinListView
 		Default = 0,
 		/// <summary>One item at a time.</summary>
 		Single,
-		/// <summary>Any number of items.</summary>
-		Extended,
 	}
 
 	/// <summary>
@@ -285,18 +283,9 @@ namespace Infragistics.Win.UltraWinListView
 	/// </summary>
 	public class ItemDoubleClickEventArgs : EventArgs
 	{
-		private UltraListViewItem item;
-
 		/// <summary>Creates the data for the item.</summary>
 		public ItemDoubleClickEventArgs(UltraListViewItem item)
 		{
-			this.item = item;
-		}
-
-		/// <summary>The double-clicked item.</summary>
-		public UltraListViewItem Item
-		{
-			get { return this.item; }
 		}
 	}
 

@@ -285,12 +285,6 @@ namespace Infragistics.Win
 			return this.Rect.Contains(point);
 		}
 
-		/// <summary>True when the point is inside the element and, when asked, not outside the parent.</summary>
-		public virtual bool Contains(Point point, bool ignoreClipping)
-		{
-			return this.Rect.Contains(point);
-		}
-
 		/// <summary>The application-styling role of the element.</summary>
 		public virtual UIRole UIRole
 		{
@@ -500,12 +494,6 @@ namespace Infragistics.Win
 
 			UIElementDrawParams parentParams = new UIElementDrawParams(this, graphics, invalidRectangle, alphaBlendMode);
 			this.DrawElement(ref parentParams);
-		}
-
-		/// <summary>Draws the element and its children.</summary>
-		public void Draw(Graphics graphics, Rectangle invalidRectangle, bool doubleBuffer, AlphaBlendMode alphaBlendMode, Size clientSize)
-		{
-			this.Draw(graphics, invalidRectangle, doubleBuffer, alphaBlendMode);
 		}
 
 		internal void DrawElement(ref UIElementDrawParams parentParams)
@@ -808,12 +796,6 @@ namespace Infragistics.Win
 			this.list.Insert(index, element);
 		}
 
-		/// <summary>Removes the element.</summary>
-		public void Remove(UIElement element)
-		{
-			this.list.Remove(element);
-		}
-
 		/// <summary>Removes the element at the index.</summary>
 		public void RemoveAt(int index)
 		{
@@ -824,18 +806,6 @@ namespace Infragistics.Win
 		public void Clear()
 		{
 			this.list.Clear();
-		}
-
-		/// <summary>True when the collection holds the element.</summary>
-		public bool Contains(UIElement element)
-		{
-			return this.list.Contains(element);
-		}
-
-		/// <summary>The index of the element, or -1.</summary>
-		public int IndexOf(UIElement element)
-		{
-			return this.list.IndexOf(element);
 		}
 
 		/// <summary>The elements as an array.</summary>
@@ -970,55 +940,6 @@ namespace Infragistics.Win
 		{
 		}
 
-		/// <summary>Creates the margins.</summary>
-		public UIElementMargins(int left, int top, int right, int bottom)
-		{
-			this.left = left;
-			this.top = top;
-			this.right = right;
-			this.bottom = bottom;
-		}
-
-		/// <summary>Left margin.</summary>
-		public int Left
-		{
-			get { return this.left; }
-			set { this.left = value; }
-		}
-
-		/// <summary>Top margin.</summary>
-		public int Top
-		{
-			get { return this.top; }
-			set { this.top = value; }
-		}
-
-		/// <summary>Right margin.</summary>
-		public int Right
-		{
-			get { return this.right; }
-			set { this.right = value; }
-		}
-
-		/// <summary>Bottom margin.</summary>
-		public int Bottom
-		{
-			get { return this.bottom; }
-			set { this.bottom = value; }
-		}
-
-		/// <summary>True when any margin is set.</summary>
-		public bool ShouldSerialize()
-		{
-			return this.left != 0 || this.top != 0 || this.right != 0 || this.bottom != 0;
-		}
-
-		/// <summary>Clears the margins.</summary>
-		public void Reset()
-		{
-			this.left = this.top = this.right = this.bottom = 0;
-		}
-
 		/// <summary>The rectangle shrunk by the margins.</summary>
 		public static Rectangle operator -(Rectangle rect, UIElementMargins margins)
 		{
@@ -1058,12 +979,6 @@ namespace Infragistics.Win
 			this.invalidRect = invalidRect;
 			this.alphaBlendMode = alphaBlendMode;
 			this.AppearanceData = new AppearanceData();
-		}
-
-		/// <summary>The element being drawn.</summary>
-		public UIElement Element
-		{
-			get { return this.element; }
 		}
 
 		/// <summary>The graphics to draw on.</summary>

@@ -48,14 +48,6 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// A solid brush of the colour.
-		/// </summary>
-		internal static Brush CreateSolidBrush(Color color)
-		{
-			return new SolidBrush(color);
-		}
-
-		/// <summary>
 		/// Adds the message filter to the application.
 		/// </summary>
 		internal static void AddMessageFilter(IMessageFilter filter)
@@ -129,23 +121,6 @@ namespace Infragistics.Win
 		{
 			if (!Enum.IsDefined(value.GetType(), value))
 				throw new System.ComponentModel.InvalidEnumArgumentException(argumentName, Convert.ToInt32(value), value.GetType());
-		}
-
-		/// <summary>
-		/// The screen that holds the most of the rectangle.
-		/// </summary>
-		internal static Screen ScreenFromRectangle(Rectangle rect)
-		{
-			return Screen.FromRectangle(rect);
-		}
-
-		/// <summary>
-		/// Draws the control into the bitmap at the rectangle.
-		/// </summary>
-		internal static void DrawControlToBitmap(Control control, Bitmap bitmap, Rectangle rect)
-		{
-			if (control != null && bitmap != null)
-				control.DrawToBitmap(bitmap, rect);
 		}
 	}
 }

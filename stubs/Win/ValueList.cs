@@ -22,8 +22,6 @@ namespace Infragistics.Win
 		DisplayText,
 		/// <summary>The picture only.</summary>
 		Picture,
-		/// <summary>Text and picture.</summary>
-		DisplayTextAndPicture,
 	}
 
 	/// <summary>
@@ -33,8 +31,6 @@ namespace Infragistics.Win
 	{
 		/// <summary>No check boxes.</summary>
 		None = 0,
-		/// <summary>A check box before each item.</summary>
-		CheckBox,
 	}
 
 	/// <summary>
@@ -46,8 +42,6 @@ namespace Infragistics.Win
 		ItemAdded = 0,
 		/// <summary>An item was removed.</summary>
 		ItemRemoved,
-		/// <summary>The items were cleared.</summary>
-		Cleared,
 	}
 
 	/// <summary>
@@ -345,12 +339,6 @@ namespace Infragistics.Win
 			this.displayText = displayText;
 		}
 
-		/// <summary>Creates the item shown by its data value.</summary>
-		public ValueListItem(object dataValue)
-			: this(dataValue, null)
-		{
-		}
-
 		/// <summary>The data value.</summary>
 		public object DataValue
 		{
@@ -533,12 +521,6 @@ namespace Infragistics.Win
 			return item;
 		}
 
-		/// <summary>Adds an item shown by its data value.</summary>
-		public ValueListItem Add(object dataValue)
-		{
-			return this.Add(dataValue, null);
-		}
-
 		/// <summary>Adds the item.</summary>
 		public int Add(ValueListItem item)
 		{
@@ -546,27 +528,6 @@ namespace Infragistics.Win
 			item.SetCollection(this);
 			this.valueList.OnItemsChanged(new ValueListChangedEventArgs(ValueListChangeType.ItemAdded, item));
 			return index;
-		}
-
-		/// <summary>Removes the item.</summary>
-		public void Remove(ValueListItem item)
-		{
-			if (!this.Contains(item))
-				return;
-
-			this.InternalRemove(item);
-			item.SetCollection(null);
-			this.valueList.OnItemsChanged(new ValueListChangedEventArgs(ValueListChangeType.ItemRemoved, item));
-		}
-
-		/// <summary>Removes every item.</summary>
-		public void Clear()
-		{
-			foreach (ValueListItem item in this.All)
-				item.SetCollection(null);
-
-			this.InternalClear();
-			this.valueList.OnItemsChanged(new ValueListChangedEventArgs(ValueListChangeType.Cleared, null));
 		}
 
 		/// <summary>The index of the item, searched from start and then from the beginning, or -1.</summary>
@@ -625,34 +586,18 @@ namespace Infragistics.Win
 	public class MeasureValueListItemEventArgs : EventArgs
 	{
 		private MeasureItemEventArgs measureItemEventArgs;
-		private ValueListItem valueListItem;
-		private AppearanceData appearance;
 		private bool doDefaultMeasuring = true;
 
 		/// <summary>Creates the event data with the measured size in measureItemEventArgs.</summary>
 		public MeasureValueListItemEventArgs(MeasureItemEventArgs measureItemEventArgs, ValueListItem valueListItem, AppearanceData appearance)
 		{
 			this.measureItemEventArgs = measureItemEventArgs;
-			this.valueListItem = valueListItem;
-			this.appearance = appearance;
 		}
 
 		/// <summary>The size; a handler changes ItemWidth and ItemHeight and clears DoDefaultMeasuring.</summary>
 		public MeasureItemEventArgs MeasureItemEventArgs
 		{
 			get { return this.measureItemEventArgs; }
-		}
-
-		/// <summary>The item measured.</summary>
-		public ValueListItem ValueListItem
-		{
-			get { return this.valueListItem; }
-		}
-
-		/// <summary>The resolved appearance of the item.</summary>
-		public AppearanceData Appearance
-		{
-			get { return this.appearance; }
 		}
 
 		/// <summary>True to keep the measured size.</summary>
@@ -729,13 +674,6 @@ namespace Infragistics.Win
 		public bool IsDroppedDown
 		{
 			get { return this.isDroppedDown; }
-		}
-
-		/// <summary>Shows the drop-down.</summary>
-		public void DoDropDown()
-		{
-			this.isDroppedDown = true;
-			this.Visible = true;
 		}
 
 		/// <summary>Hides the drop-down.</summary>

@@ -62,12 +62,8 @@ namespace Infragistics.Win
 		{
 			/// <summary>The background.</summary>
 			Background = 0,
-			/// <summary>A pane.</summary>
-			Pane,
 			/// <summary>The gripper pane.</summary>
 			GripperPane,
-			/// <summary>The size grip.</summary>
-			Gripper,
 		}
 
 		/// <summary>Draws the part with the theme; returns false since no theme is drawn.</summary>
