@@ -410,7 +410,7 @@ namespace Infragistics.Win
 			this.setProps |= props & AppearancePropFlags.FontData;
 		}
 
-		/// <summary>The background colour to draw, grey when disabled.</summary>
+		/// <summary>The background colour to draw.</summary>
 		public Color GetBackColor(bool enabled)
 		{
 			return this.backColor;

@@ -940,6 +940,34 @@ namespace Infragistics.Win
 		{
 		}
 
+		/// <summary>Left margin.</summary>
+		public int Left
+		{
+			get { return this.left; }
+			set { this.left = value; }
+		}
+
+		/// <summary>Top margin.</summary>
+		public int Top
+		{
+			get { return this.top; }
+			set { this.top = value; }
+		}
+
+		/// <summary>Right margin.</summary>
+		public int Right
+		{
+			get { return this.right; }
+			set { this.right = value; }
+		}
+
+		/// <summary>Bottom margin.</summary>
+		public int Bottom
+		{
+			get { return this.bottom; }
+			set { this.bottom = value; }
+		}
+
 		/// <summary>The rectangle shrunk by the margins.</summary>
 		public static Rectangle operator -(Rectangle rect, UIElementMargins margins)
 		{
