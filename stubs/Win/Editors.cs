@@ -176,9 +176,6 @@ namespace Infragistics.Win
 			return null;
 		}
 
-		/// <summary>Raised after edit mode is entered.</summary>
-		public event EventHandler AfterEnterEditMode;
-
 		/// <summary>Raised after edit mode is left.</summary>
 		public event EventHandler AfterExitEditMode;
 
@@ -222,10 +219,6 @@ namespace Infragistics.Win
 			this.value = embeddable.Owner.GetValue(embeddable.OwnerContext);
 			this.OnEnterEditMode();
 			embeddable.Invalidate();
-
-			EventHandler handler = this.AfterEnterEditMode;
-			if (handler != null)
-				handler(this, EventArgs.Empty);
 
 			return true;
 		}
