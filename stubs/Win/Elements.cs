@@ -127,8 +127,23 @@ namespace Infragistics.Win
 			if (drawParams.RightToLeft)
 				flags |= TextFormatFlags.RightToLeft;
 
-			TextRenderer.DrawText(drawParams.Graphics, drawText, font != null ? font : baseFont, this.RectInsideBorders, color, flags);
-			this.charactersRendered = drawText.Length;
+			Font drawFont = font != null ? font : baseFont;
+			Rectangle textRect = this.RectInsideBorders;
+			TextRenderer.DrawText(drawParams.Graphics, drawText, drawFont, textRect, color, flags);
+
+			if (this.trackCharactersRendered)
+			{
+				using (StringFormat format = new StringFormat())
+				{
+					format.Trimming = StringTrimming.Character;
+					if ((flags & TextFormatFlags.SingleLine) != 0)
+						format.FormatFlags |= StringFormatFlags.NoWrap;
+
+					int fitted, lines;
+					drawParams.Graphics.MeasureString(drawText, drawFont, textRect.Size, format, out fitted, out lines);
+					this.charactersRendered = fitted;
+				}
+			}
 
 			if (font != null)
 				font.Dispose();
@@ -732,12 +747,7 @@ namespace Infragistics.Win
 		/// <summary>The rectangle inside the button's borders.</summary>
 		public Rectangle RectInsideButtonBorders
 		{
-			get
-			{
-				Rectangle rect = this.Rect;
-				rect.Inflate(-2, -2);
-				return rect;
-			}
+			get { return this.RectInsideBorders; }
 		}
 
 		/// <summary>Clears the mouse state.</summary>
