@@ -307,7 +307,6 @@ namespace Infragistics.Win
 		private ImageUIElement imageElement;
 		private TextUIElement textElement;
 		private string text;
-		private Image image;
 		private bool wrapText;
 
 		/// <summary>Creates the element that shows the provider's image and text.</summary>
@@ -380,9 +379,7 @@ namespace Infragistics.Win
 			AppearancePropFlags requested = AppearancePropFlags.Image | AppearancePropFlags.ImageHAlign | AppearancePropFlags.ImageVAlign;
 			this.InitAppearance(ref appearance, ref requested);
 
-			Image drawImage = this.image;
-			if (drawImage == null)
-				drawImage = appearance.GetImage(this.provider != null ? this.provider.ImageList : null);
+			Image drawImage = appearance.GetImage(this.provider != null ? this.provider.ImageList : null);
 
 			if (drawImage != null && work.Width > 0)
 			{
