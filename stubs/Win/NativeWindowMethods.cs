@@ -51,7 +51,6 @@ namespace Infragistics.Win
 		public const int WM_KEYDOWN = 0x0100;
 		/// <summary>Message.</summary>
 		public const int WM_KEYLAST = 0x0109;
-
 		/// <summary>Message.</summary>
 		public const int WM_MDIACTIVATE = 0x0222;
 

@@ -610,7 +610,6 @@ namespace Infragistics.Win
 
 	#endregion //Event data
 
-
 	#region ValueListDropDown
 
 	/// <summary>
