@@ -127,8 +127,23 @@ namespace Infragistics.Win
 			if (drawParams.RightToLeft)
 				flags |= TextFormatFlags.RightToLeft;
 
-			TextRenderer.DrawText(drawParams.Graphics, drawText, font != null ? font : baseFont, this.RectInsideBorders, color, flags);
-			this.charactersRendered = drawText.Length;
+			Font drawFont = font != null ? font : baseFont;
+			Rectangle textRect = this.RectInsideBorders;
+			TextRenderer.DrawText(drawParams.Graphics, drawText, drawFont, textRect, color, flags);
+
+			if (this.trackCharactersRendered)
+			{
+				using (StringFormat format = new StringFormat())
+				{
+					format.Trimming = StringTrimming.Character;
+					if ((flags & TextFormatFlags.SingleLine) != 0)
+						format.FormatFlags |= StringFormatFlags.NoWrap;
+
+					int fitted, lines;
+					drawParams.Graphics.MeasureString(drawText, drawFont, textRect.Size, format, out fitted, out lines);
+					this.charactersRendered = fitted;
+				}
+			}
 
 			if (font != null)
 				font.Dispose();
@@ -292,7 +307,6 @@ namespace Infragistics.Win
 		private ImageUIElement imageElement;
 		private TextUIElement textElement;
 		private string text;
-		private Image image;
 		private bool wrapText;
 
 		/// <summary>Creates the element that shows the provider's image and text.</summary>
@@ -302,12 +316,6 @@ namespace Infragistics.Win
 			this.provider = provider;
 		}
 
-		/// <summary>Creates the element.</summary>
-		public ImageAndTextUIElement(UIElement parent)
-			: this(null, parent)
-		{
-		}
-
 		/// <summary>Makes the element show the provider's image and text.</summary>
 		public void InitProvider(IUIElementImageAndTextProvider provider)
 		{
@@ -315,24 +323,11 @@ namespace Infragistics.Win
 			this.DirtyChildElements();
 		}
 
-		/// <summary>The provider, or null.</summary>
-		public IUIElementImageAndTextProvider Provider
-		{
-			get { return this.provider; }
-		}
-
 		/// <summary>The text; the provider's when one is set.</summary>
 		public string Text
 		{
 			get { return this.provider != null ? this.provider.Text : this.text; }
 			set { this.text = value; this.DirtyChildElements(); }
-		}
-
-		/// <summary>The image shown beside the text.</summary>
-		public Image Image
-		{
-			get { return this.image; }
-			set { this.image = value; this.DirtyChildElements(); }
 		}
 
 		/// <summary>True when the text wraps.</summary>
@@ -384,9 +379,7 @@ namespace Infragistics.Win
 			AppearancePropFlags requested = AppearancePropFlags.Image | AppearancePropFlags.ImageHAlign | AppearancePropFlags.ImageVAlign;
 			this.InitAppearance(ref appearance, ref requested);
 
-			Image drawImage = this.image;
-			if (drawImage == null)
-				drawImage = appearance.GetImage(this.provider != null ? this.provider.ImageList : null);
+			Image drawImage = appearance.GetImage(this.provider != null ? this.provider.ImageList : null);
 
 			if (drawImage != null && work.Width > 0)
 			{
@@ -751,12 +744,7 @@ namespace Infragistics.Win
 		/// <summary>The rectangle inside the button's borders.</summary>
 		public Rectangle RectInsideButtonBorders
 		{
-			get
-			{
-				Rectangle rect = this.Rect;
-				rect.Inflate(-2, -2);
-				return rect;
-			}
+			get { return this.RectInsideBorders; }
 		}
 
 		/// <summary>Clears the mouse state.</summary>
@@ -1007,12 +995,6 @@ namespace Infragistics.Win
 			this.provider = provider;
 		}
 
-		/// <summary>The provider.</summary>
-		public IUIElementImageAndTextProvider Provider
-		{
-			get { return this.provider; }
-		}
-
 		/// <summary>The image-and-text part.</summary>
 		public ImageAndTextUIElement ImageAndTextElement
 		{
@@ -1085,12 +1067,6 @@ namespace Infragistics.Win
 		public bool SupportsLeftRightAdjustments
 		{
 			get { return this.verticalSplit; }
-		}
-
-		/// <summary>True when the splitter moves up and down.</summary>
-		public bool SupportsUpDownAdjustments
-		{
-			get { return !this.verticalSplit; }
 		}
 
 		/// <summary>True: a splitter can be dragged.</summary>
