@@ -42,14 +42,10 @@ namespace Infragistics.Win.AppStyling
 	/// </summary>
 	public enum ResolutionOrder
 	{
-		/// <summary>Resolved from the style library.</summary>
-		Default = 0,
 		/// <summary>The control's settings only.</summary>
-		ControlOnly,
+		ControlOnly = 0,
 		/// <summary>The style's settings only.</summary>
 		StyleOnly,
-		/// <summary>The control's settings, then the style's.</summary>
-		ControlThenStyle,
 		/// <summary>The style's settings, then the control's.</summary>
 		StyleThenControl,
 	}
@@ -86,28 +82,22 @@ namespace Infragistics.Win.AppStyling
 			this.order = order;
 		}
 
-		/// <summary>The order.</summary>
-		public ResolutionOrder ResolutionOrder
-		{
-			get { return this.order; }
-		}
-
-		/// <summary>False: no style is loaded, so none is used before the control's settings.</summary>
+		/// <summary>True when the style's settings are used before the control's.</summary>
 		public bool UseStyleBefore
 		{
-			get { return false; }
+			get { return this.order == ResolutionOrder.StyleOnly || this.order == ResolutionOrder.StyleThenControl; }
 		}
 
-		/// <summary>False: no style is loaded, so none is used after the control's settings.</summary>
+		/// <summary>False: no order puts the style's settings after the control's.</summary>
 		public bool UseStyleAfter
 		{
 			get { return false; }
 		}
 
-		/// <summary>True: the control's settings are used.</summary>
+		/// <summary>True when the control's settings are used.</summary>
 		public bool UseControlInfo
 		{
-			get { return true; }
+			get { return this.order != ResolutionOrder.StyleOnly; }
 		}
 	}
 
@@ -525,16 +515,12 @@ namespace Infragistics.Win
 	public class UIRoleDefinition
 	{
 		private string name;
-		private string baseRoleName;
-		private RoleState supportedStates;
 		private SupportedRoleProperties supportedProperties;
 
 		/// <summary>Creates the definition.</summary>
 		public UIRoleDefinition(string name, string baseRoleName, RoleState supportedStates, SupportedRoleProperties supportedProperties)
 		{
 			this.name = name;
-			this.baseRoleName = baseRoleName;
-			this.supportedStates = supportedStates;
 			this.supportedProperties = supportedProperties;
 		}
 
@@ -542,18 +528,6 @@ namespace Infragistics.Win
 		public string Name
 		{
 			get { return this.name; }
-		}
-
-		/// <summary>The name of the role it derives from.</summary>
-		public string BaseRoleName
-		{
-			get { return this.baseRoleName; }
-		}
-
-		/// <summary>The states it supports.</summary>
-		public RoleState SupportedStates
-		{
-			get { return this.supportedStates; }
 		}
 
 		/// <summary>The properties it supports.</summary>

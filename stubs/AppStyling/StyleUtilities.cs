@@ -9,8 +9,7 @@ namespace Infragistics.Win.AppStyling
 	public static class StyleUtilities
 	{
 		/// <summary>
-		/// Returns the first value that is not the default: control then style, or style then control, as the order says;
-		/// the fallback when neither is set.
+		/// Returns the first value that is not the default from the sources the order names; the fallback when none is set.
 		/// </summary>
 		public static object CalculateResolvedValue(ResolutionOrder order, object styleValue, object controlValue, object defaultValue, object fallbackValue)
 		{
@@ -19,14 +18,12 @@ namespace Infragistics.Win.AppStyling
 
 			switch (order)
 			{
-				case ResolutionOrder.ControlOnly:
-					return controlSet ? controlValue : fallbackValue;
 				case ResolutionOrder.StyleOnly:
 					return styleSet ? styleValue : fallbackValue;
 				case ResolutionOrder.StyleThenControl:
 					return styleSet ? styleValue : controlSet ? controlValue : fallbackValue;
 				default:
-					return controlSet ? controlValue : styleSet ? styleValue : fallbackValue;
+					return controlSet ? controlValue : fallbackValue;
 			}
 		}
 

@@ -24,26 +24,9 @@ namespace Infragistics.Shared
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class ResPropertyTabCaptionAttribute : Attribute
 	{
-		private string key;
-		private Type pageType;
-
 		/// <summary>Creates the attribute.</summary>
 		public ResPropertyTabCaptionAttribute(string key, Type pageType)
 		{
-			this.key = key;
-			this.pageType = pageType;
-		}
-
-		/// <summary>The resource key of the caption.</summary>
-		public string Key
-		{
-			get { return this.key; }
-		}
-
-		/// <summary>The type of the page.</summary>
-		public Type PageType
-		{
-			get { return this.pageType; }
 		}
 	}
 
@@ -53,18 +36,9 @@ namespace Infragistics.Shared
 	[AttributeUsage(AttributeTargets.All)]
 	public class InfragisticsObsoleteAttribute : Attribute
 	{
-		private string name;
-
 		/// <summary>Creates the attribute.</summary>
 		public InfragisticsObsoleteAttribute(string name)
 		{
-			this.name = name;
-		}
-
-		/// <summary>The name of the component.</summary>
-		public string Name
-		{
-			get { return this.name; }
 		}
 	}
 

@@ -6,34 +6,10 @@ using System.Drawing.Design;
 namespace Infragistics.Shared
 {
 	/// <summary>
-	/// A licence of a component.
+	/// A licence of a component. None is ever granted here, so none can be made.
 	/// </summary>
-	public class UltraLicense : License
+	public abstract class UltraLicense : License
 	{
-		private string licenseKey;
-
-		/// <summary>
-		/// Creates the licence with its key.
-		/// </summary>
-		public UltraLicense(string licenseKey)
-		{
-			this.licenseKey = licenseKey;
-		}
-
-		/// <summary>
-		/// The key of the licence.
-		/// </summary>
-		public override string LicenseKey
-		{
-			get { return this.licenseKey; }
-		}
-
-		/// <summary>
-		/// Releases the licence.
-		/// </summary>
-		public override void Dispose()
-		{
-		}
 	}
 
 	/// <summary>
@@ -74,22 +50,11 @@ namespace Infragistics.Shared
 	[AttributeUsage(AttributeTargets.Class)]
 	public class ComponentNameAttribute : Attribute
 	{
-		private string name;
-
 		/// <summary>
 		/// Creates the attribute with the name.
 		/// </summary>
 		public ComponentNameAttribute(string name)
 		{
-			this.name = name;
-		}
-
-		/// <summary>
-		/// The name of the component.
-		/// </summary>
-		public string Name
-		{
-			get { return this.name; }
 		}
 	}
 }

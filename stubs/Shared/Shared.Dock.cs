@@ -11,12 +11,6 @@ namespace Infragistics.Shared
 		{
 			return SR.GetString(key);
 		}
-
-		/// <summary>Returns the text for the key formatted with the arguments.</summary>
-		internal static string GetString(string key, params object[] args)
-		{
-			return SR.GetString(key, args);
-		}
 	}
 
 	public abstract partial class EventManagerBase

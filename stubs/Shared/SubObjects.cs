@@ -194,14 +194,6 @@ namespace Infragistics.Shared
 		}
 
 		/// <summary>
-		/// True when a listener is hooked to SubObjectPropChanged.
-		/// </summary>
-		protected bool HasListeners
-		{
-			get { return this.subObjectPropChanged != null; }
-		}
-
-		/// <summary>
 		/// Raises SubObjectPropChanged for the property.
 		/// </summary>
 		protected virtual void NotifyPropChange(object propId)
@@ -472,14 +464,6 @@ namespace Infragistics.Shared
 					return item;
 			}
 			return null;
-		}
-
-		/// <summary>
-		/// True when an item has the key.
-		/// </summary>
-		public bool Exists(string key)
-		{
-			return this.GetItem(key) != null;
 		}
 
 		/// <summary>
