@@ -36,7 +36,7 @@ namespace Infragistics.Win.UltraWinTabs
 	public enum TabCloseButtonLocation { None, Tab }
 
 	/// <summary>When scroll buttons are shown.</summary>
-	public enum TabScrollButtons { Automatic, Always, None }
+	public enum TabScrollButtons { Automatic }
 
 	/// <summary>Which scroll buttons are shown.</summary>
 	public enum ScrollButtonTypes { NextPrevious }
@@ -51,7 +51,7 @@ namespace Infragistics.Win.UltraWinTabs
 	public enum TabLocation { Top, Bottom, Left, Right }
 
 	/// <summary>Why a tab is closed.</summary>
-	public enum TabCloseReason { CloseButton }
+	public enum TabCloseReason { }
 
 	#endregion //Enums
 
@@ -134,7 +134,6 @@ namespace Infragistics.Win.UltraWinTabs
 		private ITabItem firstDisplayedTabItem;
 		private Infragistics.Shared.SubObjectPropChangeEventHandler subObjectPropChanged;
 		private ITabItem hotTrackTabItem;
-		private bool isDirty = true;
 		private Font metricsFont;
 
 		/// <summary>Creates the manager for the provider; null means the manager itself.</summary>
@@ -334,11 +333,9 @@ namespace Infragistics.Win.UltraWinTabs
 			}
 		}
 
-		/// <summary>Marks the layout as out of date.</summary>
+		/// <summary>Marks the layout as out of date; with remeasure, the metrics font is made again.</summary>
 		public void Dirty(bool invalidate, bool tabItemsChanged, bool remeasure)
 		{
-			this.isDirty = true;
-
 			if (remeasure)
 				this.metricsFont = null;
 		}
@@ -347,25 +344,17 @@ namespace Infragistics.Win.UltraWinTabs
 		public void DirtyFont()
 		{
 			this.metricsFont = null;
-			this.isDirty = true;
 		}
 
 		/// <summary>Creates the element that shows the tab area.</summary>
 		public UIElement CreateTabAreaUIElement(UIElement parent)
 		{
-			this.isDirty = false;
-
 			return new TabGroupUIElement(parent, this);
 		}
 
 		internal IList TabItems
 		{
 			get { return this.Provider.Tabs; }
-		}
-
-		internal int TabItemExtent
-		{
-			get { return this.TabExtent; }
 		}
 
 		internal TabState GetState(ITabItem tab)
