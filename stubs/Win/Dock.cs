@@ -13,8 +13,6 @@ namespace Infragistics.Win
 	/// <summary>Position of a docking area in the z-order of its parent.</summary>
 	public enum DockingAreaPosition
 	{
-		/// <summary>Behind the other controls.</summary>
-		Back,
 		/// <summary>In front of the other controls.</summary>
 		Front
 	}
@@ -285,11 +283,7 @@ namespace Infragistics.Win
 	public enum TextRenderingMode
 	{
 		/// <summary>The default of the control.</summary>
-		Default,
-		/// <summary>GDI text.</summary>
-		GDI,
-		/// <summary>GDI+ text.</summary>
-		GDIPlus
+		Default
 	}
 
 	/// <summary>Side a glow is drawn from.</summary>

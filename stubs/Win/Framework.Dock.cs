@@ -50,8 +50,6 @@ namespace Infragistics.Win
 	[Flags]
 	public enum Corners
 	{
-		/// <summary>None</summary>
-		None = 0,
 		/// <summary>TopLeft</summary>
 		TopLeft = 1,
 		/// <summary>TopRight</summary>
@@ -63,9 +61,7 @@ namespace Infragistics.Win
 		/// <summary>Top</summary>
 		Top = TopLeft | TopRight,
 		/// <summary>Bottom</summary>
-		Bottom = BottomLeft | BottomRight,
-		/// <summary>All</summary>
-		All = Top | Bottom
+		Bottom = BottomLeft | BottomRight
 	}
 
 	public partial class DrawUtility
@@ -122,13 +118,13 @@ namespace Infragistics.Win
 		public enum WindowEnabledState { Active, Inactive, Disabled }
 
 		/// <summary>Caption buttons.</summary>
-		public enum SystemButtonType { Close, Minimize, Maximize, Restore, Help }
+		public enum SystemButtonType { Close, Minimize, Maximize, Restore }
 
 		/// <summary>Frame parts.</summary>
 		public enum FramePart { Left, Right, Bottom }
 
 		/// <summary>Window states.</summary>
-		public enum WindowState { Normal, Minimized, Maximized }
+		public enum WindowState { Normal }
 
 		/// <summary>Draws a frame part; false when themes are not drawn.</summary>
 		public bool DrawWindowFrame(bool toolWindow, FramePart part, bool isActive, ref UIElementDrawParams drawParams, Rectangle rect, Rectangle clipRect)
@@ -175,7 +171,6 @@ namespace Infragistics.Win
 
 		/// <summary>Explorer theme parts.</summary>
 		public static ThemedExplorer Explorer { get { return explorer; } }
-
 	}
 
 	/// <summary>Colours of the Office 2003 look.</summary>
@@ -189,7 +184,6 @@ namespace Infragistics.Win
 	}
 
 	#endregion //Themes
-
 
 	#region Win32
 
@@ -257,12 +251,10 @@ namespace Infragistics.Win
 	/// <summary>Tracks the drop down shown by the application.</summary>
 	public static class DropDownManager
 	{
-		private static Control currentDropDown;
-
-		/// <summary>Returns the control of the drop down being shown, or null.</summary>
+		/// <summary>Returns the control of the drop down being shown: none is shown through this manager, so null.</summary>
 		public static Control GetCurrentDropDownControl(object owner)
 		{
-			return currentDropDown;
+			return null;
 		}
 	}
 
@@ -336,18 +328,6 @@ namespace Infragistics.Win
 	/// <summary>Identifies the font properties in change notifications.</summary>
 	public enum FontDataPropIds
 	{
-		/// <summary>Name</summary>
-		Name,
-		/// <summary>SizeInPoints</summary>
-		SizeInPoints,
-		/// <summary>Bold</summary>
-		Bold,
-		/// <summary>Italic</summary>
-		Italic,
-		/// <summary>Underline</summary>
-		Underline,
-		/// <summary>Strikeout</summary>
-		Strikeout
 	}
 }
 
