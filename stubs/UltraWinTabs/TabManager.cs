@@ -135,6 +135,7 @@ namespace Infragistics.Win.UltraWinTabs
 		private Infragistics.Shared.SubObjectPropChangeEventHandler subObjectPropChanged;
 		private ITabItem hotTrackTabItem;
 		private Font metricsFont;
+		private UIElement tabAreaElement;
 
 		/// <summary>Creates the manager for the provider; null means the manager itself.</summary>
 		protected TabManager(ITabProvider provider)
@@ -197,7 +198,10 @@ namespace Infragistics.Win.UltraWinTabs
 		/// <summary>Redraws one tab.</summary>
 		public void InvalidateTabItem(ITabItem tab)
 		{
-			this.Dirty(true, false, false);
+			UIElement element = this.tabAreaElement != null ? this.tabAreaElement.GetDescendant(typeof(TabItemUIElement), tab) : null;
+
+			if (element != null)
+				element.Invalidate();
 		}
 
 		/// <summary>Releases the listeners.</summary>
@@ -333,11 +337,14 @@ namespace Infragistics.Win.UltraWinTabs
 			}
 		}
 
-		/// <summary>Marks the layout as out of date; with remeasure, the metrics font is made again.</summary>
+		/// <summary>Marks the layout of the tab area as out of date; with remeasure, the metrics font is made again.</summary>
 		public void Dirty(bool invalidate, bool tabItemsChanged, bool remeasure)
 		{
 			if (remeasure)
 				this.metricsFont = null;
+
+			if (this.tabAreaElement != null)
+				this.tabAreaElement.DirtyChildElements(invalidate);
 		}
 
 		/// <summary>Drops the cached font.</summary>
@@ -349,7 +356,9 @@ namespace Infragistics.Win.UltraWinTabs
 		/// <summary>Creates the element that shows the tab area.</summary>
 		public UIElement CreateTabAreaUIElement(UIElement parent)
 		{
-			return new TabGroupUIElement(parent, this);
+			this.tabAreaElement = new TabGroupUIElement(parent, this);
+
+			return this.tabAreaElement;
 		}
 
 		internal IList TabItems
