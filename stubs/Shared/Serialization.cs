@@ -20,14 +20,6 @@ namespace Infragistics.Shared.Serialization
 		}
 
 		/// <summary>
-		/// Returns the value of the entry as the type of the default value, or the default when it cannot be read.
-		/// </summary>
-		public static object DeserializeProperty(SerializationEntry entry, object defaultValue)
-		{
-			return DeserializeProperty(entry, defaultValue == null ? typeof(object) : defaultValue.GetType(), defaultValue);
-		}
-
-		/// <summary>
 		/// Returns the value of the entry converted to the type, or the default when it cannot be converted.
 		/// </summary>
 		public static object DeserializeProperty(SerializationEntry entry, Type type, object defaultValue)

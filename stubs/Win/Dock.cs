@@ -417,7 +417,7 @@ namespace Infragistics.Win
 
 	#region UltraApplicationSettingsBase
 
-	/// <summary>Application settings of a component, keyed by the component's site name and a settings key.</summary>
+	/// <summary>Application settings of a component, kept under a settings key.</summary>
 	public abstract class UltraApplicationSettingsBase : ApplicationSettingsBase
 	{
 		/// <summary>Creates the settings of the owner under the key.</summary>

@@ -90,12 +90,6 @@ namespace Infragistics.Win
 				return new Region(path);
 			}
 		}
-
-		/// <summary>Returns the button style that is drawn for the requested style.</summary>
-		public static UIElementButtonStyle AdjustedButtonStyle(UIElementButtonStyle style)
-		{
-			return style == UIElementButtonStyle.Default ? UIElementButtonStyle.Button3D : style;
-		}
 	}
 
 	#endregion //DrawUtility
@@ -275,14 +269,6 @@ namespace Infragistics.Win
 	{
 		/// <summary>Whether the alignments are mirrored for right-to-left.</summary>
 		public bool TranslateAlignments { get; set; }
-	}
-
-	public partial class AppearancesCollection
-	{
-		/// <summary>Gives the collection the image list provider of its owner.</summary>
-		public void Initialize(object imageListProvider)
-		{
-		}
 	}
 
 	#endregion //Partial members
