@@ -118,19 +118,8 @@ namespace Infragistics.Win.AppStyling
 			this.name = name;
 		}
 
-		/// <summary>The name of the role.</summary>
-		public string Name
-		{
-			get { return this.name; }
-		}
-
 		/// <summary>Resolves the role's appearance in the state; nothing is set without a style.</summary>
 		public void ResolveAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps, RoleState state)
-		{
-		}
-
-		/// <summary>Resolves the role's appearance in the normal state; nothing is set without a style.</summary>
-		public void ResolveAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
 		{
 		}
 
@@ -515,25 +504,17 @@ namespace Infragistics.Win
 	public class UIRoleDefinition
 	{
 		private string name;
-		private SupportedRoleProperties supportedProperties;
 
 		/// <summary>Creates the definition.</summary>
 		public UIRoleDefinition(string name, string baseRoleName, RoleState supportedStates, SupportedRoleProperties supportedProperties)
 		{
 			this.name = name;
-			this.supportedProperties = supportedProperties;
 		}
 
 		/// <summary>The role's name.</summary>
 		public string Name
 		{
 			get { return this.name; }
-		}
-
-		/// <summary>The properties it supports.</summary>
-		public SupportedRoleProperties SupportedProperties
-		{
-			get { return this.supportedProperties; }
 		}
 	}
 
@@ -558,34 +539,9 @@ namespace Infragistics.Win
 	/// </summary>
 	public class AppStyleProperty
 	{
-		private string name;
-		private Type type;
-		private AppStylePropertyConverter converter;
-
 		/// <summary>Creates the property.</summary>
 		public AppStyleProperty(string name, Type type, AppStylePropertyConverter converter)
 		{
-			this.name = name;
-			this.type = type;
-			this.converter = converter;
-		}
-
-		/// <summary>The name.</summary>
-		public string Name
-		{
-			get { return this.name; }
-		}
-
-		/// <summary>The type of the value.</summary>
-		public Type Type
-		{
-			get { return this.type; }
-		}
-
-		/// <summary>The converter, or null.</summary>
-		public AppStylePropertyConverter Converter
-		{
-			get { return this.converter; }
 		}
 
 		/// <summary>The default value.</summary>
@@ -603,20 +559,12 @@ namespace Infragistics.Win
 	/// </summary>
 	public class ComponentRoleDefinition
 	{
-		private string name;
 		private Type componentType;
 
 		/// <summary>Creates the definition for the component type.</summary>
 		public ComponentRoleDefinition(string name, Type componentType)
 		{
-			this.name = name;
 			this.componentType = componentType;
-		}
-
-		/// <summary>The name.</summary>
-		public string Name
-		{
-			get { return this.name; }
 		}
 
 		/// <summary>The component type.</summary>

@@ -20,7 +20,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		private bool isTabbedMdi;
 		private MenuSettings menuSettings;
 		private ToolsCollection tools;
-		private int roundedFormBorderWidth = 4;
 		private ComponentRole componentRole;
 
 		/// <summary>
@@ -82,15 +81,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				return this.menuSettings;
 			}
-		}
-
-		/// <summary>
-		/// The width of the border of a rounded form.
-		/// </summary>
-		public int RoundedFormBorderWidth
-		{
-			get { return this.roundedFormBorderWidth; }
-			set { this.roundedFormBorderWidth = value; }
 		}
 
 		/// <summary>

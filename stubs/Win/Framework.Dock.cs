@@ -263,15 +263,6 @@ namespace Infragistics.Win
 
 	#endregion //Managers
 
-	#region Partial members
-
-	public partial class ImageAndTextUIElement
-	{
-		/// <summary>Whether the alignments are mirrored for right-to-left.</summary>
-		public bool TranslateAlignments { get; set; }
-	}
-
-	#endregion //Partial members
 }
 
 namespace Infragistics.Win
