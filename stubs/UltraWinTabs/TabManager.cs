@@ -204,10 +204,11 @@ namespace Infragistics.Win.UltraWinTabs
 				element.Invalidate();
 		}
 
-		/// <summary>Releases the listeners.</summary>
+		/// <summary>Releases the listeners and the tab area element.</summary>
 		public virtual void Dispose()
 		{
 			this.subObjectPropChanged = null;
+			this.tabAreaElement = null;
 		}
 
 		/// <summary>The selected tab.</summary>
