@@ -42,14 +42,10 @@ namespace Infragistics.Win.AppStyling
 	/// </summary>
 	public enum ResolutionOrder
 	{
-		/// <summary>Resolved from the style library.</summary>
-		Default = 0,
 		/// <summary>The control's settings only.</summary>
-		ControlOnly,
+		ControlOnly = 0,
 		/// <summary>The style's settings only.</summary>
 		StyleOnly,
-		/// <summary>The control's settings, then the style's.</summary>
-		ControlThenStyle,
 		/// <summary>The style's settings, then the control's.</summary>
 		StyleThenControl,
 	}
@@ -86,28 +82,22 @@ namespace Infragistics.Win.AppStyling
 			this.order = order;
 		}
 
-		/// <summary>The order.</summary>
-		public ResolutionOrder ResolutionOrder
-		{
-			get { return this.order; }
-		}
-
-		/// <summary>False: no style is loaded, so none is used before the control's settings.</summary>
+		/// <summary>True when the style's settings are used before the control's.</summary>
 		public bool UseStyleBefore
 		{
-			get { return false; }
+			get { return this.order == ResolutionOrder.StyleOnly || this.order == ResolutionOrder.StyleThenControl; }
 		}
 
-		/// <summary>False: no style is loaded, so none is used after the control's settings.</summary>
+		/// <summary>False: no order puts the style's settings after the control's.</summary>
 		public bool UseStyleAfter
 		{
 			get { return false; }
 		}
 
-		/// <summary>True: the control's settings are used.</summary>
+		/// <summary>True when the control's settings are used.</summary>
 		public bool UseControlInfo
 		{
-			get { return true; }
+			get { return this.order != ResolutionOrder.StyleOnly; }
 		}
 	}
 
@@ -128,19 +118,8 @@ namespace Infragistics.Win.AppStyling
 			this.name = name;
 		}
 
-		/// <summary>The name of the role.</summary>
-		public string Name
-		{
-			get { return this.name; }
-		}
-
 		/// <summary>Resolves the role's appearance in the state; nothing is set without a style.</summary>
 		public void ResolveAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps, RoleState state)
-		{
-		}
-
-		/// <summary>Resolves the role's appearance in the normal state; nothing is set without a style.</summary>
-		public void ResolveAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
 		{
 		}
 
@@ -525,41 +504,17 @@ namespace Infragistics.Win
 	public class UIRoleDefinition
 	{
 		private string name;
-		private string baseRoleName;
-		private RoleState supportedStates;
-		private SupportedRoleProperties supportedProperties;
 
 		/// <summary>Creates the definition.</summary>
 		public UIRoleDefinition(string name, string baseRoleName, RoleState supportedStates, SupportedRoleProperties supportedProperties)
 		{
 			this.name = name;
-			this.baseRoleName = baseRoleName;
-			this.supportedStates = supportedStates;
-			this.supportedProperties = supportedProperties;
 		}
 
 		/// <summary>The role's name.</summary>
 		public string Name
 		{
 			get { return this.name; }
-		}
-
-		/// <summary>The name of the role it derives from.</summary>
-		public string BaseRoleName
-		{
-			get { return this.baseRoleName; }
-		}
-
-		/// <summary>The states it supports.</summary>
-		public RoleState SupportedStates
-		{
-			get { return this.supportedStates; }
-		}
-
-		/// <summary>The properties it supports.</summary>
-		public SupportedRoleProperties SupportedProperties
-		{
-			get { return this.supportedProperties; }
 		}
 	}
 
@@ -584,34 +539,9 @@ namespace Infragistics.Win
 	/// </summary>
 	public class AppStyleProperty
 	{
-		private string name;
-		private Type type;
-		private AppStylePropertyConverter converter;
-
 		/// <summary>Creates the property.</summary>
 		public AppStyleProperty(string name, Type type, AppStylePropertyConverter converter)
 		{
-			this.name = name;
-			this.type = type;
-			this.converter = converter;
-		}
-
-		/// <summary>The name.</summary>
-		public string Name
-		{
-			get { return this.name; }
-		}
-
-		/// <summary>The type of the value.</summary>
-		public Type Type
-		{
-			get { return this.type; }
-		}
-
-		/// <summary>The converter, or null.</summary>
-		public AppStylePropertyConverter Converter
-		{
-			get { return this.converter; }
 		}
 
 		/// <summary>The default value.</summary>
@@ -629,20 +559,12 @@ namespace Infragistics.Win
 	/// </summary>
 	public class ComponentRoleDefinition
 	{
-		private string name;
 		private Type componentType;
 
 		/// <summary>Creates the definition for the component type.</summary>
 		public ComponentRoleDefinition(string name, Type componentType)
 		{
-			this.name = name;
 			this.componentType = componentType;
-		}
-
-		/// <summary>The name.</summary>
-		public string Name
-		{
-			get { return this.name; }
 		}
 
 		/// <summary>The component type.</summary>

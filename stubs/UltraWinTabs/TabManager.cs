@@ -36,7 +36,7 @@ namespace Infragistics.Win.UltraWinTabs
 	public enum TabCloseButtonLocation { None, Tab }
 
 	/// <summary>When scroll buttons are shown.</summary>
-	public enum TabScrollButtons { Automatic, Always, None }
+	public enum TabScrollButtons { Automatic }
 
 	/// <summary>Which scroll buttons are shown.</summary>
 	public enum ScrollButtonTypes { NextPrevious }
@@ -51,7 +51,7 @@ namespace Infragistics.Win.UltraWinTabs
 	public enum TabLocation { Top, Bottom, Left, Right }
 
 	/// <summary>Why a tab is closed.</summary>
-	public enum TabCloseReason { CloseButton }
+	public enum TabCloseReason { }
 
 	#endregion //Enums
 
@@ -134,8 +134,8 @@ namespace Infragistics.Win.UltraWinTabs
 		private ITabItem firstDisplayedTabItem;
 		private Infragistics.Shared.SubObjectPropChangeEventHandler subObjectPropChanged;
 		private ITabItem hotTrackTabItem;
-		private bool isDirty = true;
 		private Font metricsFont;
+		private UIElement tabAreaElement;
 
 		/// <summary>Creates the manager for the provider; null means the manager itself.</summary>
 		protected TabManager(ITabProvider provider)
@@ -198,13 +198,17 @@ namespace Infragistics.Win.UltraWinTabs
 		/// <summary>Redraws one tab.</summary>
 		public void InvalidateTabItem(ITabItem tab)
 		{
-			this.Dirty(true, false, false);
+			UIElement element = this.tabAreaElement != null ? this.tabAreaElement.GetDescendant(typeof(TabItemUIElement), tab) : null;
+
+			if (element != null)
+				element.Invalidate();
 		}
 
-		/// <summary>Releases the listeners.</summary>
+		/// <summary>Releases the listeners and the tab area element.</summary>
 		public virtual void Dispose()
 		{
 			this.subObjectPropChanged = null;
+			this.tabAreaElement = null;
 		}
 
 		/// <summary>The selected tab.</summary>
@@ -334,38 +338,33 @@ namespace Infragistics.Win.UltraWinTabs
 			}
 		}
 
-		/// <summary>Marks the layout as out of date.</summary>
+		/// <summary>Marks the layout of the tab area as out of date; with remeasure, the metrics font is made again.</summary>
 		public void Dirty(bool invalidate, bool tabItemsChanged, bool remeasure)
 		{
-			this.isDirty = true;
-
 			if (remeasure)
 				this.metricsFont = null;
+
+			if (this.tabAreaElement != null)
+				this.tabAreaElement.DirtyChildElements(invalidate);
 		}
 
 		/// <summary>Drops the cached font.</summary>
 		public void DirtyFont()
 		{
 			this.metricsFont = null;
-			this.isDirty = true;
 		}
 
 		/// <summary>Creates the element that shows the tab area.</summary>
 		public UIElement CreateTabAreaUIElement(UIElement parent)
 		{
-			this.isDirty = false;
+			this.tabAreaElement = new TabGroupUIElement(parent, this);
 
-			return new TabGroupUIElement(parent, this);
+			return this.tabAreaElement;
 		}
 
 		internal IList TabItems
 		{
 			get { return this.Provider.Tabs; }
-		}
-
-		internal int TabItemExtent
-		{
-			get { return this.TabExtent; }
 		}
 
 		internal TabState GetState(ITabItem tab)
