@@ -61,7 +61,6 @@ namespace Infragistics.Win.Misc
 		private bool collapsed;
 		private Control collapsedControl;
 		private UIElementButtonStyle buttonStyle = DEFAULT_ButtonStyle;
-		private Appearance buttonAppearance;
 		private UIRole buttonUIRole;
 
 		#endregion //Private Members
@@ -136,28 +135,6 @@ namespace Infragistics.Win.Misc
 		}
 
 		#endregion //ButtonStyle
-
-		#region ButtonAppearance
-
-		/// <summary>
-		/// Gets or sets the appearance of the splitter button.
-		/// </summary>
-		public Appearance ButtonAppearance
-		{
-			get
-			{
-				if (this.buttonAppearance == null)
-					this.buttonAppearance = new Appearance();
-				return this.buttonAppearance;
-			}
-			set
-			{
-				this.buttonAppearance = value;
-				this.Invalidate();
-			}
-		}
-
-		#endregion //ButtonAppearance
 
 		#region ControlUIElement
 
@@ -251,9 +228,6 @@ namespace Infragistics.Win.Misc
 
 		void ISplitterOwner.ResolveButtonAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps, UIElementButtonState buttonState)
 		{
-			if (this.buttonAppearance != null)
-				this.buttonAppearance.MergeData(ref appearance, ref requestedProps);
-
 			if ((requestedProps & AppearancePropFlags.BackColor) != 0)
 			{
 				appearance.BackColor = buttonState == UIElementButtonState.Hot

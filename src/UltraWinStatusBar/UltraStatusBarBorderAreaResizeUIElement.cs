@@ -9,25 +9,12 @@ namespace Infragistics.Win.UltraWinStatusBar
 	/// </summary>
 	public class UltraStatusBarBorderAreaResizeUIElement : UIElement
 	{
-		private UltraStatusBar statusBar;
-		private int hitTestCode;
-
 		/// <summary>
 		/// Creates the strip with the hit test code it stands for.
 		/// </summary>
 		public UltraStatusBarBorderAreaResizeUIElement(UIElement parent, UltraStatusBar statusBar, int hitTestCode)
 			: base(parent)
 		{
-			this.statusBar = statusBar;
-			this.hitTestCode = hitTestCode;
-		}
-
-		/// <summary>
-		/// The hit test code of the strip.
-		/// </summary>
-		public int HitTestCode
-		{
-			get { return this.hitTestCode; }
 		}
 
 		/// <summary>

@@ -37,9 +37,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		/// <summary>The caption is displayed as a header.</summary>
 		Header = 3,
-
-		/// <summary>The caption and the description are displayed.</summary>
-		TextDescription = 4,
 	}
 
 	#endregion //LabelMenuDisplayStyle
@@ -102,14 +99,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </summary>
 	public enum SystemButtonId
 	{
-		/// <summary>The minimize button.</summary>
-		Minimize = 0,
-
-		/// <summary>The maximize or restore button.</summary>
-		MaximizeRestore = 1,
-
-		/// <summary>The close button.</summary>
-		Close = 2,
 	}
 
 	#endregion //SystemButtonId
@@ -121,11 +110,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </summary>
 	internal enum DropDownPosition
 	{
-		/// <summary>Below the point.</summary>
-		Below = 0,
-
-		/// <summary>Above the point.</summary>
-		Above = 1,
 	}
 
 	#endregion //DropDownPosition
@@ -137,11 +121,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </summary>
 	internal enum SplitMonitorAction
 	{
-		/// <summary>The drop down stays where it is.</summary>
-		None = 0,
-
-		/// <summary>The drop down moves onto one monitor.</summary>
-		Move = 1,
 	}
 
 	#endregion //SplitMonitorAction
