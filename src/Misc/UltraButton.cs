@@ -23,7 +23,6 @@ namespace Infragistics.Win.Misc
 		private UltraButtonControlUIElement controlElement;
 		private Appearance appearance;
 		private DialogResult dialogResult = DialogResult.None;
-		private bool isDefault;
 		private UIRole buttonUIRole;
 
 		#endregion //Private Members
@@ -85,19 +84,6 @@ namespace Infragistics.Win.Misc
 
 		#endregion //DialogResult
 
-		#region IsDefault
-
-		/// <summary>
-		/// Returns whether the button is the default button of its form.
-		/// </summary>
-		[Browsable(false)]
-		public bool IsDefault
-		{
-			get { return this.isDefault; }
-		}
-
-		#endregion //IsDefault
-
 		#region ButtonUIRole
 
 		internal UIRole ButtonUIRole
@@ -141,15 +127,10 @@ namespace Infragistics.Win.Misc
 		#region NotifyDefault
 
 		/// <summary>
-		/// Tells the button whether it is the default button of its form.
+		/// Tells the button whether it is the default button of its form; the button draws no mark of it.
 		/// </summary>
 		public void NotifyDefault(bool value)
 		{
-			if (this.isDefault == value)
-				return;
-
-			this.isDefault = value;
-			this.Invalidate();
 		}
 
 		#endregion //NotifyDefault

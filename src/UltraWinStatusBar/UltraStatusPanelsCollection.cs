@@ -45,14 +45,6 @@ namespace Infragistics.Win.UltraWinStatusBar
 			get { return (UltraStatusPanel)this.GetItem(index); }
 		}
 
-		/// <summary>
-		/// The panel with the key.
-		/// </summary>
-		public UltraStatusPanel this[string key]
-		{
-			get { return (UltraStatusPanel)this.GetItem(key); }
-		}
-
 		#endregion //Properties
 
 		#region Methods
@@ -86,43 +78,6 @@ namespace Infragistics.Win.UltraWinStatusBar
 			int index = this.InternalAdd(panel);
 			this.Attach(panel);
 			return index;
-		}
-
-		/// <summary>
-		/// Inserts the panel at the index.
-		/// </summary>
-		public void Insert(int index, UltraStatusPanel panel)
-		{
-			if (panel == null)
-				throw new ArgumentNullException("panel");
-
-			this.InternalInsert(index, panel);
-			this.Attach(panel);
-		}
-
-		/// <summary>
-		/// Removes the panel.
-		/// </summary>
-		public void Remove(UltraStatusPanel panel)
-		{
-			if (panel == null || !this.Contains(panel))
-				return;
-
-			this.InternalRemove(panel);
-			this.Detach(panel);
-			this.NotifyPropChange(PropertyIds.Panels);
-		}
-
-		/// <summary>
-		/// Removes every panel.
-		/// </summary>
-		public void Clear()
-		{
-			foreach (UltraStatusPanel panel in this.All)
-				this.Detach(panel);
-
-			this.InternalClear();
-			this.NotifyPropChange(PropertyIds.Panels);
 		}
 
 		/// <summary>

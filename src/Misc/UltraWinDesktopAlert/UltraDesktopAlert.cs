@@ -42,32 +42,12 @@ namespace Infragistics.Win.Misc
 
 		private DesktopAlertAppearanceManager appearanceManager;
 		private DesktopAlertImageManager imageManager;
-		private Appearance textAppearance;
 		private int autoCloseDelay = DEFAULT_AutoCloseDelay;
 		private int windowWidth = DEFAULT_WindowWidth;
 
 		#endregion //Private Members
 
 		#region Properties
-
-		/// <summary>
-		/// Gets or sets the appearance of the text of the alert windows.
-		/// </summary>
-		public Appearance TextAppearance
-		{
-			get
-			{
-				if (this.textAppearance == null)
-					this.textAppearance = new Appearance();
-				return this.textAppearance;
-			}
-			set { this.textAppearance = value; }
-		}
-
-		internal bool HasTextAppearance
-		{
-			get { return this.textAppearance != null; }
-		}
 
 		/// <summary>
 		/// Gets or sets how many milliseconds an alert window stays open; zero keeps it open until clicked.
@@ -104,7 +84,7 @@ namespace Infragistics.Win.Misc
 			get
 			{
 				if (this.appearanceManager == null)
-					this.appearanceManager = new DesktopAlertAppearanceManager(this);
+					this.appearanceManager = new DesktopAlertAppearanceManager();
 				return this.appearanceManager;
 			}
 		}
@@ -655,22 +635,12 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 	/// </summary>
 	internal class DesktopAlertAppearanceManager
 	{
-		private UltraDesktopAlert desktopAlert;
-
-		internal DesktopAlertAppearanceManager(UltraDesktopAlert desktopAlert)
-		{
-			this.desktopAlert = desktopAlert;
-		}
-
 		/// <summary>
-		/// Resolves the requested properties of the text part: first the alert's text appearance, then the defaults.
+		/// Resolves the requested properties of the text part to the defaults.
 		/// </summary>
 		internal void ResolveFormattedTextAppearance(DesktopAlertLinkType linkType, ref AppearanceData appData,
 			ref AppearancePropFlags requestedProps, FormattedTextUIState state)
 		{
-			if (linkType == DesktopAlertLinkType.Text && this.desktopAlert.HasTextAppearance)
-				this.desktopAlert.TextAppearance.MergeData(ref appData, ref requestedProps);
-
 			if ((requestedProps & AppearancePropFlags.ForeColor) != 0)
 			{
 				appData.ForeColor = SystemColors.InfoText;
