@@ -166,11 +166,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.OnToolAddedToCollection(tool, toolsCollection);
 		}
 
-		internal void OnToolRemovedFromCollectionInternal(ToolBase tool, ToolsCollectionBase toolsCollection)
-		{
-			this.OnToolRemovedFromCollection(tool, toolsCollection);
-		}
-
 		/// <summary>
 		/// Resets the area's settings.
 		/// </summary>

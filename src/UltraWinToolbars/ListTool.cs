@@ -344,14 +344,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			get { return (ListToolItem)this.items[index]; }
 		}
 
-		/// <summary>
-		/// Returns true if the items are maintained by the tool.
-		/// </summary>
-		public bool IsReadOnly
-		{
-			get { return this.owner.IsListItemsCollectionReadOnly; }
-		}
-
 		#endregion //Properties
 
 		#region Methods

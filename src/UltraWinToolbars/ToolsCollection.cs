@@ -84,29 +84,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			return index;
 		}
 
-		internal void RemoveTool(ToolBase tool)
-		{
-			int index = this.tools.IndexOf(tool);
-
-			if (index < 0)
-				return;
-
-			this.tools.RemoveAt(index);
-			tool.Initialize(null);
-			this.OnToolRemoved(tool);
-		}
-
 		/// <summary>
 		/// Called after a tool was added.
 		/// </summary>
 		internal virtual void OnToolAdded(ToolBase tool)
-		{
-		}
-
-		/// <summary>
-		/// Called after a tool was removed.
-		/// </summary>
-		internal virtual void OnToolRemoved(ToolBase tool)
 		{
 		}
 
@@ -179,28 +160,12 @@ namespace Infragistics.Win.UltraWinToolbars
 			return this.AddTool(tool);
 		}
 
-		/// <summary>
-		/// Removes a tool.
-		/// </summary>
-		public void Remove(ToolBase tool)
-		{
-			this.RemoveTool(tool);
-		}
-
 		internal override void OnToolAdded(ToolBase tool)
 		{
 			ApplicationMenuAreaBase area = this.owner as ApplicationMenuAreaBase;
 
 			if (area != null)
 				area.OnToolAddedToCollectionInternal(tool, this);
-		}
-
-		internal override void OnToolRemoved(ToolBase tool)
-		{
-			ApplicationMenuAreaBase area = this.owner as ApplicationMenuAreaBase;
-
-			if (area != null)
-				area.OnToolRemovedFromCollectionInternal(tool, this);
 		}
 
 		#endregion //Methods
