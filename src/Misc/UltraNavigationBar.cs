@@ -524,18 +524,6 @@ namespace Infragistics.Win.Misc
 			this.owner = owner;
 		}
 
-		/// <summary>The number of locations.</summary>
-		public int Count
-		{
-			get { return this.list.Count; }
-		}
-
-		/// <summary>The location at the index.</summary>
-		public UltraNavigationBarLocation this[int index]
-		{
-			get { return (UltraNavigationBarLocation)this.list[index]; }
-		}
-
 		/// <summary>Adds a location with the key and text.</summary>
 		public UltraNavigationBarLocation Add(string key, string text)
 		{
@@ -747,12 +735,6 @@ namespace Infragistics.Win.Misc
 		public Image Image
 		{
 			get { return this.image; }
-		}
-
-		/// <summary>The size the image is shown at.</summary>
-		public Size ImageSize
-		{
-			get { return this.imageSize; }
 		}
 
 		/// <summary>

@@ -559,11 +559,6 @@ namespace Infragistics.Win.UltraDataGridView
 			/// The appearance a cell asks for, with its selection.
 			/// </summary>
 			RequestAppearance,
-
-			/// <summary>
-			/// The cell's own values, without the selection.
-			/// </summary>
-			DiscoverCurrentValues,
 		}
 		#endregion // AppearancePhase
 

@@ -28,26 +28,6 @@ namespace Infragistics.Win.UltraWinSpellChecker
 
 		#endregion //Constructor
 
-		#region Properties
-
-		/// <summary>
-		/// The number of suggestions.
-		/// </summary>
-		public int Count
-		{
-			get { return this.list.Count; }
-		}
-
-		/// <summary>
-		/// The suggestion at the specified index.
-		/// </summary>
-		public string this[int index]
-		{
-			get { return (string)this.list[index]; }
-		}
-
-		#endregion //Properties
-
 		#region GetEnumerator
 
 		/// <summary>

@@ -124,10 +124,8 @@ namespace Infragistics.Win.UltraWinStatusBar
 	/// </summary>
 	public enum PropertyIds
 	{
-		/// <summary>Appearance.</summary>
-		Appearance = 0,
 		/// <summary>Checked.</summary>
-		Checked,
+		Checked = 0,
 		/// <summary>Control.</summary>
 		Control,
 		/// <summary>Key.</summary>
@@ -148,8 +146,6 @@ namespace Infragistics.Win.UltraWinStatusBar
 		Visible,
 		/// <summary>Width.</summary>
 		Width,
-		/// <summary>BorderStyle.</summary>
-		BorderStyle,
 	}
 
 	#endregion //PropertyIds

@@ -39,26 +39,15 @@ namespace Infragistics.Win.UltraWinStatusBar
 	#region CancelablePanelEventArgs
 
 	/// <summary>
-	/// Event data naming a status panel, for an action that can be canceled.
+	/// Event data of an action on a status panel that can be canceled.
 	/// </summary>
 	public class CancelablePanelEventArgs : CancelEventArgs
 	{
-		private UltraStatusPanel panel;
-
 		/// <summary>
 		/// Creates the event data for the panel.
 		/// </summary>
 		public CancelablePanelEventArgs(UltraStatusPanel panel)
 		{
-			this.panel = panel;
-		}
-
-		/// <summary>
-		/// The panel.
-		/// </summary>
-		public UltraStatusPanel Panel
-		{
-			get { return this.panel; }
 		}
 	}
 

@@ -27,15 +27,11 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 		private UltraStatusBarUIElement mainElement;
 		private UltraStatusPanelsCollection panels;
-		private AppearanceHolder appearanceHolder;
 		private AppearancesCollection appearances;
 		private ComponentRole componentRole;
 		private ImageList imageList;
 		private Color imageTransparentColor = Color.Transparent;
-		private ViewStyle viewStyle = ViewStyle.Default;
 		private ResizeStyle resizeStyle = ResizeStyle.Immediate;
-		private UIElementBorderStyle borderStyle = UIElementBorderStyle.Default;
-		private DefaultableBoolean sizeGripVisible = DefaultableBoolean.Default;
 		private bool panelsVisible = true;
 		private int interPanelSpacing = DEFAULT_InterPanelSpacing;
 		private UIElementMargins padding;
@@ -149,49 +145,6 @@ namespace Infragistics.Win.UltraWinStatusBar
 		#region Appearance
 
 		/// <summary>
-		/// The appearance of the status bar.
-		/// </summary>
-		[LocalizedDescription("LD_UltraStatusBar_P_Appearance")]
-		[LocalizedCategory("LC_Appearance")]
-		public AppearanceBase Appearance
-		{
-			get
-			{
-				if (this.appearanceHolder == null)
-				{
-					this.appearanceHolder = new AppearanceHolder();
-					this.appearanceHolder.Collection = this.Appearances;
-					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.OnAppearanceChanged);
-				}
-
-				return this.appearanceHolder.Appearance;
-			}
-			set
-			{
-				AppearanceBase current = this.Appearance;
-				if (current != value)
-					this.appearanceHolder.Appearance = value;
-			}
-		}
-
-		/// <summary>
-		/// True when the appearance has settings.
-		/// </summary>
-		protected bool ShouldSerializeAppearance()
-		{
-			return this.appearanceHolder != null && this.appearanceHolder.ShouldSerialize();
-		}
-
-		/// <summary>
-		/// Drops the appearance.
-		/// </summary>
-		public void ResetAppearance()
-		{
-			if (this.appearanceHolder != null)
-				this.appearanceHolder.Reset();
-		}
-
-		/// <summary>
 		/// The appearances shared by the status bar and its panels.
 		/// </summary>
 		[LocalizedDescription("LD_UltraStatusBar_P_Appearances")]
@@ -262,26 +215,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		#region ViewStyle
 
 		/// <summary>
-		/// The overall look of the status bar.
-		/// </summary>
-		[LocalizedDescription("LD_UltraStatusBar_P_ViewStyle")]
-		[LocalizedCategory("LC_Appearance")]
-		[DefaultValue(ViewStyle.Default)]
-		public ViewStyle ViewStyle
-		{
-			get { return this.viewStyle; }
-			set
-			{
-				if (this.viewStyle == value)
-					return;
-
-				this.viewStyle = value;
-				this.OnAppStyleChanged();
-			}
-		}
-
-		/// <summary>
-		/// The look in use: the ViewStyle, or Standard when it is Default.
+		/// The look in use: the application style's, or Standard.
 		/// </summary>
 		[Browsable(false)]
 		public ViewStyle ViewStyleResolved
@@ -289,7 +223,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 			get
 			{
 				return (ViewStyle)StyleUtils.GetCachedPropertyVal(this, StyleUtils.CustomProperty.ViewStyle,
-					this.viewStyle, ViewStyle.Default, ViewStyle.Standard);
+					ViewStyle.Default, ViewStyle.Default, ViewStyle.Standard);
 			}
 		}
 
@@ -321,25 +255,6 @@ namespace Infragistics.Win.UltraWinStatusBar
 		#region BorderStyle
 
 		/// <summary>
-		/// The border of the status bar; Default for none.
-		/// </summary>
-		[LocalizedDescription("LD_UltraStatusBar_P_BorderStyle")]
-		[LocalizedCategory("LC_Appearance")]
-		[DefaultValue(UIElementBorderStyle.Default)]
-		public UIElementBorderStyle BorderStyle
-		{
-			get { return this.borderStyle; }
-			set
-			{
-				if (this.borderStyle == value)
-					return;
-
-				this.borderStyle = value;
-				this.OnAppStyleChanged();
-			}
-		}
-
-		/// <summary>
 		/// The border in use.
 		/// </summary>
 		[Browsable(false)]
@@ -350,7 +265,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 				object value;
 				if (!StyleUtils.GetCachedPropertyVal(this, StyleUtils.CachedProperty.BorderStatusBar, out value))
 					value = StyleUtils.CacheBorderStylePropertyValue(this, StyleUtils.CachedProperty.BorderStatusBar,
-						StyleUtils.Role.StatusBar, this.borderStyle, UIElementBorderStyle.None);
+						StyleUtils.Role.StatusBar, UIElementBorderStyle.Default, UIElementBorderStyle.None);
 
 				return (UIElementBorderStyle)value;
 			}
@@ -361,26 +276,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		#region SizeGripVisible
 
 		/// <summary>
-		/// Whether the size grip is shown; Default shows it on a sizable form when docked at the bottom.
-		/// </summary>
-		[LocalizedDescription("LD_UltraStatusBar_P_SizeGripVisible")]
-		[LocalizedCategory("LC_Appearance")]
-		[DefaultValue(DefaultableBoolean.Default)]
-		public DefaultableBoolean SizeGripVisible
-		{
-			get { return this.sizeGripVisible; }
-			set
-			{
-				if (this.sizeGripVisible == value)
-					return;
-
-				this.sizeGripVisible = value;
-				this.OnAppStyleChanged();
-			}
-		}
-
-		/// <summary>
-		/// Whether the size grip is shown.
+		/// Whether the size grip is shown: the application style's choice, or shown on a sizable form when docked at the bottom.
 		/// </summary>
 		[Browsable(false)]
 		public DefaultableBoolean SizeGripVisibleResolved
@@ -392,7 +288,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 					&& (form.FormBorderStyle == FormBorderStyle.Sizable || form.FormBorderStyle == FormBorderStyle.SizableToolWindow);
 
 				return (DefaultableBoolean)StyleUtils.GetCachedPropertyVal(this, StyleUtils.CustomProperty.SizeGripVisible,
-					this.sizeGripVisible, DefaultableBoolean.Default, sizable ? DefaultableBoolean.True : DefaultableBoolean.False);
+					DefaultableBoolean.Default, DefaultableBoolean.Default, sizable ? DefaultableBoolean.True : DefaultableBoolean.False);
 			}
 		}
 
@@ -650,9 +546,6 @@ namespace Infragistics.Win.UltraWinStatusBar
 		/// </summary>
 		internal void ResolveAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
 		{
-			if (this.appearanceHolder != null && this.appearanceHolder.HasAppearance)
-				this.appearanceHolder.Appearance.MergeData(ref appearance, ref requestedProps);
-
 			UIRole role = StyleUtils.GetRole(this, StyleUtils.Role.StatusBar);
 			if (role != null)
 				role.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Normal);
@@ -845,9 +738,6 @@ namespace Infragistics.Win.UltraWinStatusBar
 					this.panels.Dispose();
 				}
 
-				if (this.appearanceHolder != null)
-					this.appearanceHolder.Dispose();
-
 				if (this.appearances != null)
 					this.appearances.Dispose();
 
@@ -863,11 +753,6 @@ namespace Infragistics.Win.UltraWinStatusBar
 		#region Private Methods
 
 		private void OnPanelsChanged(PropChangeInfo propChange)
-		{
-			this.DirtyElements();
-		}
-
-		private void OnAppearanceChanged(PropChangeInfo propChange)
 		{
 			this.DirtyElements();
 		}

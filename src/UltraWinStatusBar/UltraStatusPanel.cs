@@ -33,8 +33,6 @@ namespace Infragistics.Win.UltraWinStatusBar
 		private int minWidth = DEFAULT_MinWidth;
 		private bool visible = true;
 		private bool isChecked;
-		private UIElementBorderStyle borderStyle = UIElementBorderStyle.Default;
-		private AppearanceHolder appearanceHolder;
 		private Control control;
 		private ProgressBarInfo progressBarInfo;
 
@@ -314,89 +312,6 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 		#endregion //Checked
 
-		#region BorderStyle
-
-		/// <summary>
-		/// The border of the panel; Default lets the status bar decide.
-		/// </summary>
-		[LocalizedDescription("LD_UltraStatusPanel_P_BorderStyle")]
-		[LocalizedCategory("LC_Appearance")]
-		[DefaultValue(UIElementBorderStyle.Default)]
-		public UIElementBorderStyle BorderStyle
-		{
-			get { return this.borderStyle; }
-			set
-			{
-				if (this.borderStyle == value)
-					return;
-
-				this.borderStyle = value;
-				this.NotifyPropChange(PropertyIds.BorderStyle);
-			}
-		}
-
-		#endregion //BorderStyle
-
-		#region Appearance
-
-		/// <summary>
-		/// The appearance of the panel.
-		/// </summary>
-		[LocalizedDescription("LD_UltraStatusPanel_P_Appearance")]
-		[LocalizedCategory("LC_Appearance")]
-		public AppearanceBase Appearance
-		{
-			get
-			{
-				if (this.appearanceHolder == null)
-				{
-					this.appearanceHolder = new AppearanceHolder();
-					this.appearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-				}
-
-				this.appearanceHolder.Collection = this.statusBar != null ? this.statusBar.Appearances : null;
-				return this.appearanceHolder.Appearance;
-			}
-			set
-			{
-				if (this.appearanceHolder == null)
-				{
-					this.appearanceHolder = new AppearanceHolder();
-					this.appearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-				}
-
-				this.appearanceHolder.Appearance = value;
-			}
-		}
-
-		/// <summary>
-		/// True once the panel has an appearance.
-		/// </summary>
-		[Browsable(false)]
-		public bool HasAppearance
-		{
-			get { return this.appearanceHolder != null && this.appearanceHolder.HasAppearance; }
-		}
-
-		/// <summary>
-		/// True when the appearance has settings.
-		/// </summary>
-		protected bool ShouldSerializeAppearance()
-		{
-			return this.HasAppearance && this.appearanceHolder.ShouldSerialize();
-		}
-
-		/// <summary>
-		/// Drops the appearance.
-		/// </summary>
-		public void ResetAppearance()
-		{
-			if (this.appearanceHolder != null)
-				this.appearanceHolder.Reset();
-		}
-
-		#endregion //Appearance
-
 		#region Control
 
 		/// <summary>
@@ -471,15 +386,12 @@ namespace Infragistics.Win.UltraWinStatusBar
 		#region BorderStyleResolved
 
 		/// <summary>
-		/// The border of the panel: its own, or the one the status bar gives panels of its style.
+		/// The border of the panel: the one the status bar gives panels of its style.
 		/// </summary>
 		internal UIElementBorderStyle BorderStyleResolved
 		{
 			get
 			{
-				if (this.borderStyle != UIElementBorderStyle.Default)
-					return this.borderStyle;
-
 				if (this.statusBar == null)
 					return UIElementBorderStyle.InsetSoft;
 
@@ -532,13 +444,10 @@ namespace Infragistics.Win.UltraWinStatusBar
 		#region ResolveAppearance
 
 		/// <summary>
-		/// Resolves the panel's appearance: its own, then the status bar's panel role.
+		/// Resolves the panel's appearance from the status bar's panel role.
 		/// </summary>
 		internal void ResolveAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
 		{
-			if (this.HasAppearance)
-				this.appearanceHolder.Appearance.MergeData(ref appearance, ref requestedProps);
-
 			if (this.statusBar == null)
 				return;
 
@@ -584,27 +493,18 @@ namespace Infragistics.Win.UltraWinStatusBar
 		#region Base Class Overrides
 
 		/// <summary>
-		/// Hands the change of the appearance or the progress settings on.
+		/// Hands the change of the progress settings on.
 		/// </summary>
 		protected override void OnSubObjectPropChanged(PropChangeInfo propChange)
 		{
-			if (this.progressBarInfo != null && propChange.Source == this.progressBarInfo)
-				this.NotifyPropChange(PropertyIds.ProgressBarInfo, propChange);
-			else
-				this.NotifyPropChange(PropertyIds.Appearance, propChange);
+			this.NotifyPropChange(PropertyIds.ProgressBarInfo, propChange);
 		}
 
 		/// <summary>
-		/// Releases the appearance and the progress settings.
+		/// Releases the progress settings.
 		/// </summary>
 		protected override void OnDispose()
 		{
-			if (this.appearanceHolder != null)
-			{
-				this.appearanceHolder.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
-				this.appearanceHolder.Dispose();
-			}
-
 			if (this.progressBarInfo != null)
 			{
 				this.progressBarInfo.SubObjectPropChanged -= this.SubObjectPropChangeHandler;

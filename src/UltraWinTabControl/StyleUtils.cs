@@ -12,7 +12,7 @@ namespace Infragistics.Win.UltraWinTabControl
 	/// <summary>
 	/// The styling roles and components of the tab controls.
 	/// </summary>
-	internal class StyleUtils
+	internal static class StyleUtils
 	{
 		#region ComponentType
 
@@ -55,10 +55,6 @@ namespace Infragistics.Win.UltraWinTabControl
 		private const int ROLES_SUPPORTED_PROPS = 4;
 
 		#endregion //Role names
-
-		private StyleUtils()
-		{
-		}
 
 		#region GetRoleDefinitions
 

@@ -13,7 +13,6 @@ namespace Infragistics.Win.UltraWinSpellChecker.FrameWorkSpecific
 	{
 		#region Member Variables
 
-		private string fileName;
 		private string[] words;
 		private WordList wordList;
 		private HashSet<string> caseInsensitiveWords;
@@ -30,7 +29,6 @@ namespace Infragistics.Win.UltraWinSpellChecker.FrameWorkSpecific
 			if ( fileName == null )
 				throw new ArgumentNullException( "fileName" );
 
-			this.fileName = fileName;
 			this.words = ReadWords( fileName ).ToArray();
 			this.wordList = WordList.CreateFromWords( this.words );
 		}
@@ -38,14 +36,6 @@ namespace Infragistics.Win.UltraWinSpellChecker.FrameWorkSpecific
 		#endregion //Constructor
 
 		#region Properties
-
-		/// <summary>
-		/// The path the words were read from.
-		/// </summary>
-		public string FileName
-		{
-			get { return this.fileName; }
-		}
 
 		internal string[] Words
 		{
