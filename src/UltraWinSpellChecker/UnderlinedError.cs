@@ -21,7 +21,6 @@ namespace Infragistics.Win.UltraWinSpellChecker
 
 		private UltraSpellChecker spellChecker;
 		private Error error;
-		private AsYouTypeManager manager;
 
 		#endregion //Member Variables
 
@@ -34,7 +33,6 @@ namespace Infragistics.Win.UltraWinSpellChecker
 		{
 			this.spellChecker = spellChecker;
 			this.error = error;
-			this.manager = manager;
 		}
 
 		#endregion //Constructor

@@ -1,7 +1,7 @@
 /*
  * The base of an area of an application menu: a group of tools with its own settings, a UI
  * element and an appearance role. The area reaches its toolbars manager through the menu that
- * owns it and hears of tools added to and removed from its Tools.
+ * owns it and hears of tools added to its Tools.
  */
 namespace Infragistics.Win.UltraWinToolbars
 {

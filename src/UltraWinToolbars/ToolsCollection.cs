@@ -2,7 +2,7 @@
  * Collections of tools. A collection belongs to the toolbars manager (its root tools), to an area
  * of an application menu or to a popup menu tool, and gives its tools their toolbars manager.
  * Adding a tool initializes it with the collection; an application menu area hears of tools added
- * to and removed from its collection.
+ * to its collection.
  */
 namespace Infragistics.Win.UltraWinToolbars
 {
