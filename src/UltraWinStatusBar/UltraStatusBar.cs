@@ -35,7 +35,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		private bool panelsVisible = true;
 		private int interPanelSpacing = DEFAULT_InterPanelSpacing;
 		private UIElementMargins padding;
-		private IStatusBarToolbarsManager toolbarsManager;
+		private UltraWinToolbars.UltraToolbarsManager toolbarsManager;
 
 		#endregion //Private Members
 
@@ -399,7 +399,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		/// <summary>
 		/// The toolbars manager that draws a rounded border around the form, or null.
 		/// </summary>
-		internal IStatusBarToolbarsManager ToolbarsManager
+		internal UltraWinToolbars.UltraToolbarsManager ToolbarsManager
 		{
 			get { return this.toolbarsManager; }
 			set
@@ -791,19 +791,4 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 		#endregion //IUIElementImageAndTextProvider
 	}
-
-	#region IStatusBarToolbarsManager
-
-	/// <summary>
-	/// A toolbars manager that draws a rounded border around the status bar's form.
-	/// </summary>
-	internal interface IStatusBarToolbarsManager
-	{
-		/// <summary>
-		/// The width of the rounded border.
-		/// </summary>
-		int RoundedFormBorderWidth { get; }
-	}
-
-	#endregion //IStatusBarToolbarsManager
 }

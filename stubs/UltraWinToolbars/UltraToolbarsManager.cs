@@ -20,6 +20,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private bool isTabbedMdi;
 		private MenuSettings menuSettings;
 		private ToolsCollection tools;
+		private int roundedFormBorderWidth = 4;
 		private ComponentRole componentRole;
 
 		/// <summary>
@@ -81,6 +82,14 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				return this.menuSettings;
 			}
+		}
+
+		/// <summary>
+		/// The width of the border of a rounded form.
+		/// </summary>
+		public int RoundedFormBorderWidth
+		{
+			get { return this.roundedFormBorderWidth; }
 		}
 
 		/// <summary>
