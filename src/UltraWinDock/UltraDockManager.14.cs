@@ -22,35 +22,8 @@ namespace Infragistics.Win.UltraWinDock
 		/// The instance holds the layout that LoadFromBinary and LoadFromXML copy with InitializeFrom.</p>
 		/// </remarks>
 		protected UltraDockManager(SerializationInfo info, StreamingContext context)
-			: base()
+			: this()
 		{
-			this.autoHideDelay = AutoHideDelayDefault;
-			this.imageSizeCaption = DefaultImageSize;
-			this.imageSizeTab = DefaultImageSize;
-			this.scaleImages = ScaleImage.OnlyWhenNeeded;
-			this.showFloatingWindows = UltraDockManager.ShowFloatingWindowsDefault;
-			this.showPinButton = UltraDockManager.ShowPinButtonDefault;
-			this.showCloseButton = UltraDockManager.ShowCloseButtonDefault;
-			this.showToolTips = UltraDockManager.ShowToolTipsDefault;
-			this.splitterBarWidth = UltraDockManager.SplitterBarWidthDefault;
-			this.useDefaultContextMenus = UltraDockManager.UseDefaultContextMenusDefault;
-			this.hotTracking = UltraDockManager.HotTrackingDefault;
-			this.dragWindowOpacity = UltraDockManager.DragWindowOpacityDefault;
-			this.dragWindowColor = UltraDockManager.DragWindowColorDefault;
-			this.showDisabledButtons = UltraDockManager.ShowDisabledButtonsDefault;
-			this.animationSpeed = UltraDockManager.AnimationSpeedDefault;
-			this.animationEnabled = UltraDockManager.AnimationEnabledDefault;
-			this.imageTransparentColor = Color.Transparent;
-			this.allowDrop = true;
-			this.compressUnpinnedTabs = true;
-			this.tabAreas = new UnpinnedTabArea[4];
-			this.panesCollectionVersion = 0 - int.MaxValue;
-			this.lastCheckedPanesCollectionVersion = int.MinValue;
-			this.settingsKey = "";
-			this.timeOfPrevBeginInit = DateTime.MinValue;
-
-			this.license = System.ComponentModel.LicenseManager.Validate(typeof(UltraDockManager), this) as UltraLicense;
-
 			SerializationInfoEnumerator infoEnum = info.GetEnumerator();
 
 			while (infoEnum.MoveNext())
