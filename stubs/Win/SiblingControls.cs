@@ -41,6 +41,11 @@ namespace Infragistics.Win
 			if (font != null)
 				control.Font = font;
 		}
+
+		internal static BorderStyle ToBorderStyle(UIElementBorderStyle borderStyle)
+		{
+			return borderStyle == UIElementBorderStyle.None ? BorderStyle.None : BorderStyle.FixedSingle;
+		}
 	}
 }
 
@@ -168,9 +173,7 @@ namespace Infragistics.Win.UltraWinEditors
 			set
 			{
 				this.borderStyle = value;
-				base.BorderStyle = value == UIElementBorderStyle.None
-					? System.Windows.Forms.BorderStyle.None
-					: System.Windows.Forms.BorderStyle.FixedSingle;
+				base.BorderStyle = SiblingControlAppearance.ToBorderStyle(value);
 			}
 		}
 
@@ -218,9 +221,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 			set
 			{
 				this.borderStyle = value;
-				base.BorderStyle = value == UIElementBorderStyle.None
-					? System.Windows.Forms.BorderStyle.None
-					: System.Windows.Forms.BorderStyle.FixedSingle;
+				base.BorderStyle = SiblingControlAppearance.ToBorderStyle(value);
 			}
 		}
 
@@ -544,9 +545,7 @@ namespace Infragistics.Win.UltraWinListView
 			set
 			{
 				this.borderStyle = value;
-				base.BorderStyle = value == UIElementBorderStyle.None
-					? System.Windows.Forms.BorderStyle.None
-					: System.Windows.Forms.BorderStyle.FixedSingle;
+				base.BorderStyle = SiblingControlAppearance.ToBorderStyle(value);
 			}
 		}
 
