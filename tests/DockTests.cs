@@ -396,6 +396,38 @@ namespace Tests
 		}
 
 		[Fact]
+		public void MouseMessagesDuringAPendingDragReachTheDragManager()
+		{
+			using (DockableWindow window = new DockableWindow())
+			{
+				foreach (string message in new string[] { "OnMouseMove", "OnMouseUp" })
+				{
+					DragManager drag = new DragManager();
+					typeof(DragManager).GetField("dragState", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(drag, DragState.Pending);
+					typeof(DragManager).GetField("dragPaneControl", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(drag, window);
+					Assert.True(window.PotentialStartDrag(drag));
+
+					// With the left button up, the drag manager cancels the pending drag and lets the control go.
+					typeof(Control).GetMethod(message, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+					Assert.False(drag.IsDragPending);
+					Assert.Null(typeof(DockControlBase).GetField("dragManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window));
+				}
+			}
+		}
+
+		[Fact]
+		public void ContextMenuManagerRefusesANegativeImageSizeAndHasItemsAtRunTime()
+		{
+			Infragistics.Win.UltraWinDock.Menus.UltraContextMenuManager manager = new Infragistics.Win.UltraWinDock.Menus.UltraContextMenuManager();
+			manager.MenuItems.Add(new MenuItem("Open"));
+			Assert.Equal(1, manager.ContextMenu.MenuItems.Count);
+
+			Assert.Throws<ArgumentOutOfRangeException>(() => manager.ImageSize = new Size(-4, 16));
+			manager.ImageSize = new Size(24, 24);
+			Assert.Equal(new Size(24, 24), manager.ImageSize);
+		}
+
+		[Fact]
 		public void DockingIndicatorDefinitionsSplitTheCenterIndicatorIntoTargets()
 		{
 			DockingIndicatorVS2005Definition definition = DockingIndicatorVS2008XPDefinition.Instance;

@@ -243,7 +243,7 @@ namespace Infragistics.Win.UltraWinDock
 		{
 			if (this.isDragging && this.dragManager != null)
 			{
-				((IReceiveMouseMessage)this.dragManager).MouseDown(e);
+				this.dragManager.MouseDown(e);
 				return;
 			}
 
@@ -268,7 +268,7 @@ namespace Infragistics.Win.UltraWinDock
 
 			if (this.dragManager != null)
 			{
-				((IReceiveMouseMessage)this.dragManager).MouseMove(e);
+				this.dragManager.MouseMove(e);
 				return;
 			}
 
@@ -287,7 +287,7 @@ namespace Infragistics.Win.UltraWinDock
 		{
 			if (this.dragManager != null)
 			{
-				((IReceiveMouseMessage)this.dragManager).MouseUp(e);
+				this.dragManager.MouseUp(e);
 				return;
 			}
 

@@ -964,7 +964,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 				if (value == this.imageSize)
 					return;
 
-				if (this.imageSize.Width < 0 || this.imageSize.Height < 0)
+				if (value.Width < 0 || value.Height < 0)
 					throw new ArgumentOutOfRangeException(SR.GetString("LE_V2_Exception_32"), SR.GetString("LE_V2_Exception_33"));
 
 				this.imageSize = value;
@@ -1283,7 +1283,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 			get
 			{
 				// Null at design time, because no menu is ever created there.
-				if (this.menu == null)
+				if (this.ContextMenu == null)
 				{
 					return null;
 				}
