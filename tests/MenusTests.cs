@@ -67,12 +67,50 @@ namespace Tests
 			RaisePopup(manager.ContextMenu);
 			Assert.True(item.View.OwnerDraw);
 			Assert.True(child.View.OwnerDraw);
-			Assert.True(popups > 0);
+			Assert.Equal(1, popups);
 
 			manager.Style = MenuStyle.System;
 			RaisePopup(manager.ContextMenu);
 			Assert.False(item.View.OwnerDraw);
 			Assert.False(child.View.OwnerDraw);
+		}
+
+		[Fact]
+		public void ShowRaisesPopupAndCollapseOnce()
+		{
+			ContextMenuManager manager = new ContextMenuManager();
+			int popups = 0, collapses = 0;
+			manager.Popup += delegate { popups++; };
+			manager.Collapse += delegate { collapses++; };
+
+			using (Form form = new Form())
+			{
+				form.Show();
+				manager.Show(form, Point.Empty);
+			}
+			Assert.Equal(1, popups);
+			Assert.Equal(1, collapses);
+		}
+
+		[Fact]
+		public void DisabledItemIsHighlightedByTheResolvedStyleAndImageSizeRefusesNegativeSides()
+		{
+			ContextMenuManager manager = new ContextMenuManager();
+			ContextMenuItem item = manager.MenuItems.Add("Item");
+			item.Enabled = false;
+
+			using (Bitmap bitmap = new Bitmap(120, 24))
+			using (Graphics g = Graphics.FromImage(bitmap))
+			{
+				Rectangle bounds = new Rectangle(0, 0, 120, 24);
+				manager.ContextMenu.DrawItem(item.View, new DrawItemEventArgs(g, SystemFonts.MenuFont, bounds, 0, DrawItemState.None));
+				Color plain = bitmap.GetPixel(100, 2);
+				manager.ContextMenu.DrawItem(item.View, new DrawItemEventArgs(g, SystemFonts.MenuFont, bounds, 0, DrawItemState.Selected));
+				Assert.NotEqual(plain.ToArgb(), bitmap.GetPixel(100, 2).ToArgb());
+			}
+
+			Assert.Throws<ArgumentOutOfRangeException>(() => manager.ImageSize = new Size(-4, -4));
+			Assert.Equal(ContextMenuManager.ImageSizeDefault, manager.ImageSize);
 		}
 
 		[Fact]

@@ -92,12 +92,10 @@ namespace Infragistics.Win.IGControls
 		/// </summary>
 		public ContextMenuManager( )
 		{
-			// The inner menu must exist before the hooks below run, since they subscribe to its
-			// events.
+			// The Collapse and Popup accessors hook the inner menu when their first handler arrives;
+			// OnDispose unhooks it.
 			this.contextMenu = new IGContextMenu( );
-			// Collapse and Popup of the inner menu are hooked here and undone in OnDispose.
-			this.HookCollapseEvent( true );
-			this.HookPopupEvent( true );
+			this.contextMenu.manager = this;
 		}
 
 		#endregion //Constructor
@@ -386,7 +384,7 @@ namespace Infragistics.Win.IGControls
 				if (value == this.imageSize)
 					return;
 
-				if (this.imageSize.Width < 0 || this.imageSize.Height < 0)
+				if (value.Width < 0 || value.Height < 0)
 					throw new ArgumentOutOfRangeException("Width and Height must be at least 0.");
 
 				this.imageSize = value;
@@ -728,7 +726,6 @@ namespace Infragistics.Win.IGControls
 		{
 			// This overload always uses Right alignment.
 			this.Show( control, position, LeftRightAlignment.Right );
-			this.OnCollapse();
 		}
 
 		/// <summary>
@@ -741,9 +738,12 @@ namespace Infragistics.Win.IGControls
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1004:GenericMethodsShouldProvideTypeParameter")]
 		public void Show( Control control, Point position, System.Windows.Forms.LeftRightAlignment leftRightAlignment )
 		{
-			// The inner menu does the showing at the given position and alignment.
+			// The inner menu does the showing at the given position and alignment. Whether it raises
+			// its own Collapse depends on the platform, so it is not passed on here; Collapse is
+			// raised once as soon as the inner Show call returns.
+			this.HookCollapseEvent( false );
 			this.contextMenu.Show(control, position, leftRightAlignment);
-			// Collapse is raised as soon as the inner Show call returns.
+			this.HookCollapseEvent( null != this.collapseEventHandler );
 			this.OnCollapse();
 		}
 

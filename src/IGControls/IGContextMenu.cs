@@ -25,6 +25,7 @@ namespace Infragistics.Win
 		#region Private Members
 
 		private DefaultableBoolean highlightDisableItems = DefaultableBoolean.Default;
+		internal ContextMenuManager manager;
 		private ImageList imageList;
 		private Size imageSize = ContextMenuManager.ImageSizeDefault;
 		private bool showShortcuts;
@@ -237,7 +238,8 @@ namespace Infragistics.Win
 			Graphics g = e.Graphics;
 			Rectangle bounds = e.Bounds;
 			bool selected = (e.State & DrawItemState.Selected) != 0;
-			bool highlight = selected && (item.Enabled || this.highlightDisableItems == DefaultableBoolean.True);
+			DefaultableBoolean highlightDisabled = this.manager != null ? this.manager.HighlightDisableItemsResolved : this.highlightDisableItems;
+			bool highlight = selected && (item.Enabled || highlightDisabled == DefaultableBoolean.True);
 
 			IGMenuItemResolveAppearanceEventArgs args = new IGMenuItemResolveAppearanceEventArgs(e, item);
 			args.BorderStyle = highlight && this.HasImageMargin ? UIElementBorderStyle.Solid : UIElementBorderStyle.None;
