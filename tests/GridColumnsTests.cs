@@ -90,6 +90,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TypingAnItemsTextIntoAComboCellCommitsItsDataValue()
+		{
+			UltraComboEditorColumn fruit = new UltraComboEditorColumn();
+			fruit.DataPropertyName = "Priority";
+			fruit.ValueList.ValueListItems.Add(1, "Apple");
+			fruit.ValueList.ValueListItems.Add(2, "Pear");
+			this.grid.Columns.Add(fruit);
+
+			this.grid.CurrentCell = this.grid.Rows[0].Cells[fruit.Index];
+			Assert.True(this.grid.BeginEdit(true));
+			((EditorWithText)fruit.Editor).TextBox.Text = "Apple";
+
+			Assert.True(this.grid.EndEdit());
+			Assert.Equal(1, this.table.Rows[0]["Priority"]);
+			Assert.False(this.grid.IsCurrentCellInEditMode);
+		}
+
+		[Fact]
 		public void TheClickThatStartsEditingChecksTheOptionUnderTheMouse()
 		{
 			DataGridViewCell cell = this.grid.Rows[0].Cells[1];

@@ -106,10 +106,17 @@ namespace Infragistics.Win.UltraDataGridView
 
 		#region ParseFormattedValue
 		/// <summary>
-		/// Converts an edited value to the value type of the cell.
+		/// Converts an edited value to the value type of the cell; the text of an item of the column's value list gives that item's data value.
 		/// </summary>
 		public override object ParseFormattedValue( object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter )
 		{
+			IValueList valueList = this.Column != null ? this.Column.Owner.GetValueList( this ) : null;
+			for ( int i = 0; valueList != null && formattedValue is string && i < valueList.ValueListItems.Count; i++ )
+			{
+				if ( valueList.ValueListItems[i].DisplayString == (string)formattedValue )
+					return valueList.ValueListItems[i].DataValue;
+			}
+
 			if ( formattedValue is string && this.FormattedValueType == typeof( string ) )
 				return base.ParseFormattedValue( formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter );
 
