@@ -31,6 +31,7 @@ namespace Example
 				foreach (ListToolItem item in windows.ListToolItems)
 					list.Items.Add(item.Text + (item.Index == windows.SelectedItemIndex ? "   (active)" : ""));
 			};
+			list.Click += (sender, e) => { windows.SelectedItemIndex = list.SelectedIndex; refresh(); };
 
 			FlowLayoutPanel buttons = new FlowLayoutPanel();
 			buttons.Dock = DockStyle.Bottom;

@@ -115,6 +115,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void SettingSelectedItemIndexActivatesItsChildAndTheListRefusesPublicAdds()
+		{
+			using (MdiSetup mdi = new MdiSetup("Alpha", "Beta", "Gamma"))
+			{
+				mdi.Tool.RefreshWindowList();
+				((Form)mdi.Tool.ListToolItems[0].Value).Activate();
+				Application.DoEvents();
+
+				mdi.Tool.SelectedItemIndex = 2;
+				Assert.Same(mdi.Tool.ListToolItems[2].Value, mdi.Parent.ActiveMdiChild);
+				Assert.Throws<ArgumentOutOfRangeException>(() => mdi.Tool.SelectedItemIndex = 3);
+
+				Assert.Throws<NotSupportedException>(() => mdi.Tool.ListToolItems.Add(new ListToolItem()));
+				Assert.Equal(3, mdi.Tool.ListToolItems.Count);
+			}
+		}
+
+		[Fact]
 		public void LayoutCommandsActOnTheVisibleChildren()
 		{
 			using (MdiSetup mdi = new MdiSetup("Alpha", "Beta", "Gamma"))
@@ -281,13 +299,14 @@ namespace Tests
 		}
 
 		[Fact]
-		public void NavigationMenuSavesReserveImageSpaceOnlyWhenSetAndResolvesItsAppearanceOverTheDefaults()
+		public void NavigationMenuSavesReserveImageSpaceAndAppearanceOnlyWhenSetAndResolvesItsAppearanceOverTheDefaults()
 		{
 			ApplicationMenu2010 menu = new ApplicationMenu2010(new UltraToolbarsManager());
 			NavigationMenu navigation = menu.NavigationMenu;
 			Assert.False(navigation.ShouldSerialize());
 
 			navigation.ReserveImageSpace = true;
+			((Infragistics.Win.Appearance)navigation.Settings.Appearance).ForeColor = System.Drawing.Color.Blue;
 			Assert.True(navigation.ShouldSerialize());
 			NavigationMenu copy;
 			using (MemoryStream stream = new MemoryStream())
@@ -297,6 +316,7 @@ namespace Tests
 				copy = (NavigationMenu)new BinaryFormatter().Deserialize(stream);
 			}
 			Assert.True(copy.ReserveImageSpace);
+			Assert.Equal(System.Drawing.Color.Blue, ((Infragistics.Win.Appearance)copy.Settings.Appearance).ForeColor);
 			navigation.Reset();
 			Assert.False(navigation.ReserveImageSpace);
 
@@ -349,7 +369,7 @@ namespace Tests
 		}
 
 		// A design surface whose container holds a form, two panels (one already used by another
-		// manager) and the manager the dialog is about.
+		// manager), the manager the dialog is about and an UltraPanel.
 		private static UltraToolbarsManager SiteManager(out IDesignerHost host, out Control free)
 		{
 			DesignSurface surface = new DesignSurface(typeof(Form));
@@ -361,6 +381,7 @@ namespace Tests
 			UltraToolbarsManager second = new UltraToolbarsManager();
 			second.DockWithinContainer = used;
 			UltraToolbarsManager manager = (UltraToolbarsManager)host.CreateComponent(typeof(UltraToolbarsManager), "toolbarsManager1");
+			host.CreateComponent(typeof(Infragistics.Win.Misc.UltraPanel), "ultraPanel1");
 			return manager;
 		}
 
@@ -382,7 +403,7 @@ namespace Tests
 				Application.DoEvents();
 
 				ListBox list = Find<ListBox>(dialog, "lstEligibleControls");
-				Assert.Equal(new[] { "freePanel" }, list.Items.Cast<object>().Select(o => o.ToString()).ToArray());
+				Assert.Equal(new[] { "freePanel", "ultraPanel1.ClientArea" }, list.Items.Cast<object>().Select(o => o.ToString()).ToArray());
 				Assert.Equal("ResolveDockWithinContainer_CancelCreation", Find<RadioButton>(dialog, "opCancel").Text);
 
 				Find<RadioButton>(dialog, "opSetProperty").Checked = true;

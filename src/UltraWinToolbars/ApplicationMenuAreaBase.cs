@@ -10,6 +10,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	using System.Runtime.Serialization;
 	using System.Security.Permissions;
 	using Infragistics.Shared;
+	using Infragistics.Shared.Serialization;
 	using Infragistics.Win.AppStyling;
 
 	#region ApplicationMenuAreaBase
@@ -44,6 +45,11 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		protected ApplicationMenuAreaBase(SerializationInfo info, StreamingContext context)
 		{
+			foreach (SerializationEntry entry in info)
+			{
+				if (entry.Name == "Settings")
+					this.settings = (ApplicationMenuAreaSettings)Utils.DeserializeProperty(entry, typeof(ApplicationMenuAreaSettings), null);
+			}
 		}
 
 		#endregion //Constructors
@@ -189,6 +195,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		[SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter)]
 		protected virtual void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
+			if (this.settings != null && this.settings.ShouldSerialize())
+				Utils.SerializeProperty(info, "Settings", this.settings);
 		}
 
 		[SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter)]
@@ -207,6 +215,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// <summary>
 	/// The settings of an application menu area.
 	/// </summary>
+	[Serializable]
 	public class ApplicationMenuAreaSettings : SubObjectBase
 	{
 		private Appearance appearance;

@@ -53,7 +53,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						if (items != null)
 						{
 							foreach (ListToolItem item in items)
-								this.ListToolItems.Add(item);
+								this.ListToolItems.AddHelper(item);
 						}
 						break;
 				}
@@ -101,7 +101,13 @@ namespace Infragistics.Win.UltraWinToolbars
 		public virtual int SelectedItemIndex
 		{
 			get { return this.selectedItemIndex; }
-			set { this.SetSelectedItemIndex(value, true); }
+			set
+			{
+				this.SetSelectedItemIndex(value, true);
+
+				if (value >= 0)
+					this.DoDefaultActionForItem(value);
+			}
 		}
 
 		#endregion //SelectedItemIndex
@@ -200,7 +206,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					ListToolItem copy = new ListToolItem();
 					copy.Text = item.Text;
 					copy.Value = item.Value;
-					this.ListToolItems.Add(copy);
+					this.ListToolItems.AddHelper(copy);
 				}
 			}
 		}
@@ -349,9 +355,20 @@ namespace Infragistics.Win.UltraWinToolbars
 		#region Methods
 
 		/// <summary>
-		/// Adds an item and returns its index.
+		/// Adds an item and returns its index; refused when the tool keeps its items itself.
 		/// </summary>
 		public int Add(ListToolItem item)
+		{
+			if (this.owner.IsListItemsCollectionReadOnly)
+				throw new NotSupportedException();
+
+			return this.AddHelper(item);
+		}
+
+		/// <summary>
+		/// Adds an item for the tool itself and returns its index.
+		/// </summary>
+		internal int AddHelper(ListToolItem item)
 		{
 			if (item == null)
 				throw new ArgumentNullException("item");

@@ -1420,12 +1420,12 @@ namespace Infragistics.Win.UltraWinToolbars
                     // DoDefaultActionForItem compare against it.
                     item.Value = childForm;
 
-                    // The value returned by Add for the active child is passed to
+                    // The value returned by AddHelper for the active child is passed to
                     // SetSelectedItemIndex with false, and other children are simply appended.
                     if (mdicont.ActiveMdiChild == childForm)
-                        SetSelectedItemIndex(this.ListToolItems.Add(item), false);
+                        SetSelectedItemIndex(this.ListToolItems.AddHelper(item), false);
                     else
-                        this.ListToolItems.Add(item);
+                        this.ListToolItems.AddHelper(item);
                 }
             }
 		}

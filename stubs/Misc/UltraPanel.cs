@@ -1,4 +1,5 @@
 // Stand-in for the sibling panel control of the Misc namespace: a panel whose contents sit in a client area.
+using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace Infragistics.Win.Misc
@@ -16,6 +17,7 @@ namespace Infragistics.Win.Misc
 		public UltraPanel()
 		{
 			this.clientArea = new UltraPanelClientArea();
+			this.clientArea.Name = "ClientArea";
 			this.clientArea.Dock = DockStyle.Fill;
 			this.Controls.Add(this.clientArea);
 		}
@@ -26,6 +28,21 @@ namespace Infragistics.Win.Misc
 		public UltraPanelClientArea ClientArea
 		{
 			get { return this.clientArea; }
+		}
+
+		/// <summary>
+		/// The panel's site; a sited panel sites its client area under its name in a container nested in the panel.
+		/// </summary>
+		public override ISite Site
+		{
+			get { return base.Site; }
+			set
+			{
+				base.Site = value;
+
+				if (value != null)
+					new NestedContainer(this).Add(this.clientArea, this.clientArea.Name);
+			}
 		}
 	}
 

@@ -250,6 +250,7 @@ namespace Infragistics.Win
 	/// <summary>
 	/// The resolved appearance of an element: a value per property and the set of properties that were set.
 	/// </summary>
+	[Serializable]
 	public partial struct AppearanceData
 	{
 		private AppearancePropFlags setProps;
