@@ -24,8 +24,27 @@ namespace Example
 			button.Text = "Cancel";
 			button.SizingMode = PanelSizingMode.Automatic;
 
+			RichTextBox editor = new RichTextBox();
+			editor.Dock = DockStyle.Fill;
+			editor.Text = "Type here: the status bar shows the caret's line and column.";
+
+			UltraStatusPanel caret = statusBar.Panels.Add("Caret");
+			caret.Style = PanelStyle.CharacterPosition;
+			caret.Control = editor;
+			caret.Width = 60;
+
+			UltraStatusPanel keyState = statusBar.Panels.Add("NumLock");
+			keyState.Style = PanelStyle.KeyState;
+			keyState.StateKey = StateKey.NumLock;
+			keyState.Width = 60;
+
+			UltraStatusPanel date = statusBar.Panels.Add("Date");
+			date.Style = PanelStyle.Date;
+			date.SizingMode = PanelSizingMode.Automatic;
+
 			statusBar.ButtonClick += delegate(object sender, PanelEventArgs e) { text.Text = e.Panel.Text + " clicked"; };
 
+			page.Controls.Add(editor);
 			page.Controls.Add(statusBar);
 		}
 	}

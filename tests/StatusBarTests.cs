@@ -184,6 +184,60 @@ namespace Tests
 		}
 
 		[Fact]
+		public void CancelablePanelEventsNameTheirPanel()
+		{
+			UltraStatusBar bar = MakeBar(400);
+			UltraStatusPanel panel = AddPanel(bar, PanelSizingMode.Adjustable, 100, 20);
+			UltraStatusPanel dragged = null, autoSized = null;
+			bar.BeforeDragResize += delegate(object sender, CancelablePanelEventArgs e) { dragged = e.Panel; };
+			bar.BeforeAutoSizePanel += delegate(object sender, CancelablePanelEventArgs e) { autoSized = e.Panel; };
+
+			ControlUIElementBase element = Layout(bar);
+			element.ProcessMouseDown(Mouse(101, 10));
+			element.ProcessMouseUp(Mouse(101, 10));
+			element.ProcessDoubleClick(new Point(101, 10));
+
+			Assert.Same(panel, dragged);
+			Assert.Same(panel, autoSized);
+		}
+
+		private static string ShownText(ControlUIElementBase element, UltraStatusPanel panel)
+		{
+			UIElement text = element.GetDescendant(typeof(PanelUIElement), panel).GetDescendant(typeof(TextUIElement));
+			return text == null ? null : ((TextUIElement)text).Text;
+		}
+
+		[Fact]
+		public void PanelStylesShowTheirContent()
+		{
+			Form form = new Form();
+			form.ClientSize = new Size(500, 100);
+			form.IsMdiContainer = true;
+			new Form().MdiParent = form;
+			UltraStatusBar bar = MakeBar(500);
+			form.Controls.Add(bar);
+			RichTextBox box = new RichTextBox();
+			box.Text = "ab\ncde";
+			box.Select(4, 0);
+			UltraStatusPanel[] panels = new UltraStatusPanel[4];
+			PanelStyle[] styles = { PanelStyle.Date, PanelStyle.KeyState, PanelStyle.CharacterPosition, PanelStyle.MdiList };
+			for (int i = 0; i < panels.Length; i++)
+				(panels[i] = AddPanel(bar, PanelSizingMode.Fixed, 100, 0)).Style = styles[i];
+			panels[1].StateKey = StateKey.NumLock;
+			panels[2].Control = box;
+
+			ControlUIElementBase element = Layout(bar);
+
+			Assert.Equal(DateTime.Now.ToShortDateString(), ShownText(element, panels[0]));
+			Assert.Equal("NumLock", ShownText(element, panels[1]));
+			Assert.Equal(Control.IsKeyLocked(Keys.NumLock), element.GetDescendant(typeof(PanelUIElement), panels[1]).Enabled);
+			Assert.Equal("2, 2", ShownText(element, panels[2]));
+			Assert.Null(box.Parent);
+			Assert.True(box.Visible);
+			Assert.NotNull(element.GetDescendant(typeof(PanelUIElement), panels[3]).GetDescendant(typeof(PanelButtonUIElement)));
+		}
+
+		[Fact]
 		public void ButtonPanelClickRaisesButtonClickAndStateButtonTogglesChecked()
 		{
 			UltraStatusBar bar = MakeBar(400);

@@ -96,6 +96,25 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 	#endregion //ResizeStyle
 
+	#region StateKey
+
+	/// <summary>
+	/// The key whose state a KeyState panel shows.
+	/// </summary>
+	public enum StateKey
+	{
+		/// <summary>Caps Lock.</summary>
+		CapsLock = System.Windows.Forms.Keys.CapsLock,
+		/// <summary>Num Lock.</summary>
+		NumLock = System.Windows.Forms.Keys.NumLock,
+		/// <summary>Scroll Lock.</summary>
+		ScrollLock = System.Windows.Forms.Keys.Scroll,
+		/// <summary>Insert.</summary>
+		Insert = System.Windows.Forms.Keys.Insert,
+	}
+
+	#endregion //StateKey
+
 	#region StatusBarEventIds
 
 	/// <summary>
@@ -138,6 +157,8 @@ namespace Infragistics.Win.UltraWinStatusBar
 		ProgressBarInfo,
 		/// <summary>SizingMode.</summary>
 		SizingMode,
+		/// <summary>StateKey.</summary>
+		StateKey,
 		/// <summary>Style.</summary>
 		Style,
 		/// <summary>Text.</summary>

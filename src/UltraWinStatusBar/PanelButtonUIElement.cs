@@ -49,6 +49,8 @@ namespace Infragistics.Win.UltraWinStatusBar
 						return StyleUtils.GetRole( panel, StyleUtils.Role.PanelButtonElement );
 					if( panel.Style == PanelStyle.StateButton )
 						return StyleUtils.GetRole( panel, StyleUtils.Role.PanelStateButtonElement );
+					if( panel.Style == PanelStyle.MdiList )
+						return StyleUtils.GetRole( panel, StyleUtils.Role.PanelMdiButton );
 				}
 				return null;
 			}
@@ -56,14 +58,16 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 		/// <summary>
 		/// Does nothing when the element is not hosted in an UltraStatusBar or has no panel, so no
-		/// ButtonClick event is raised in that case.
+		/// ButtonClick event is raised in that case. An MdiList panel drops down its list instead.
 		/// </summary>
 		private void InvokeButtonClickEvent()
 		{
 			UltraStatusBar statusBar = this.Control as UltraStatusBar;
 			UltraStatusPanel panel = this.Panel;
 
-			if( statusBar != null && panel != null )
+			if( statusBar != null && panel != null && panel.Style == PanelStyle.MdiList )
+				statusBar.ShowMdiList( this.Rect );
+			else if( statusBar != null && panel != null )
 				statusBar.FireEvent( StatusBarEventIds.ButtonClick, new PanelEventArgs( panel ) );
 		}
 

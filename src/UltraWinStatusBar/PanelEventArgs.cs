@@ -43,11 +43,22 @@ namespace Infragistics.Win.UltraWinStatusBar
 	/// </summary>
 	public class CancelablePanelEventArgs : CancelEventArgs
 	{
+		private UltraStatusPanel panel;
+
 		/// <summary>
 		/// Creates the event data for the panel.
 		/// </summary>
 		public CancelablePanelEventArgs(UltraStatusPanel panel)
 		{
+			this.panel = panel;
+		}
+
+		/// <summary>
+		/// The panel.
+		/// </summary>
+		public UltraStatusPanel Panel
+		{
+			get { return this.panel; }
 		}
 	}
 

@@ -69,6 +69,18 @@ namespace Infragistics.Win.UltraWinStatusBar
 			}
 		}
 
+		/// <summary>
+		/// A KeyState panel is drawn disabled while its key is off.
+		/// </summary>
+		public override bool Enabled
+		{
+			get
+			{
+				UltraStatusPanel panel = this.Panel;
+				return base.Enabled && (panel == null || panel.Style != PanelStyle.KeyState || panel.IsKeyOn);
+			}
+		}
+
 		#endregion //Properties
 
 		#region Methods
@@ -145,11 +157,14 @@ namespace Infragistics.Win.UltraWinStatusBar
 				return;
 
 			Rectangle workRect = this.RectInsideBorders;
+			Form form = panel.UltraStatusBar != null ? panel.UltraStatusBar.ParentForm : null;
+			PanelStyle style = panel.Style == PanelStyle.MdiList && (form == null || !form.IsMdiContainer) ? PanelStyle.Text : panel.Style;
 
-			switch (panel.Style)
+			switch (style)
 			{
 				case PanelStyle.Button:
 				case PanelStyle.StateButton:
+				case PanelStyle.MdiList:
 				{
 					PanelButtonUIElement button = UIElement.ExtractExistingElement(oldElements, typeof(PanelButtonUIElement), true) as PanelButtonUIElement;
 					if (button == null)
@@ -171,6 +186,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 				}
 
 				case PanelStyle.Progress:
+				case PanelStyle.Marquee:
 					break;
 
 				case PanelStyle.ControlContainer:
@@ -198,11 +214,14 @@ namespace Infragistics.Win.UltraWinStatusBar
 		}
 
 		/// <summary>
-		/// Draws the progress bar of a Progress panel.
+		/// Draws the scrolling text of a Marquee panel and the progress bar of a Progress panel.
 		/// </summary>
 		protected override void DrawForeground(ref UIElementDrawParams drawParams)
 		{
 			UltraStatusPanel panel = this.Panel;
+			if (panel != null && panel.Style == PanelStyle.Marquee)
+				this.DrawMarquee(ref drawParams, panel.Text);
+
 			if (panel == null || panel.Style != PanelStyle.Progress)
 				return;
 
@@ -247,6 +266,23 @@ namespace Infragistics.Win.UltraWinStatusBar
 			Font font = control != null ? control.Font : Control.DefaultFont;
 			TextRenderer.DrawText(drawParams.Graphics, label, font, barRect, barAppearance.ForeColor,
 				TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix);
+		}
+
+		private void DrawMarquee(ref UIElementDrawParams drawParams, string text)
+		{
+			Rectangle rect = this.RectInsideBorders;
+			Control control = this.Control;
+			if (string.IsNullOrEmpty(text) || rect.Width <= 0 || control == null)
+				return;
+
+			int textWidth = TextRenderer.MeasureText(text, control.Font).Width;
+			Rectangle textRect = new Rectangle(rect.Right - this.Panel.MarqueeOffset % (rect.Width + textWidth), rect.Y, textWidth, rect.Height);
+			Color color = drawParams.AppearanceData.ForeColor.IsEmpty ? control.ForeColor : drawParams.AppearanceData.ForeColor;
+			Region clip = drawParams.Graphics.Clip;
+			drawParams.Graphics.SetClip(rect, System.Drawing.Drawing2D.CombineMode.Intersect);
+			TextRenderer.DrawText(drawParams.Graphics, text, control.Font, textRect, color,
+				TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix);
+			drawParams.Graphics.Clip = clip;
 		}
 
 		#endregion //Base Class Overrides

@@ -20,6 +20,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 		private const int DEFAULT_InterPanelSpacing = 2;
 		private const int DEFAULT_Height = 23;
+		private const int DEFAULT_MarqueeStep = 3;
 
 		#endregion //Constants
 
@@ -36,6 +37,8 @@ namespace Infragistics.Win.UltraWinStatusBar
 		private int interPanelSpacing = DEFAULT_InterPanelSpacing;
 		private UIElementMargins padding;
 		private UltraWinToolbars.UltraToolbarsManager toolbarsManager;
+		private Timer timer;
+		private ContextMenuStrip mdiListMenu;
 
 		#endregion //Private Members
 
@@ -609,6 +612,25 @@ namespace Infragistics.Win.UltraWinStatusBar
 			return new ColorMap[] { map };
 		}
 
+		/// <summary>
+		/// Drops down the list of the form's MDI children above the rectangle; the one picked is activated.
+		/// </summary>
+		internal void ShowMdiList(Rectangle rect)
+		{
+			Form form = this.ParentForm;
+			if (form == null)
+				return;
+
+			if (this.mdiListMenu == null)
+				this.mdiListMenu = new ContextMenuStrip();
+
+			this.mdiListMenu.Items.Clear();
+			foreach (Form child in form.MdiChildren)
+				this.mdiListMenu.Items.Add(child.Text, null, delegate { child.Activate(); });
+
+			this.mdiListMenu.Show(this, rect.Location, ToolStripDropDownDirection.AboveRight);
+		}
+
 		#endregion //Internal Members
 
 		#region Event Raisers
@@ -743,6 +765,12 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 				if (this.mainElement != null)
 					this.mainElement.Dispose();
+
+				if (this.timer != null)
+					this.timer.Dispose();
+
+				if (this.mdiListMenu != null)
+					this.mdiListMenu.Dispose();
 			}
 
 			base.Dispose(disposing);
@@ -755,9 +783,41 @@ namespace Infragistics.Win.UltraWinStatusBar
 		private void OnPanelsChanged(PropChangeInfo propChange)
 		{
 			this.DirtyElements();
+
+			bool timed = false;
+			foreach (UltraStatusPanel panel in this.Panels)
+			{
+				PanelStyle style = panel.Style;
+				timed |= style == PanelStyle.Date || style == PanelStyle.Time || style == PanelStyle.KeyState
+					|| style == PanelStyle.CursorPosition || style == PanelStyle.Marquee;
+			}
+
+			if (timed && this.timer == null)
+			{
+				this.timer = new Timer();
+				this.timer.Interval = 100;
+				this.timer.Tick += this.OnTimerTick;
+			}
+
+			if (this.timer != null)
+				this.timer.Enabled = timed;
 		}
 
-		private void DirtyElements()
+		private void OnTimerTick(object sender, EventArgs e)
+		{
+			foreach (UltraStatusPanel panel in this.Panels)
+			{
+				if (panel.Style == PanelStyle.Marquee)
+					panel.MarqueeOffset += DEFAULT_MarqueeStep;
+			}
+
+			this.DirtyElements();
+		}
+
+		/// <summary>
+		/// Lays the panels out again and repaints.
+		/// </summary>
+		internal void DirtyElements()
 		{
 			if (this.mainElement != null)
 				this.mainElement.DirtyChildElements();

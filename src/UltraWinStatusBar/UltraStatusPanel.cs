@@ -35,6 +35,8 @@ namespace Infragistics.Win.UltraWinStatusBar
 		private bool isChecked;
 		private Control control;
 		private ProgressBarInfo progressBarInfo;
+		private StateKey stateKey = StateKey.CapsLock;
+		private int marqueeOffset;
 
 		#endregion //Private Members
 
@@ -135,6 +137,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 					return;
 
 				this.style = value;
+				this.AttachControl();
 				this.SetCustomControlVisibility(this.style == PanelStyle.ControlContainer);
 				this.NotifyPropChange(PropertyIds.Style);
 			}
@@ -236,8 +239,9 @@ namespace Infragistics.Win.UltraWinStatusBar
 				Font font = this.statusBar != null ? this.statusBar.Font : System.Windows.Forms.Control.DefaultFont;
 				int contentWidth = 0;
 
-				if (!string.IsNullOrEmpty(this.text))
-					contentWidth += TextRenderer.MeasureText(this.text, font).Width;
+				string shown = this.DisplayText;
+				if (!string.IsNullOrEmpty(shown))
+					contentWidth += TextRenderer.MeasureText(shown, font).Width;
 
 				AppearanceData appearance = new AppearanceData();
 				AppearancePropFlags requested = AppearancePropFlags.Image;
@@ -312,10 +316,33 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 		#endregion //Checked
 
+		#region StateKey
+
+		/// <summary>
+		/// The key whose state a KeyState panel shows.
+		/// </summary>
+		[LocalizedDescription("LD_UltraStatusPanel_P_StateKey")]
+		[LocalizedCategory("LC_Behavior")]
+		[DefaultValue(StateKey.CapsLock)]
+		public StateKey StateKey
+		{
+			get { return this.stateKey; }
+			set
+			{
+				if (this.stateKey == value)
+					return;
+
+				this.stateKey = value;
+				this.NotifyPropChange(PropertyIds.StateKey);
+			}
+		}
+
+		#endregion //StateKey
+
 		#region Control
 
 		/// <summary>
-		/// The control hosted by a ControlContainer panel.
+		/// The control hosted by a ControlContainer panel, or the RichTextBox whose caret a CharacterPosition panel shows.
 		/// </summary>
 		[LocalizedDescription("LD_UltraStatusPanel_P_Control")]
 		[LocalizedCategory("LC_Behavior")]
@@ -329,7 +356,13 @@ namespace Infragistics.Win.UltraWinStatusBar
 				if (this.control == value)
 					return;
 
+				if (this.control is RichTextBox)
+					((RichTextBox)this.control).SelectionChanged -= this.OnSelectionChanged;
+
 				this.control = value;
+				if (value is RichTextBox)
+					((RichTextBox)value).SelectionChanged += this.OnSelectionChanged;
+
 				this.AttachControl();
 				this.NotifyPropChange(PropertyIds.Control);
 			}
@@ -430,7 +463,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 		private void AttachControl()
 		{
-			if (this.control == null || this.statusBar == null)
+			if (this.control == null || this.statusBar == null || this.style != PanelStyle.ControlContainer)
 				return;
 
 			if (this.control.Parent != this.statusBar)
@@ -465,7 +498,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		/// </summary>
 		internal void SetCustomControlVisibility(bool visible)
 		{
-			if (this.control == null)
+			if (this.control == null || this.control.Parent != this.statusBar)
 				return;
 
 			bool show = visible && this.visible && this.style == PanelStyle.ControlContainer;
@@ -478,15 +511,87 @@ namespace Infragistics.Win.UltraWinStatusBar
 		#region DirtyText
 
 		/// <summary>
-		/// Repaints the text of the panel.
+		/// Shows the panel's text again, restarting a marquee.
 		/// </summary>
 		internal void DirtyText()
 		{
+			this.marqueeOffset = 0;
 			if (this.statusBar != null)
-				this.statusBar.Invalidate();
+				this.statusBar.DirtyElements();
+		}
+
+		private void OnSelectionChanged(object sender, EventArgs e)
+		{
+			this.DirtyText();
 		}
 
 		#endregion //DirtyText
+
+		#region Content
+
+		/// <summary>
+		/// How far a Marquee panel's text has scrolled, in pixels.
+		/// </summary>
+		internal int MarqueeOffset
+		{
+			get { return this.marqueeOffset; }
+			set { this.marqueeOffset = value; }
+		}
+
+		/// <summary>
+		/// True when the key of a KeyState panel is on.
+		/// </summary>
+		internal bool IsKeyOn
+		{
+			get
+			{
+				try
+				{
+					return System.Windows.Forms.Control.IsKeyLocked((Keys)this.stateKey);
+				}
+				catch (NotSupportedException)
+				{
+					return false;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The text the panel shows: its date, time, key, caret or mouse position, or else its Text.
+		/// </summary>
+		internal string DisplayText
+		{
+			get
+			{
+				switch (this.style)
+				{
+					case PanelStyle.Date:
+						return DateTime.Now.ToShortDateString();
+					case PanelStyle.Time:
+						return DateTime.Now.ToShortTimeString();
+					case PanelStyle.KeyState:
+						return this.stateKey.ToString();
+					case PanelStyle.CharacterPosition:
+						RichTextBox box = this.control as RichTextBox;
+						if (box == null)
+							break;
+
+						int line = box.GetLineFromCharIndex(box.SelectionStart);
+						return string.Format("{0}, {1}", line + 1, box.SelectionStart - box.GetFirstCharIndexFromLine(line) + 1);
+					case PanelStyle.CursorPosition:
+						Form form = this.statusBar != null ? this.statusBar.ParentForm : null;
+						if (form == null)
+							break;
+
+						Point point = form.PointToClient(System.Windows.Forms.Control.MousePosition);
+						return string.Format("{0}, {1}", point.X, point.Y);
+				}
+
+				return this.text;
+			}
+		}
+
+		#endregion //Content
 
 		#endregion //Internal Members
 
@@ -528,7 +633,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 
 		string IUIElementImageAndTextProvider.Text
 		{
-			get { return this.text; }
+			get { return this.DisplayText; }
 		}
 
 		ImageList IUIElementImageAndTextProvider.ImageList
