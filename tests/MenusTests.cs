@@ -51,6 +51,12 @@ namespace Tests
 			Assert.Equal("Save", menu.MenuItems[0].Text);
 			Assert.Equal(3, menu.MenuItems.Count);
 
+			// Adding an item again moves it to the end, in the menu as in the collection.
+			manager.MenuItems.Add(save);
+			Assert.Equal(3, manager.MenuItems.Count);
+			Assert.Same(save, manager.MenuItems[2]);
+			Assert.Same(save.View, menu.MenuItems[2]);
+
 			manager.RemoveFromControlIfNeeded(control);
 			Assert.Null(control.ContextMenu);
 		}

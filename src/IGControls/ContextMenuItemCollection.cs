@@ -139,6 +139,10 @@ namespace Infragistics.Win.IGControls
 			// Throws when the item already belongs to a different owner; adding it again under the
 			// same owner is allowed.
 			value.InitializeOwner( this.owner );			
+			// An item already in this collection is moved to the end, as the native list does.
+			int existing = this.List.IndexOf( value );
+			if ( existing >= 0 )
+				this.InternalRemove( existing );
 			InternalAdd( value );
             // Returns the index in the native menu list, which matches this collection's index
             // while the two stay in step.
