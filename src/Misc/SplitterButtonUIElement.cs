@@ -9,6 +9,9 @@ namespace Infragistics.Win.Misc
 	{
 		private ISplitterOwner splitterOwner;
 
+		// Default button images, loaded once per runtime type and resource name.
+		private static readonly System.Collections.Hashtable defaultButtonImages = new System.Collections.Hashtable( );
+
 		/// <summary>
 		/// Constructor.
 		/// </summary>
@@ -39,9 +42,18 @@ namespace Infragistics.Win.Misc
 			System.Type thisType = this.GetType( );
 			// The name is resolved relative to the namespace of the runtime type, so the files
 			// must be embedded under that namespace.
-			System.IO.Stream stream = thisType.Module.Assembly.GetManifestResourceStream( thisType, strIcon );
-
-			return System.Drawing.Image.FromStream( stream );
+			string cacheKey = thisType.AssemblyQualifiedName + "|" + strIcon;
+			lock ( defaultButtonImages )
+			{
+				System.Drawing.Image cached = (System.Drawing.Image)defaultButtonImages[ cacheKey ];
+				if ( cached == null )
+				{
+					System.IO.Stream stream = thisType.Module.Assembly.GetManifestResourceStream( thisType, strIcon );
+					cached = System.Drawing.Image.FromStream( stream );
+					defaultButtonImages[ cacheKey ] = cached;
+				}
+				return cached;
+			}
 		}
 		
 		#region Initialize
