@@ -118,8 +118,9 @@ namespace Infragistics.Win.UltraDataGridView
 			// Copied to the field directly, so neither the enum check nor the repaint in the
 			// setter runs.
 			this.orientation = from.orientation;
-			// The source settings are appended; existing entries on this column are not cleared
-			// first.
+			// Existing entries on this column are cleared first, then the source settings are
+			// appended.
+			this.PercentSettings.Clear( );
 			this.PercentSettings.CloneAndAppendContents( from.PercentSettings );
 			this.SegmentWidth = from.SegmentWidth;
 			this.Style = from.Style;
