@@ -796,7 +796,10 @@ namespace Infragistics.Win.UltraWinDock
 				return;
 
             if ( pane.Container == null )
+            {
                 this.HideFlyoutImmediately();
+                return;
+            }
 
             Size flyoutSize = this.flyoutSize;
             int splitterWidth = this.Manager.SplitterBarWidthResolved;
@@ -1140,6 +1143,14 @@ namespace Infragistics.Win.UltraWinDock
 				return;
 
 			this.UpdateFlyoutSizeFromPane();
+
+			// The control is one splitter bar wider than the pane's content.
+			int splitterWidth = this.Manager.SplitterBarWidthResolved;
+			if (this.IsVertical)
+				this.flyoutSize.Width += splitterWidth;
+			else
+				this.flyoutSize.Height += splitterWidth;
+
 			// The new size is applied without animation.
 			this.ShowFlyoutImmediately();
 		}
