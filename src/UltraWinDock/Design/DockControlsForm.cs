@@ -220,9 +220,9 @@ namespace Infragistics.Win.UltraWinDock.Design
 
 		private void SortCombo( ComboBox combo )
 		{
-			int iCurrentIndex = combo.SelectedIndex;
+			object currentItem = combo.SelectedItem;
 			combo.Sorted = true;
-			combo.SelectedIndex = iCurrentIndex;
+			combo.SelectedItem = currentItem;
 		}
 
 		/// <summary>
