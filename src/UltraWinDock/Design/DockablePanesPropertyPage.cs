@@ -282,6 +282,10 @@ namespace Infragistics.Win.UltraWinDock.Design
 		{
 			if (disposing)
 			{
+				this.UnhookNodes(this.treeViewDockedPanes);
+				this.UnhookNodes(this.treeViewFloatingPanes);
+				this.UnhookNodes(this.treeViewUndocked);
+
 				if (this.components != null)
 				{
 					this.components.Dispose();
@@ -360,7 +364,7 @@ namespace Infragistics.Win.UltraWinDock.Design
 			}
 
 			if (dithered)
-				this.DitheredWindowTypeImageEndIndex = this.imageListImages.Images.Count;
+				this.DitheredWindowTypeImageEndIndex = this.imageListImages.Images.Count - 1;
 			else
 				this.WindowTypeImageEndIndex = this.imageListImages.Images.Count - 1;
 		}
@@ -457,6 +461,7 @@ namespace Infragistics.Win.UltraWinDock.Design
 
 		private void PopulateDockedNodes(bool docked, TreeView tree)
 		{
+			this.UnhookNodes(tree);
 			tree.Nodes.Clear();
             
 			foreach (DockAreaPane pane in this.manager.DockAreas)
@@ -472,6 +477,7 @@ namespace Infragistics.Win.UltraWinDock.Design
 
 		private void PopulateDockedNodes(TreeView tree)
 		{
+			this.UnhookNodes(tree);
 			tree.Nodes.Clear();
             
 			foreach (DockAreaPane pane in this.manager.DockAreas)
@@ -482,6 +488,15 @@ namespace Infragistics.Win.UltraWinDock.Design
 			// Unlike the other overload, this one adds no control panes from other states and
 			// expands the whole tree.
 			tree.ExpandAll();
+		}
+
+		private void UnhookNodes(TreeView tree)
+		{
+			foreach (TreeNode node in tree.Nodes)
+			{
+				if (node is PaneTreeNode)
+					((PaneTreeNode)node).Unhook();
+			}
 		}
 
 		/// <summary>
@@ -777,6 +792,17 @@ namespace Infragistics.Win.UltraWinDock.Design
 			private void OnSubObjectPropChange(Infragistics.Shared.PropChangeInfo propChangeInfo)
 			{
 				this.Reinitialize();
+			}
+
+			internal void Unhook()
+			{
+				this.pane.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.OnSubObjectPropChange);
+
+				foreach (TreeNode node in this.Nodes)
+				{
+					if (node is PaneTreeNode)
+						((PaneTreeNode)node).Unhook();
+				}
 			}
 
 			internal DockablePaneBase Pane { get { return pane; } }
