@@ -1471,6 +1471,9 @@ namespace Infragistics.Win.UltraWinDock
 
 				if ( !manager.IsDesignMode )
 				{
+					hostControl.GotFocus			-= this.ControlFocusChangeHandler;
+					hostControl.LostFocus			-= this.ControlFocusChangeHandler;
+					hostControl.Disposed			-= new EventHandler( this.OnControlDisposed );
 					hostControl.GotFocus			+= this.ControlFocusChangeHandler;
 					hostControl.LostFocus			+= this.ControlFocusChangeHandler;
 					hostControl.Disposed			+= new EventHandler( this.OnControlDisposed );
