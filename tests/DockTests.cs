@@ -128,6 +128,12 @@ namespace Tests
 			Assert.Same(pane, group.Panes["PANE"]);
 
 			Assert.Throws<InvalidEnumArgumentException>(() => group.ChildPaneStyle = (ChildPaneStyle)42);
+
+			// Clearing lets the panes go, so they can join another group.
+			group.Panes.Clear();
+			Assert.Null(pane.Parent);
+			other.Panes.Add(pane);
+			Assert.Same(other, pane.Parent);
 		}
 
 		[Fact]

@@ -196,10 +196,9 @@ namespace Infragistics.Win.UltraWinDock
 		{
 			DockablePaneBase[] items = null;
 
-			// Handlers are detached and the owner and manager told only when a manager is
-			// attached; with no manager the panes are dropped with no ItemRemoving or ItemRemoved
-			// call.
-			if (this.manager != null)
+			// Handlers are detached and the owner told for every pane; the manager is told only
+			// when one is attached.
+			if (this.Count > 0)
 			{
 				items = (DockablePaneBase[])this.All;
 				foreach (DockablePaneBase item in items)
