@@ -24,6 +24,9 @@ namespace Infragistics.Win.UltraWinDock
 			// run on another thread.
 			lock (this.imagesSyncLock)
 			{
+				if (null == this.activeImages)
+					return null;
+
 				// The exit handler is attached at most once per cache, on the first request after
 				// construction.
 				if (!this.applicationExitHooked)
