@@ -131,7 +131,7 @@ namespace Infragistics.Win.UltraWinDock
         private bool isCursorOverSplitterBar;
         private DockingIndicatorComparer comparer;
 
-		private Point currentMousePosition;
+		private Point currentMousePosition = DockingIndicatorManager.DefaultCurrentMousePosition;
 
 		/// <summary>
 		/// Sentinel meaning no explicit position has been set; CurrentMousePosition then falls back
