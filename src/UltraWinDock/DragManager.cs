@@ -825,7 +825,7 @@ namespace Infragistics.Win.UltraWinDock
 			if (!dragAllowed)
 				return false;
 
-			this.dragState = DragState.None;
+			this.dragState = DragState.Pending;
 
 			this.InitializeControlKeyState();
 
@@ -1213,6 +1213,7 @@ namespace Infragistics.Win.UltraWinDock
             // The previous state is saved so that host forms are refreshed only when a frame may
             // really have been drawn.
             DragState previousDragState = this.dragState;
+            bool repositionsFloatingForm = this.DragRepositionsFloatingForm;
 
 			// No drag needed.
 			this.dragState = DragState.None;
@@ -1242,7 +1243,7 @@ namespace Infragistics.Win.UltraWinDock
 			{
 				manager.NotifyPossibleActivePaneChange();
 
-				if (this.DragRepositionsFloatingForm)
+				if (repositionsFloatingForm)
 				{
 					manager.AfterDragChange();
 				}
