@@ -1859,7 +1859,7 @@ namespace Infragistics.Win.UltraWinDock
             // using the widest sibling as reference. Example: parent display 400, drop extent 300
             // capped to 200, sibling display 200 gives ratio 0.5 and labdaExtent 100; with sibling
             // Size 150 the result is 200 * 150 / 100 = 300.
-            int proportionalDragPaneExtent = dragPaneDisplayExtent * siblingPaneExtent / labdaExtent;
+            int proportionalDragPaneExtent = labdaExtent > 0 ? dragPaneDisplayExtent * siblingPaneExtent / labdaExtent : dragPaneDisplayExtent;
             return proportionalDragPaneExtent;
         }
         #endregion //SetDragPaneSize
