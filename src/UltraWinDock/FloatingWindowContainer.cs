@@ -91,6 +91,9 @@ namespace Infragistics.Win.UltraWinDock
 			// re-initializing does not leave them attached twice.
 			this.UninstallHooks();
 
+			if ( null != this.dockArea )
+				this.dockArea.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+
 			this.dockArea = dockArea;
 			this.manager = dockArea.Manager;
 
@@ -419,6 +422,9 @@ namespace Infragistics.Win.UltraWinDock
 			// Runs on both the disposing and non-disposing paths, so the static keyboard hook
 			// drops this form either way.
 			this.UninstallHooks();
+
+			if ( disposing && null != this.dockArea )
+				this.dockArea.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 
 			base.Dispose( disposing );
 		}
