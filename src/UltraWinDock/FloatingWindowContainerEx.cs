@@ -57,6 +57,8 @@ namespace Infragistics.Win.UltraWinDock
 				    // place of the default mouse activation.
 				    return;
 			    }
+
+			    base.WndProc(ref message);
 			}
 			else if ( message.Msg == NativeWindowMethods.WM_ACTIVATEAPP )			
 			{
