@@ -235,8 +235,8 @@ namespace Infragistics.Win.UltraWinDock
             if (!appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor) &&
                 (requestedProps & AppearancePropFlags.BorderColor) == AppearancePropFlags.BorderColor)
             {
-                // Active versus inactive border color follows the focus of the floating window.
-                if (this.Control.Focused)
+                // Active versus inactive border color follows the active state of the floating pane.
+                if (this.DockAreaPane != null && this.DockAreaPane.IsActive)
                     appearance.BorderColor = SystemColors.ActiveBorder;
                 else
                     appearance.BorderColor = SystemColors.InactiveBorder;
