@@ -338,6 +338,13 @@ namespace Tests
 				resize.EndResize(new Point(600, 330), true);
 				Assert.Equal(new Rectangle(300, 180, 150, 150), form.Bounds);
 
+				// A drag that comes back to where it started ends there.
+				Assert.NotEqual(IntPtr.Zero, form.Handle);
+				resize.StartResize(new Point(450, 330), BorderEdge.Right, new Size(100, 100), new Size(1000, 1000));
+				resize.ProcessMouseMove(new Point(500, 330));
+				resize.EndResize(new Point(450, 330), false);
+				Assert.Equal(new Rectangle(300, 180, 150, 150), form.Bounds);
+
 				Assert.Throws<ArgumentNullException>(() => new FormResizeData(null));
 			}
 		}

@@ -57,9 +57,9 @@ namespace Infragistics.Win.UltraWinDock {
         /// </summary>
         private Rectangle CalculateNewRect(Point pt)
         {
-            // The same point seen twice in a row rolls lastPoint back by one step and reuses the
-            // last rectangle. Repeated mouse-move reports therefore do not move the frame.
-            if (previousPoint == pt) {
+            // The same point seen twice in a row reuses the last rectangle.
+            // Repeated mouse-move reports therefore do not move the frame.
+            if (lastPoint == pt) {
                 previousPoint = lastPoint;
 
                 return lastRect;
@@ -179,7 +179,7 @@ namespace Infragistics.Win.UltraWinDock {
                 rectNew.Width = maximumSize.Width;
             }
         
-            // previousPoint keeps the earlier point so a repeated point can undo this step.
+            // previousPoint keeps the earlier point.
             previousPoint = lastPoint;
             lastPoint = pt;
                     
