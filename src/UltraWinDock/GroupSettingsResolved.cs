@@ -551,7 +551,7 @@ namespace Infragistics.Win.UltraWinDock
 				object val;
 				if (!StyleUtils.GetCachedPropertyVal(this.group, StyleUtils.PaneCachedProperty.TabStyle, out val))
 				{
-					UltraDockManager manager = this.group.Manager;
+					UltraDockManager manager = this.Manager;
 
 					TabStyle tabStyle;
 					// tabStyle may stay Default here. It is passed on unchanged alongside the
