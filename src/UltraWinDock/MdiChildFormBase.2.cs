@@ -306,21 +306,24 @@ namespace Infragistics.Win.UltraWinDock
 
 		void ICustomMdiTab.InitializeMenu( ContextMenuManager menu )
 		{	
-			// The menu items are created once and reused; text and enabled state are refreshed
-			// each time the menu opens.
-			if ( this.dockableMenuItem == null )
-				this.dockableMenuItem = menu.MenuItems.Add( string.Empty, new EventHandler(this.OnMenuItemDockableClicked) );
+			// The menu items are created again each time the menu is built; the previous items
+			// are disposed first.
+			if ( this.dockableMenuItem != null )
+				this.dockableMenuItem.Dispose();
+			this.dockableMenuItem = menu.MenuItems.Add( string.Empty, new EventHandler(this.OnMenuItemDockableClicked) );
 			this.dockableMenuItem.Text = SR.GetString( "ContextMenuDockable" );
 
-			if ( this.hideMenuItem == null )
-				this.hideMenuItem = menu.MenuItems.Add( string.Empty, new EventHandler(this.OnMenuItemHideClicked) );
+			if ( this.hideMenuItem != null )
+				this.hideMenuItem.Dispose();
+			this.hideMenuItem = menu.MenuItems.Add( string.Empty, new EventHandler(this.OnMenuItemHideClicked) );
 			this.hideMenuItem.Text = SR.GetString( "ContextMenuHide" );
 			// Hide follows the pane's Close button state, and Floating follows AllowFloating.
 			this.hideMenuItem.Enabled = this.Pane.IsButtonEnabled( PaneButton.Close );
 
 
-			if ( this.floatingMenuItem == null )
-				this.floatingMenuItem = menu.MenuItems.Add( string.Empty, new EventHandler(this.OnMenuItemFloatingClicked) );
+			if ( this.floatingMenuItem != null )
+				this.floatingMenuItem.Dispose();
+			this.floatingMenuItem = menu.MenuItems.Add( string.Empty, new EventHandler(this.OnMenuItemFloatingClicked) );
 			this.floatingMenuItem.Text = SR.GetString( "ContextMenuFloating" );
 			this.floatingMenuItem.Enabled = this.Pane.SettingsResolved.AllowFloating == DefaultableBoolean.True;
 
