@@ -347,15 +347,15 @@ namespace Infragistics.Win.UltraWinDock.Menus
 							PaintEventArgs pa = new PaintEventArgs( graphics, displayRectangle );
 
 							// if the menu did handle the erase background request, 
-							// set the return value to false and exit.
+							// set the return value to true and exit.
 							// 
 							if ( this.menu.EraseBackground( pa ) == true )
 							{
-								m.Result = new IntPtr(0);
+								m.Result = new IntPtr(1);
 								return;
 							}
 						}
-						return;
+						break;
 
 					case NativeWindowMethods.WM_PRINT:
 						try
