@@ -536,10 +536,10 @@ namespace Infragistics.Win.UltraWinDock
 		/// </summary>
 		protected internal override void OnMouseLeave()
 		{
-			// The tooltip is hidden only when the button is enabled and a manager exists.
+			// The tooltip is hidden whenever a manager exists.
 			UltraDockManager ultraDockManager = this.UltraDockManager;
 
-			if (ultraDockManager != null && this.Enabled )
+			if (ultraDockManager != null)
 				ultraDockManager.HideToolTip();
 
 			base.OnMouseLeave();
@@ -578,7 +578,7 @@ namespace Infragistics.Win.UltraWinDock
 
 			// The image always comes from the manager for this button type and pane. XOR clears
 			// the flag here because the test above proved it was set.
-			if ((requestedProps & AppearancePropFlags.Image) != 0)
+			if (ultraDockManager != null && (requestedProps & AppearancePropFlags.Image) != 0)
 			{
 				appearance.Image = ultraDockManager.GetPaneButtonImage(this.PaneButton 
 					, this.Pane );
@@ -617,7 +617,7 @@ namespace Infragistics.Win.UltraWinDock
 			// hottracked or pressed.  If the mouse is not over the button, use transparent
 			// colors for any properties that have not been set.
 			//
-			if (UIElementButtonStyle.Office2003ToolbarButton == ultraDockManager.CaptionButtonStyleResolved &&
+			if (ultraDockManager != null && UIElementButtonStyle.Office2003ToolbarButton == ultraDockManager.CaptionButtonStyleResolved &&
 				this.IsMouseDown == false && this.IsMouseOver == false )
 			{
 				// While the mouse is neither down nor over the button in this button style, each
