@@ -138,7 +138,7 @@ namespace Infragistics.Win.UltraWinDock
 			int yPos = drawRect.Y;
 
 			// In right-to-left layout the starting x moves to the right edge of the rectangle.
-			if ( drawParams.RightToLeft )
+			if ( drawParams.RightToLeft && !this.isVertical )
 				xPos = drawRect.Right - 1;
 
 
