@@ -412,11 +412,17 @@ namespace Infragistics.Win.UltraWinDock
 					this.ChildElements.Add( windowElement );
 				}
 
-				// Only the position advances; the area's width and height stay as they were.
+				// The area is moved past the pane and shrunk by the same amount.
 				if ( isVertical )
+				{
 					workRect.X += workPaneRect.Width;
+					workRect.Width -= workPaneRect.Width;
+				}
 				else
+				{
 					workRect.Y += workPaneRect.Height;
+					workRect.Height -= workPaneRect.Height;
+				}
 			}
 		}
 
