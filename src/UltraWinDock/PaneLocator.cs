@@ -117,6 +117,7 @@ namespace Infragistics.Win.UltraWinDock
 		{
 			this.locatedPane = null;
 			this.locatedElement = null;
+			this.isCursorOverSplitterBar = false;
 			this.controlToIgnore = controlToIgnore;
 			this.paneToIgnore = paneToIgnore;			
 
@@ -153,8 +154,8 @@ namespace Infragistics.Win.UltraWinDock
 		private bool FindPaneElement(Control control, UIElement element, Point pt)
 		{
 			// When splitter bars are excluded, hitting one still ends the search, but only the
-			// splitter flag is set and no pane is recorded. The flag is never reset here, so it
-			// stays true across later searches.
+			// splitter flag is set and no pane is recorded. The flag is cleared at the start of
+			// each search.
 			if (!this.IncludeSplitterBars && element is PaneSplitterUIElementBase)
 			{
 				this.isCursorOverSplitterBar = true;
