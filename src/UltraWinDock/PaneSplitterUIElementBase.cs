@@ -213,7 +213,6 @@ namespace Infragistics.Win.UltraWinDock
             }
 
 			base.InitAppearance(ref appearance, ref requestedProps);
-			requestedProps = requestedProps & ~(AppearancePropFlags)0x1FFFFFFFFFL;
        }
 
         #endregion // InitAppearance
