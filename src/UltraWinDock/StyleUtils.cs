@@ -209,7 +209,7 @@ namespace Infragistics.Win.UltraWinDock
 		}
 		
 		/// <summary>
-		/// The style comes from GetRoleButtonStyle, which asks the role without passing a component
+		/// The style comes from GetRoleButtonStyle, which asks the role with the manager's component
 		/// role. The result goes into the tab manager's cache.
 		/// </summary>
 		internal static object CacheButtonStylePropertyValue(TabManagerBase manager,
@@ -651,10 +651,10 @@ namespace Infragistics.Win.UltraWinDock
 		{
 			UIRole role = StyleUtils.GetRole( manager, eRole );
 
-			// A null component role is passed, unlike CacheButtonStylePropertyValue, which passes
-			// the manager's role. A missing role yields Default.
+			// The manager's component role is passed, as in CacheButtonStylePropertyValue.
+			// A missing role yields Default.
 			if ( null != role )
-				return role.GetButtonStyle( null );
+				return role.GetButtonStyle( manager.ComponentRole );
 
 			return UIElementButtonStyle.Default;
 		}
