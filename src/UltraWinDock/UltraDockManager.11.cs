@@ -104,7 +104,7 @@ namespace Infragistics.Win.UltraWinDock
 
 			// This runs only when the two version counters differ; the dictionary is then cleared
 			// or created and rebuilt from scratch.
-			this.panesCollectionVersion = this.lastCheckedPanesCollectionVersion;
+			this.lastCheckedPanesCollectionVersion = this.panesCollectionVersion;
 
 			// Keys are compared case-sensitively, with room for 10 entries initially.
 			if (this.panesCollection == null)
