@@ -183,9 +183,9 @@ namespace Infragistics.Win.UltraWinDock
 				this.timeOfPrevBeginInit = DateTime.Now;
 				bool manyBeginInits = elapsedSincePrvBeginInit.TotalSeconds > 2;
 
-				// The collections are cleared only when the designer host is not loading. Clearing
-				// them during a designer load would drop the items the load is adding.
-				if ( designer != null && !designer.Loading && manyBeginInits )
+				// The collections are cleared only while the designer host is loading, before the
+				// load adds the inherited items.
+				if ( designer != null && designer.Loading && manyBeginInits )
 				{
 					// We have to clear both these collections here to make sure they are initialized before
 					// the inherited components are loaded (which happens after BeginInit is called).
