@@ -114,10 +114,10 @@ namespace Infragistics.Win.UltraWinDock
 				if (this.dragWindowOpacity == value)
 					return;
 
-				// The NaN comparison is never true because NaN compares unequal to everything,
-				// including itself. A NaN value also fails both range tests, so it is stored
-				// unchecked. Infinities are already rejected by the range tests.
-				if (value == double.NaN ||
+				// NaN is tested with IsNaN because it compares unequal to everything, including
+				// itself, and fails both range tests. Infinities are already rejected by the
+				// range tests.
+				if (double.IsNaN(value) ||
 					value == double.NegativeInfinity ||
 					value == double.PositiveInfinity ||
 					value < 0 ||
@@ -798,10 +798,8 @@ namespace Infragistics.Win.UltraWinDock
 			{
 				if (value != this.verticalCaptionGrabHandleHeight)
 				{
-					// This checks the stored field, not the incoming value, so a negative value
-					// passes validation the first time and only a later change throws. The field
-					// starts at 0, and 0 means Default.
-					if (this.verticalCaptionGrabHandleHeight < 0)
+					// A negative value is rejected. The field starts at 0, and 0 means Default.
+					if (value < 0)
 						throw new ArgumentOutOfRangeException("value", value, Shared.SR.GetString("InvalidGrabHandleExtent"));
 
 					this.verticalCaptionGrabHandleHeight = value;
@@ -864,9 +862,8 @@ namespace Infragistics.Win.UltraWinDock
 			{
 				if (value != this.horizontalCaptionGrabHandleWidth)
 				{
-					// Like the height setter, this tests the current field rather than the new
-					// value, so a negative width is accepted once and the next change throws.
-					if (this.horizontalCaptionGrabHandleWidth < 0)
+					// Like the height setter, a negative width is rejected.
+					if (value < 0)
 						throw new ArgumentOutOfRangeException("value", value, Shared.SR.GetString("InvalidGrabHandleExtent"));
 
 					this.horizontalCaptionGrabHandleWidth = value;
