@@ -1069,14 +1069,15 @@ namespace Infragistics.Win.UltraWinDock
 							// The loop only counts down to bound the iterations; panes are read by
 							// a separate forward index. A control pane moved out by TogglePanes
 							// leaves the collection, so the next pane slides into the same index
-							// and index stays put; a group pane stays in place, so index advances
-							// past it. With [group, control, control] the reads are at 0, 1, 1.
+							// and index stays put; a pane that stays in place, such as a group,
+							// advances index past it. With [group, control, control] the reads
+							// are at 0, 1, 1.
 							DockablePaneBase iterPane = group.Panes[index];
 
-							if (iterPane is DockableGroupPane)
-								index++;
-
 							TogglePanes( iterPane, floatPane );
+
+							if ( index < group.Panes.Count && group.Panes[index] == iterPane )
+								index++;
 						}
 					
 					}
