@@ -152,7 +152,7 @@ namespace Infragistics.Win.UltraWinDock
 						for (int i = groupPane.Panes.Count - 1; i >= 0; i--)
 						{
 							DockablePaneBase pane2 = groupPane.Panes[i];
-							MovePanes(pane2, (DockableGroupPane)dockedPane, i, false);
+							MovePanes(pane2, (DockableGroupPane)dockedPane, 0, false);
 						}
 					}
 					else
@@ -357,7 +357,7 @@ namespace Infragistics.Win.UltraWinDock
 							bool isDockedAfterMove = cp.DockedState == DockedState.Docked;
 							if ( !wasDockedBeforeMove &&		 isDockedAfterMove && cp.ParentFloating == groupPane)
 								cp.SetParentFloating(parentPane);
-							else if ( wasDockedBeforeMove &&	isDockedAfterMove && cp.ParentDocked == groupPane )
+							else if ( wasDockedBeforeMove &&	!isDockedAfterMove && cp.ParentDocked == groupPane )
 								cp.SetParentDocked(parentPane);
 						}
 
@@ -719,7 +719,7 @@ namespace Infragistics.Win.UltraWinDock
 				DockablePaneBase desktopChild = en.Current;
 
 				// We only need to check the children of the pane if it is visible.
-				if (pane.IsVisible == false)
+				if (desktopChild.IsVisible == false)
 					continue;
 
 				// If the pane is a tabbed group, its not visible children need to be skipped
