@@ -860,7 +860,7 @@ namespace Infragistics.Win.UltraWinDock
 			}
             else if ( propChangeInfo.Source == this.defaultGroupSettings )
             {
-                if ( (PropertyIds)propId == PropertyIds.CloseButtonLocation )
+                if ( propId is PropertyIds && (PropertyIds)propId == PropertyIds.CloseButtonLocation )
                 {
                     this.InvalidateUnpinnedTabAreas( true, true );
                 }
