@@ -596,13 +596,13 @@ namespace Infragistics.Win.UltraWinDock
                 control is AutoHideControl) &&
                 (!this.IsDisposing || this.IsDesignMode))
             {
-                foreach (Control child in control.Controls)
+                foreach (Control child in new ArrayList(control.Controls))
                 {
                     if (child != null)
                     {
                         if (child is DockableWindow)
                         {
-                            foreach (Control grandChild in child.Controls)
+                            foreach (Control grandChild in new ArrayList(child.Controls))
                             {
                                 if (grandChild != null &&
                                     !grandChild.Disposing &&
