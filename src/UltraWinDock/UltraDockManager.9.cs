@@ -234,7 +234,7 @@ namespace Infragistics.Win.UltraWinDock
 				// GetControl has already removed this entry from the unused list. A null, disposed
 				// or disposing result falls through to a brand-new area via the recursive call.
 				if (dockingArea == null || dockingArea.IsDisposed || dockingArea.Disposing)
-					dockingArea = CreateDockingArea(inherited, true);
+					return CreateDockingArea(inherited, true);
 			}
 			else
 			{
@@ -353,7 +353,7 @@ namespace Infragistics.Win.UltraWinDock
 				dockableWindow = GetControl(UnusedDockableWindows, inherited) as DockableWindow;
 
 				if (dockableWindow == null || dockableWindow.IsDisposed || dockableWindow.Disposing)
-					dockableWindow = CreateDockableWindow(inherited, true);
+					return CreateDockableWindow(inherited, true);
 			}
 			else
 			{
@@ -1052,7 +1052,7 @@ namespace Infragistics.Win.UltraWinDock
 			}
 
 
-			return FindControlWithName((Control)AutoHideControl, name, skipNestedUserControls);
+			return AutoHideControl == null ? null : FindControlWithName((Control)AutoHideControl, name, skipNestedUserControls);
 		}
 
 		private Control FindControlWithName(Control control, string name, bool skipNestedUserControls)
