@@ -332,7 +332,7 @@ namespace Infragistics.Win.UltraWinDock
 			if (null == control)
 				return;
 
-			if ( null == pane.Manager )
+			if ( null == pane || null == pane.Manager )
 				return;
 
 			// Parent layout is suspended so the new size is laid out once, on ResumeLayout(true).
