@@ -100,7 +100,7 @@ namespace Infragistics.Win.UltraWinDock
             {
                 DockControlBase childDockControl = childControl as DockControlBase;
                 if ( null == childDockControl )
-                    break;
+                    continue;
 
                 if ( childDockControl.HasControlUIElement )
                 {
@@ -243,17 +243,17 @@ namespace Infragistics.Win.UltraWinDock
 					workRect.X += splitterSize;
 					break;
 				case DockedLocation.DockedTop:
-					barLocation = workRect.Location;
+					barLocation = new Point( workRect.X, workRect.Bottom - splitterSize );
 					barSize.Width = workRect.Width;
 					workRect.Height -= splitterSize;
-					workRect.Y += splitterSize;
 					break;
 				case DockedLocation.DockedBottom:
 				// Any location not listed is laid out as DockedBottom.
 				default:
-					barLocation = new Point( workRect.X, workRect.Bottom - splitterSize );
+					barLocation = workRect.Location;
 					barSize.Width = workRect.Width;
 					workRect.Height -= splitterSize;
+					workRect.Y += splitterSize;
 					break;
 			}
 			
