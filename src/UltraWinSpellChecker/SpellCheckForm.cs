@@ -133,8 +133,8 @@ namespace Infragistics.Win.UltraWinSpellChecker
 			btClose.Text = Shared.SR.GetString( "LS_SpellCheckForm_btClose_1" );
 			btClose.AccessibleName = this.btClose.Text;
 			btClose.AccessibleDescription = Shared.SR.GetString( "LS_SpellCheckForm_btClose_1_AccessibleDescription" );
-			// Undo starts disabled every time the dialog enters the active state.
-			btUndo.Enabled = false;
+			// Undo follows the undo context every time the dialog enters the active state.
+			btUndo.Enabled = this.UndoContext.CanUndo;
 		}
 
 		protected override void EnterDeactiveState()
