@@ -167,7 +167,7 @@ namespace Tests
 			change = TextChangeInfo.GetChange("the cat", "the cart");
 			Assert.Equal(new[] { 6, 6, -1 }, new[] { change.StartChangeIndex, change.EndChangeIndex, change.Magnitude });
 			change = TextChangeInfo.GetChange("abc", "");
-			Assert.Equal(new[] { 0, 3, 3 }, new[] { change.StartChangeIndex, change.EndChangeIndex, change.Magnitude });
+			Assert.Equal(new[] { 0, 2, 3 }, new[] { change.StartChangeIndex, change.EndChangeIndex, change.Magnitude });
 			Assert.Throws<ArgumentNullException>(() => TextChangeInfo.GetChange(null, "x"));
 
 			AdvancedTextBoundary boundary = new AdvancedTextBoundary();

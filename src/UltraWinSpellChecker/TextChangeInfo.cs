@@ -90,11 +90,11 @@ namespace Infragistics.Win.UltraWinSpellChecker
 			if ( textLength <= pos )
 				return textLength;
 
-			// A negative result from Following is taken as 0. Otherwise the search repeats from
-			// each break that is not the right side of a word.
+			// A negative result from Following means there is no later break, so the word ends at
+			// textLength. Otherwise the search repeats from each break that is not the right side of a word.
 			int end = textBoundary.Following( pos );
 			if ( end < 0 )
-				end = 0;
+				end = textLength;
 			else if ( ! textBoundary.IsBoundaryRight( end ) )
 			{
 				// If not RHS of word boundary then try the next one.
@@ -151,13 +151,13 @@ namespace Infragistics.Win.UltraWinSpellChecker
 				return new TextChangeInfo( 0, 0, 0 );
 
 			// Both scans below stop at the shorter length. If either text is empty, the range runs
-			// from 0 to newText.Length, which is one past the last index rather than on it.
+			// from 0 to the last index of newText.
 			int minLen = Math.Min( newText.Length, oldText.Length );
 
 			// If one of them is empty, then set the appropriate change.
 			//
 			if ( 0 == minLen )
-				return new TextChangeInfo( 0, newText.Length, newText.Length - oldText.Length );
+				return new TextChangeInfo( 0, Math.Max( 0, newText.Length - 1 ), newText.Length - oldText.Length );
 
 			int end = -1, start;
 
