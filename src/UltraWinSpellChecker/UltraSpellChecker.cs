@@ -1152,8 +1152,19 @@ namespace Infragistics.Win.UltraWinSpellChecker
                     dialog.Show();
                     return dialog;
                 }
-                else if (e.spellCheckDialog != null)
-                    e.spellCheckDialog.Dispose();
+                else
+                {
+                    if (e.spellCheckDialog != null)
+                        e.spellCheckDialog.Dispose();
+
+                    // A target attached only for this dialog is detached when the opening is
+                    // cancelled.
+                    if (this.targetsToRemoveOnSpellCheckClose.Contains(spellCheckTarget))
+                    {
+                        this.RemoveSpellCheckTargetImplementation(spellCheckTarget);
+                        this.targetsToRemoveOnSpellCheckClose.Remove(spellCheckTarget);
+                    }
+                }
             }
             else
             {
@@ -1339,7 +1350,10 @@ namespace Infragistics.Win.UltraWinSpellChecker
                 if ((spellCheckingMode & SpellCheckingMode.DialogOnValidating) == 0)
                     this.UnhookValidatingEvent(stImplementation.Control);
                 else
+                {
+                    this.UnhookValidatingEvent(stImplementation.Control);
                     this.HookValidatingEvent(stImplementation.Control);
+                }
             }
         }
 
