@@ -117,6 +117,9 @@ namespace Tests
 			Assert.Equal(new Rectangle(100, 0, 2, 23), SplitterOf(element, panel).Rect);
 
 			element.ProcessMouseDown(Mouse(101, 10));
+			element.ProcessMouseMove(Mouse(106, 10));
+			element.ProcessMouseMove(Mouse(100, 10));
+			Assert.Equal(99, panel.Width);
 			element.ProcessMouseMove(Mouse(131, 10));
 			Assert.Equal(130, panel.Width);
 			element.ProcessMouseUp(Mouse(131, 10));

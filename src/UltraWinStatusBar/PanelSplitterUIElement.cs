@@ -21,9 +21,9 @@ namespace Infragistics.Win.UltraWinStatusBar
 	{
 		/// <summary>
 		/// Holds the cumulative drag delta already added to the panel's width during the current
-		/// live drag. The value -1 means nothing has been applied yet in this drag.
+		/// live drag. The value 0 means nothing has been applied yet in this drag.
 		/// </summary>
-		private int lastDelta = -1;
+		private int lastDelta = 0;
 
 		/// <summary>
 		/// Creates a new instance of the object
@@ -206,7 +206,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 			// OnNewDeltaX receives the total offset since the drag began, so only the change since
 			// the last call is added. For example, calls with 5 and then 12 widen the panel by 5
 			// and then by 7, for 12 in total.
-			if ( -1 == this.lastDelta )
+			if ( 0 == this.lastDelta )
 				this.Panel.Width += newDeltaX;
 			else
 				this.Panel.Width += ( newDeltaX - this.lastDelta );
@@ -235,7 +235,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		{
 			// Must be reset before each drag; otherwise the first delta of the new drag would be
 			// measured against the previous drag's total.
-			this.lastDelta = -1;
+			this.lastDelta = 0;
 			base.OnElementAdjustmentStart( isUpDownAdjustment, 
 				initialUpDownAdjustmentPointInBottomBorder, isLeftRightAdjustment, 
 				initialLeftRightAdjustmentPointInRightBorder );
