@@ -288,6 +288,12 @@ namespace Tests
 			Assert.Throws<ArgumentOutOfRangeException>(() => info.Value = 51);
 			Assert.Equal(30, info.Minimum);
 			Assert.Equal(50, info.Maximum);
+
+			// Reset restores the defaults from a range that lies below zero.
+			info.Minimum = -50;
+			info.Maximum = -10;
+			info.Reset();
+			Assert.Equal(new[] { 0, 0, 100 }, new[] { info.Minimum, info.Value, info.Maximum });
 		}
 
 		private class PanelContext : ITypeDescriptorContext

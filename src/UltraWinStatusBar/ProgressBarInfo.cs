@@ -531,8 +531,14 @@ namespace Infragistics.Win.UltraWinStatusBar
 		/// </summary>
 		protected override void OnDispose() 
 		{
-			// Only the fill holder is unsubscribed and dropped here, and only when it has an
-			// appearance assigned.
+			// The appearance holder is unsubscribed and dropped whenever it exists; the fill
+			// holder only when it has an appearance assigned.
+			if ( this.appearanceHolder != null )
+			{
+				this.appearanceHolder.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+				this.appearanceHolder = null;
+			}
+
 			if ( this.HasFillAppearance )
 			{
 				this.fillAppearanceHolder.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
@@ -587,8 +593,11 @@ namespace Infragistics.Win.UltraWinStatusBar
 		[EditorBrowsable( EditorBrowsableState.Advanced )]
 		public void Reset()
 		{
-			// Minimum is reset before Maximum, and both before Value, so that Value 0 falls inside
-			// the restored range 0..100 when it is assigned.
+			// Minimum is reset before Maximum (unless Maximum lies below the default minimum), and
+			// both before Value, so that Value 0 falls inside the restored range 0..100 when it is
+			// assigned.
+			if (this.Maximum < ProgressBarInfo.MinimumDefault)
+				this.Maximum = ProgressBarInfo.MaximumDefault;
 			this.Minimum = ProgressBarInfo.MinimumDefault;
 			this.Maximum = ProgressBarInfo.MaximumDefault;
 			// The appearances are reset only if they were assigned; they are never created here.
