@@ -37,7 +37,7 @@ namespace Infragistics.Win.UltraWinTabControl
                 // Enum.IsDefined checks for an exact declared member, so undefined numeric values
                 // are rejected with an ArgumentException before the base action code changes.
                 if (false == Enum.IsDefined(typeof(UltraTabControlAction), value))
-                    throw new ArgumentException(Shared.SR.GetString(Shared.SR.GetString("LE_V2_Exception_12")));
+                    throw new ArgumentException(Shared.SR.GetString("LE_V2_Exception_12"));
 
                 // The value reaches the base as an untyped action code; the getter casts it back
                 // to UltraTabControlAction, so only values that passed the check above are stored
