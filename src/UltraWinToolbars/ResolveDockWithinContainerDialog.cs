@@ -362,10 +362,11 @@ namespace Infragistics.Win.UltraWinToolbars
 					RegistryPermission registryPermission = new RegistryPermission( RegistryPermissionAccess.AllAccess, userKeyName );
 					if (Utilities.CanAssert)
 						registryPermission.Assert();
-					RegistryKey subKey = Registry.CurrentUser.OpenSubKey("Software\\Infragistics\\UltraWinToolbars", true);
-
-					if ( subKey != null )
-						subKey.SetValue("SuppressDockWithinContainerResolutionDialog", this.chDontShowDialogAgain.Checked);							
+					using ( RegistryKey subKey = Registry.CurrentUser.OpenSubKey("Software\\Infragistics\\UltraWinToolbars", true) )
+					{
+						if ( subKey != null )
+							subKey.SetValue("SuppressDockWithinContainerResolutionDialog", this.chDontShowDialogAgain.Checked);							
+					}
 				}
 				catch
 				{
