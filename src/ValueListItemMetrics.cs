@@ -74,6 +74,12 @@ namespace Infragistics.Win
         internal void Dispose()
         {
             this.HookPropertyChanged(false);
+
+            this.HookFontChanged(this.cachedValueListOwnerControl, false);
+
+            IValueListOwner owner = this.valueList.Owner;
+            if (owner != null)
+                this.HookFontChanged(owner.Control, false);
         }
 
         private void HookFontChanged(_Control control, bool hook)
