@@ -1020,15 +1020,14 @@ namespace Infragistics.Win.UltraWinDock
 
 			if( message.Msg == (int) Win32.WM.MOUSEACTIVATE)
 			{
-				// An MDI-child owner is activated instead, and the message returns without base
-				// processing in every case.
+				// An MDI-child owner is activated instead, without base processing; any other
+				// owner gets the default mouse activation.
 				Form frmParent = UltraWinDock.Utilities.GetOwner(this);
 				if( frmParent != null && frmParent.IsMdiChild )
 					frmParent.Activate();
+				else
+					base.WndProc( ref message );
 
-				// There is no need to call base.WndProc to get this message 
-				// processed in this case.
-				
 				return;
 			}
 
