@@ -385,22 +385,25 @@ namespace Infragistics.Win.UltraWinDock
 
 		void ICustomMdiTab.InitializeMenu(ContextMenuManager menu)
 		{
-			// Items are added only on the first call. Their text comes from resources each time,
-			// and their enabled state follows the pane's current Close-button state and
-			// AllowFloating.
-			if (this.dockableMenuItem == null)
-				this.dockableMenuItem = menu.MenuItems.Add(string.Empty, new EventHandler(this.OnMenuItemDockableClicked));
+			// The items are created again each time the menu is built; the previous items are
+			// disposed first. Their enabled state follows the pane's current Close-button state
+			// and AllowFloating.
+			if (this.dockableMenuItem != null)
+				this.dockableMenuItem.Dispose();
+			this.dockableMenuItem = menu.MenuItems.Add(string.Empty, new EventHandler(this.OnMenuItemDockableClicked));
 
 			this.dockableMenuItem.Text = SR.GetString("ContextMenuDockable");
 
-			if (this.hideMenuItem == null)
-				this.hideMenuItem = menu.MenuItems.Add(string.Empty, new EventHandler(this.OnMenuItemHideClicked));
+			if (this.hideMenuItem != null)
+				this.hideMenuItem.Dispose();
+			this.hideMenuItem = menu.MenuItems.Add(string.Empty, new EventHandler(this.OnMenuItemHideClicked));
 
 			this.hideMenuItem.Text = SR.GetString("ContextMenuHide");
 			this.hideMenuItem.Enabled = this.Pane.IsButtonEnabled(PaneButton.Close);
 
-			if (this.floatingMenuItem == null)
-				this.floatingMenuItem = menu.MenuItems.Add(string.Empty, new EventHandler(this.OnMenuItemFloatingClicked));
+			if (this.floatingMenuItem != null)
+				this.floatingMenuItem.Dispose();
+			this.floatingMenuItem = menu.MenuItems.Add(string.Empty, new EventHandler(this.OnMenuItemFloatingClicked));
 
 			this.floatingMenuItem.Text = SR.GetString("ContextMenuFloating");
 			this.floatingMenuItem.Enabled = this.Pane.SettingsResolved.AllowFloating == DefaultableBoolean.True;
