@@ -156,7 +156,7 @@ namespace Infragistics.Win.UltraWinDock
 
 		#endregion //GetBorderStyleSplitterResolved
 
-		#region NRE Fix
+		#region Reset Methods
 
 		/// <summary>
 		/// Empties the existing collection rather than dropping it. The collection object and its
@@ -216,7 +216,7 @@ namespace Infragistics.Win.UltraWinDock
 			}
 		}
 
-		#endregion //NRE Fix
+		#endregion //Reset Methods
 
 
 		#endregion Private Members
