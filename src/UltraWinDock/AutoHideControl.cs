@@ -725,22 +725,10 @@ namespace Infragistics.Win.UltraWinDock
 			// Update the flyoutSize variable from the flyout pane.
 			this.UpdateFlyoutSizeFromPane();
 
-			bool isVertical = this.IsVertical;
-
-			// Make sure the flyout size is initially set right.
-			int splitterWidth = this.Manager.SplitterBarWidthResolved;
 			// The control starts empty along the slide axis and is attached to the tab area, so
 			// the slide begins at the tab area edge.
 			this.Size = Size.Empty;
 			this.SyncControlBounds();
-
-			// The control is one splitter bar wider than the pane's content. PrepareAnimationInfo
-			// subtracts the bar again when it sizes the pane container, and DisplayRectangle
-			// leaves it out.
-			if (isVertical)
-				this.flyoutSize.Width += splitterWidth;
-			else
-				this.flyoutSize.Height += splitterWidth;
 
 			// Setup animation information.
 			this.PrepareAnimationInfo();
@@ -1118,14 +1106,20 @@ namespace Infragistics.Win.UltraWinDock
 
 			// The flyout may not be wider than the tab area minus the splitter bar. For example,
 			// with a tab area 600 wide and a 4 pixel bar, a pane width of 800 becomes 596, and
-			// adding the bar in ShowFlyoutPane gives exactly 600.
+			// adding the bar below gives exactly 600.
 			if (isVertical && paneFlyoutSize.Width > tabAreaBounds.Width - splitterWidth)
 				paneFlyoutSize.Width = tabAreaBounds.Width - splitterWidth;
 			else
 				if (!isVertical && paneFlyoutSize.Height > tabAreaBounds.Height - splitterWidth)
 				paneFlyoutSize.Height = tabAreaBounds.Height - splitterWidth;
 
-
+			// The control is one splitter bar wider than the pane's content. PrepareAnimationInfo
+			// subtracts the bar again when it sizes the pane container, and DisplayRectangle
+			// leaves it out.
+			if (isVertical)
+				paneFlyoutSize.Width += splitterWidth;
+			else
+				paneFlyoutSize.Height += splitterWidth;
 
 			this.flyoutSize = paneFlyoutSize;
 		}
@@ -1143,14 +1137,6 @@ namespace Infragistics.Win.UltraWinDock
 				return;
 
 			this.UpdateFlyoutSizeFromPane();
-
-			// The control is one splitter bar wider than the pane's content.
-			int splitterWidth = this.Manager.SplitterBarWidthResolved;
-			if (this.IsVertical)
-				this.flyoutSize.Width += splitterWidth;
-			else
-				this.flyoutSize.Height += splitterWidth;
-
 			// The new size is applied without animation.
 			this.ShowFlyoutImmediately();
 		}
