@@ -21,7 +21,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 	{
 		/// <summary>
 		/// Holds the cumulative drag delta already added to the panel's width during the current
-		/// live drag. The value 0 means nothing has been applied yet in this drag.
+		/// live drag; 0 before anything has been applied.
 		/// </summary>
 		private int lastDelta = 0;
 
@@ -206,10 +206,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 			// OnNewDeltaX receives the total offset since the drag began, so only the change since
 			// the last call is added. For example, calls with 5 and then 12 widen the panel by 5
 			// and then by 7, for 12 in total.
-			if ( 0 == this.lastDelta )
-				this.Panel.Width += newDeltaX;
-			else
-				this.Panel.Width += ( newDeltaX - this.lastDelta );
+			this.Panel.Width += ( newDeltaX - this.lastDelta );
 			
 			// Remembers the total applied so far, so the next call adds only its difference.
 			this.lastDelta = newDeltaX;
