@@ -282,9 +282,9 @@ namespace Infragistics.Win.UltraWinDock.Design
 		{
 			if (disposing)
 			{
-				this.UnhookNodes(this.treeViewDockedPanes);
-				this.UnhookNodes(this.treeViewFloatingPanes);
-				this.UnhookNodes(this.treeViewUndocked);
+				UnhookNodes(this.treeViewDockedPanes.Nodes);
+				UnhookNodes(this.treeViewFloatingPanes.Nodes);
+				UnhookNodes(this.treeViewUndocked.Nodes);
 
 				if (this.components != null)
 				{
@@ -461,7 +461,7 @@ namespace Infragistics.Win.UltraWinDock.Design
 
 		private void PopulateDockedNodes(bool docked, TreeView tree)
 		{
-			this.UnhookNodes(tree);
+			UnhookNodes(tree.Nodes);
 			tree.Nodes.Clear();
             
 			foreach (DockAreaPane pane in this.manager.DockAreas)
@@ -477,7 +477,7 @@ namespace Infragistics.Win.UltraWinDock.Design
 
 		private void PopulateDockedNodes(TreeView tree)
 		{
-			this.UnhookNodes(tree);
+			UnhookNodes(tree.Nodes);
 			tree.Nodes.Clear();
             
 			foreach (DockAreaPane pane in this.manager.DockAreas)
@@ -490,9 +490,9 @@ namespace Infragistics.Win.UltraWinDock.Design
 			tree.ExpandAll();
 		}
 
-		private void UnhookNodes(TreeView tree)
+		private static void UnhookNodes(TreeNodeCollection nodes)
 		{
-			foreach (TreeNode node in tree.Nodes)
+			foreach (TreeNode node in nodes)
 			{
 				if (node is PaneTreeNode)
 					((PaneTreeNode)node).Unhook();
@@ -797,12 +797,7 @@ namespace Infragistics.Win.UltraWinDock.Design
 			internal void Unhook()
 			{
 				this.pane.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.OnSubObjectPropChange);
-
-				foreach (TreeNode node in this.Nodes)
-				{
-					if (node is PaneTreeNode)
-						((PaneTreeNode)node).Unhook();
-				}
+				UnhookNodes(this.Nodes);
 			}
 
 			internal DockablePaneBase Pane { get { return pane; } }
