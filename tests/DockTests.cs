@@ -406,6 +406,15 @@ namespace Tests
 
 			open.PerformClick();
 			Assert.Equal(new object[] { open }, clicked.ToArray());
+
+			// A menu of its own that the manager draws has its own items re-measured after a change.
+			Infragistics.Win.UltraWinDock.Menus.UltraContextMenuManager.UltraContextMenu other = new Infragistics.Win.UltraWinDock.Menus.UltraContextMenuManager.UltraContextMenu();
+			other.Owner = manager;
+			Infragistics.Win.UltraWinDock.Menus.UltraMenuItem save = new Infragistics.Win.UltraWinDock.Menus.UltraMenuItem("Save");
+			other.MenuItems.Add(save);
+			manager.PaddingLeft = 4;
+			MenusTests.RaisePopup(other);
+			Assert.True(save.OwnerDraw);
 		}
 
 		[Fact]
@@ -438,6 +447,32 @@ namespace Tests
 			Assert.Throws<ArgumentOutOfRangeException>(() => manager.ImageSize = new Size(-4, 16));
 			manager.ImageSize = new Size(24, 24);
 			Assert.Equal(new Size(24, 24), manager.ImageSize);
+
+			// At design time there is no menu, and so no items for the designer to write.
+			Infragistics.Win.UltraWinDock.Menus.UltraContextMenuManager designed = new Infragistics.Win.UltraWinDock.Menus.UltraContextMenuManager();
+			designed.Site = new DesignTimeSite(designed);
+			Assert.Null(designed.MenuItems);
+			Assert.False((bool)designed.GetType().GetMethod("ShouldSerializeMenuItems", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(designed, null));
+		}
+
+		private class DesignTimeSite : ISite
+		{
+			private readonly IComponent component;
+
+			public DesignTimeSite(IComponent component)
+			{
+				this.component = component;
+			}
+
+			public IComponent Component { get { return this.component; } }
+			public IContainer Container { get { return null; } }
+			public bool DesignMode { get { return true; } }
+			public string Name { get; set; }
+
+			public object GetService(Type serviceType)
+			{
+				return null;
+			}
 		}
 
 		[Fact]
@@ -456,6 +491,10 @@ namespace Tests
 			Assert.Equal(DockTarget.Left, definition.GetDockTarget(DockingIndicatorPosition.Left, new Point(3, 3)));
 			Assert.Equal(DockTarget.None, definition.GetDockTarget(DockingIndicatorPosition.Left, new Point(300, 3)));
 			Assert.True(definition.SupportsTransparency);
+
+			// Only the centre guide shows the centre image; an outer guide with no image of its own is drawn.
+			Assert.NotNull(definition.GetDisplayImage(DockingIndicatorPosition.Center));
+			Assert.Null(definition.GetDisplayImage(DockingIndicatorPosition.Top));
 		}
 	}
 }

@@ -74,6 +74,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ProgressColumnFillAppearanceIsCopiedSerializedAndReset()
+		{
+			((Infragistics.Win.Appearance)this.done.FillAppearance).BackColor = Color.Red;
+			Assert.True(this.done.ShouldSerializeFillAppearance());
+
+			UltraProgressBarEditorColumn copy = (UltraProgressBarEditorColumn)this.done.Clone();
+			Assert.Equal(Color.Red, ((Infragistics.Win.Appearance)copy.FillAppearance).BackColor);
+
+			this.done.ResetFillAppearance();
+			Assert.False(this.done.HasFillAppearance);
+			Assert.Equal(Color.Empty, ((Infragistics.Win.Appearance)this.done.FillAppearance).BackColor);
+		}
+
+		[Fact]
 		public void EditingATextCellWritesTheTextBack()
 		{
 			this.grid.CurrentCell = this.grid.Rows[0].Cells[0];

@@ -254,7 +254,7 @@ namespace Infragistics.Win.UltraDataGridView
 		public void ResetFillAppearance( )
 		{
 			if ( this.HasFillAppearance )
-				this.fillAppearanceHolder.Reset();
+				this.FillAppearance = null;
 		}
 
 		/// <summary>
@@ -282,11 +282,24 @@ namespace Infragistics.Win.UltraDataGridView
 		{
 			get
 			{
+				// The holder shares the editor's appearance, so HasFillAppearance and the reset
+				// and serialize helpers see what the editor draws with.
+				if ( null == this.fillAppearanceHolder )
+					this.fillAppearanceHolder = new Infragistics.Win.AppearanceHolder( );
+
+				if ( !this.fillAppearanceHolder.HasAppearance )
+					this.fillAppearanceHolder.Appearance = this.ProgressBarEditor.FillAppearance;
+
 				return this.ProgressBarEditor.FillAppearance;
 			}
 			set
 			{
 				this.ProgressBarEditor.FillAppearance = value;
+
+				if ( null == this.fillAppearanceHolder )
+					this.fillAppearanceHolder = new Infragistics.Win.AppearanceHolder( );
+
+				this.fillAppearanceHolder.Appearance = value;
 			}
 		}
 		#endregion // FillAppearance

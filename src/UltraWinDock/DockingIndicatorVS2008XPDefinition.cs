@@ -26,15 +26,11 @@ namespace Infragistics.Win.UltraWinDock
 		protected override System.Drawing.Bitmap CreateDisplayImage(
 			DockingIndicatorPortion portion, bool isActive)
 		{
-			// All five portions share one centre image in this style, so isActive is ignored for
-			// them. Every other portion falls back to the base images.
+			// The centre guide has its own image in this style, so isActive is ignored for it.
+			// The outer guides keep their own arrow images from the base definition.
 			switch (portion)
 			{
 				case DockingIndicatorPortion.Center:
-				case DockingIndicatorPortion.Top:
-				case DockingIndicatorPortion.Bottom:
-				case DockingIndicatorPortion.Left:
-				case DockingIndicatorPortion.Right:
 					return Utilities.CreateImageFromResource("Graphics.DockingIndicator_Center_Normal_vs2008_XP.png");
 				default:
 					return base.CreateDisplayImage(portion, isActive);

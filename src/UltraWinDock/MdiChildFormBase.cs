@@ -176,7 +176,10 @@ namespace Infragistics.Win.UltraWinDock
 					this.Manager.FireEvent(DockManagerEventIds.BeforePaneButtonClick, args);
 
 					if ( args.Cancel )
+					{
 						e.Cancel = true;
+						this.isUserClosingForm = false;
+					}
 				}
 			}
 		}

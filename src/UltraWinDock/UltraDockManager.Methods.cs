@@ -182,6 +182,9 @@ namespace Infragistics.Win.UltraWinDock
 					this.layoutSuspendCount = oldSuspendCount;
 
 					this.ResumeIsInViewEvents(true);
+
+					if (redrawSuspended)
+						NativeWindowMethods.SetRedraw(this.HostControl, true, true);
 				}
 
 				if (!this.IsDesignMode && this.isHostFormActive && this.hookedHostControlForm != null)
@@ -200,9 +203,6 @@ namespace Infragistics.Win.UltraWinDock
 						this.hookedHostControlForm.BringToFront();
 					}
 				}
-
-				if (redrawSuspended)
-					NativeWindowMethods.SetRedraw(this.HostControl, true, true);
 
 				this.OnLayoutLoaded();
 			}

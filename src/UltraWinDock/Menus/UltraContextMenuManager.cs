@@ -119,7 +119,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
                             // The flag is cleared before toggling, so each batch of property
                             // changes causes a single toggle on the next popup.
                             this.owner.dirtyMenus = false;
-                            this.owner.ToggleOwnerDrawState();
+                            this.owner.ToggleOwnerDrawState(this.MenuItems);
 						}
 						else
 						{
@@ -1298,7 +1298,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 		/// <returns></returns>
 		protected bool ShouldSerializeMenuItems()
 		{
-			return (this.MenuItems.Count > 0);
+			return (this.MenuItems != null && this.MenuItems.Count > 0);
 		}
 
 		#endregion Properties
@@ -1355,7 +1355,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 			this.dirtyMenus = true;
 		}
 
-		private void ToggleOwnerDrawState()
+		private void ToggleOwnerDrawState(Menu.MenuItemCollection items)
 		{
 			// Office2000 items stay natively drawn, so they are never switched back to owner draw.
 			if (this.Style == MenuStyle.Office2000)
@@ -1363,8 +1363,8 @@ namespace Infragistics.Win.UltraWinDock.Menus
 
 			// Switching owner draw off and then back on is how the item sizing cached under the
 			// previous settings gets discarded. The off step must come first.
-			this.ResetOwnerDrawState( false, this.MenuItems );
-			this.ResetOwnerDrawState( true, this.MenuItems );
+			this.ResetOwnerDrawState( false, items );
+			this.ResetOwnerDrawState( true, items );
 		}
 
 		/// <summary>
